@@ -1,0 +1,9 @@
+namespace BrateBex.Foundation.Network.NWI
+{
+	public abstract class ObjectInfo
+	{
+		protected uint m_dataFlag;
+		
+		protected ObjectInfo() {}
+	}
+}

@@ -1,0 +1,370 @@
+using UnityEngine;
+using System.Collections;
+
+public partial class story_ep_03 : MonoBehaviour {
+
+	IEnumerator SCENE_03_04_02 (int winLevel) {
+
+		scTel.ShowStory();
+
+		scTel.GetTrip().HideGoalTip();
+
+		switch(winLevel) {
+			case 0 :
+				yield return scTel.StartCoroutine(scTel.FadeIn(story_teller.Anderson, story_teller.EMOT_ANGRY, 1,
+				 gi.IsLangKr() ? "정녕 도너츠는 다시 살 수 없는가!" : gi.IsLangEn() ? "Will I ever see another donut again?" : "あぁ、もうドーナツは二度と買えないか？・・・", 0));
+				gi.thisObj.SendMessage("ShowDlgChoice", gi.GetText(gi.TXT_ASK_CHALLENGE));
+				// Waits a frame at a time until the choice dialog reports input; the character
+				// fades out only once a choice exists.
+				while (true) {
+					if (gi.isInputAvail == false) {
+						yield return null;
+						continue;
+					}
+					yield return scTel.StartCoroutine(scTel.FadeOutChar());
+					// Choice 1 replays the match: the current scene is reset to the setup scene
+					// and play resumes from the pre-game tip scene, skipping the pre-match
+					// dialogue.
+					if (gi.dlgChoiceNum == 1) {
+						scTel.HideStory();
+						scTel.SetCurScene ("SCENE_03_04_01");
+						scTel.SetBeginScene("SCENE_03_04_03");
+						Camera.main.SendMessage("StartFadeOut", "OnVSGameOver");
+						yield break;
+					} else {
+						Camera.main.SendMessage("StartFadeOut", "Story");
+					}
+					break;
+				}
+				break;
+			case 1 :
+			case 2 :
+			case 3 :
+			case 4 :
+				yield return scTel.StartCoroutine(scTel.FadeIn (story_teller.YANG, story_teller.EMOT_NORMAL, 6,
+				 gi.IsLangKr() ? "의외의 결과네요. 신예 엑슬 선수의 승리입니다. 부상에도 불구하고 투혼을 보여주는군요." : gi.IsLangEn() ? "What an upset! The winner is Anderson. He has shown great spirit despite his injuries." : "意外な結果です。ルーキーのエクスル選手の勝ちです。怪我を負っているにも関わらず、すごい精神力です！", 0));
+				yield return scTel.StartCoroutine(scTel.FadeOutChar());
+				yield return scTel.StartCoroutine(scTel.FadeIn (story_teller.Anderson, story_teller.EMOT_ANGRY, 6,
+				 gi.IsLangKr() ? "크윽. 부상이 심해지고 있어. 얼마나 버틸 수 있을지.." : gi.IsLangEn() ? "Ugh… My wounds are getting worse. How long can I hold up…?" : "くそ・・・傷がひどくなっている。あとどれだけ持つか・・・", 0));
+				yield return scTel.StartCoroutine(scTel.FadeOutChar());
+
+				Camera.main.SendMessage("HideStrikeZone");
+
+				scTel.HideStory();
+
+				// The clear flag only ever rises, so replaying an earlier chapter never lowers
+				// progress already reached.
+				if ( gi.storyClearFlags[2] < 4 )
+					gi.storyClearFlags[2] = 4;
+
+				string strRewardAll = string.Empty;
+				// Rewards are granted only when this win level beats the stored record for episode
+				// index 2, chapter 3, so replaying at the same or a lower level gives only the
+				// "already rewarded" text.
+				if ( gi.GetStoryArchive(2, 3) < winLevel ){
+					strRewardAll += RewardChapterClear(3, winLevel);
+					strRewardAll += RewardEpisodeClear(3, winLevel);
+					strRewardAll += RewardAllGold(3, winLevel);
+					if ( gi.isOnline == false ){
+						strRewardAll += gi.GetText(gi.TXT_REWARD_AFTER_ONLINE);
+					}
+					// The archive is raised after the reward calls so they see the old record; it
+					// is then persisted by SaveStoryInfo below.
+					gi.SetStoryArchive(2, 3, winLevel);
+				} else {
+					strRewardAll += gi.GetText(gi.TXT_REWARD_ALREADY);
+				}
+
+				gi.SaveStoryInfo();
+
+				// ShowDlgResult takes a zero-based grade, so win levels 1 to 4 map to 0 to 3.
+				yield return scTel.StartCoroutine(scTel.ShowDlgResult(winLevel-1, strRewardAll));
+
+				// Every branch stores the next chapter selection (index 4) before leaving, so the
+				// story menu resumes at the chapter after this one.
+				if (gi.dlgChoiceNum == story_dlg_result.NEXT) {
+					gi.selectedEpisode = 2;
+					gi.selectedChapter = 4;
+					gi.SaveStoryInfo();
+					scTel.SetDirectScene("SCENE_03_05_01");
+					Camera.main.SendMessage("StartFadeOut", "Story");
+					yield break;
+				} else if (gi.dlgChoiceNum == story_dlg_result.RETRY) {
+					gi.selectedEpisode = 2;
+					gi.selectedChapter = 4;
+					gi.SaveStoryInfo();
+					scTel.HideStory();
+					scTel.SetCurScene("SCENE_03_04_01");
+					scTel.SetBeginScene("SCENE_03_04_03");
+					Camera.main.SendMessage("StartFadeOut", "OnVSGameOver");
+					yield break;
+				} else if (gi.dlgChoiceNum == story_dlg_result.EXIT) {
+					gi.selectedEpisode = 2;
+					gi.selectedChapter = 4;
+					gi.SaveStoryInfo();
+					// A null direct scene returns to the story menu instead of jumping straight
+					// into the next chapter.
+					scTel.SetDirectScene(null);
+					Camera.main.SendMessage("StartFadeOut", "Story");
+				}
+				break;
+		} // end of switch
+
+		scTel.HideStory();
+	}
+
+	IEnumerator SCENE_03_05_01 () {
+		yield return scTel.StartCoroutine(scTel.LoadRes("story_3_5a.ab"));
+
+		scTel.SetSecondScale(1.0f);
+		scTel.ShowStory();
+		yield return scTel.StartCoroutine(scTel.ShowBG(story_teller.RESTAURANT));
+		yield return scTel.StartCoroutine(scTel.FadeInRight(story_teller.TWELVE, story_teller.EMOT_NORMAL, 2,
+		 gi.IsLangKr() ? "덩치에 맞지 않게 여전히 깨작거리면서 소심하게 먹는구만." : gi.IsLangEn() ? "You still eat like a kid, big boy." : "相変わらず米粒を数えるような食い方してるな。", 0));
+		yield return scTel.StartCoroutine(scTel.OverlapLeft(story_teller.VICTOR, story_teller.EMOT_NORMAL, 2,
+		 gi.IsLangKr() ? "저번엔 내가 너무 흥분했다. 사과하지. 그런 의미에서 내가 계산할테니 실컷먹어." : gi.IsLangEn() ? "I overreacted last time. Look, by way of apology, I'll pay for everything you want to eat." : "この前はオレが興奮しすぎた。謝る。そういう意味でオレがおごるから好きな分だけ食ってもいいぜ", 0));
+		yield return scTel.StartCoroutine(scTel.OverlapRight(story_teller.TWELVE, story_teller.EMOT_NORMAL, 2,
+		 gi.IsLangKr() ? "내가 얼마나 먹는지 잊었나보군?" : gi.IsLangEn() ? "You still remember how much I eat, don't you?" : "オレがどれだけ食うか忘れたようだな？", 0));
+		yield return scTel.StartCoroutine(scTel.OverlapLeft(story_teller.VICTOR, story_teller.EMOT_NORMAL, 2,
+		 gi.IsLangKr() ? "신경쓰지 말아라. 각자의 만찬을 즐기고 승부를 가리는거다." : gi.IsLangEn() ? "Don't worry. We'll have a feast before the match." : "気にしなくていい。それぞれの食事を楽しんで、勝負に挑むのだ！", 0));
+		yield return scTel.StartCoroutine(scTel.FadeOutChar());
+		yield return scTel.StartCoroutine(scTel.HideBG());
+
+		scTel.HideStory();
+		gi.curUser.name = "Johnson";
+		gi.curUser.callTitle = "King of Kings";
+		gi.curChar = gi.originChars[story_teller.VICTOR].Clone();
+		// The player's batter is a clone of the VICTOR base character so the story stats below
+		// never alter the original entry.
+		gi.curChar.SetHP((byte)80);
+		gi.curChar.SetPower((byte)140);
+		gi.curChar.SetContact((byte)10);
+
+		gi.curChar.skPredictEff = 0;
+		gi.curChar.skPowerEff = 3;
+		gi.curChar.skContactEff = 0;
+
+		// The player gets exactly one slot, a copy of the configured character, and it is
+		// preselected.
+		gi.slots = new CharInfo[1];
+		gi.slots[0] = gi.curChar.Clone();
+		gi.selectedSlot = 0;
+
+		gi.oppUser = null;
+		gi.oppUser = new UserInfo();
+
+		gi.oppUser.email = "Twelve";
+		gi.oppUser.name = "Twelve";
+		gi.oppUser.idType = 1;
+		gi.oppUser.nation = gi.curUser.nation;
+		gi.oppUser.callTitle = "Rookie";
+		gi.oppUser.SetGold(99999);
+		gi.oppUser.dp = 9999;
+		gi.oppUser.worldRank = 8;
+		gi.oppUser.localRank = 1;
+		gi.oppUser.rivalRank = 1;
+		
+		// Every old opponent slot is released before the array is rebuilt; an entry that is
+		// already null here would throw on Release.
+		if ( gi.oppSlots != null ){
+			for (int i = 0; i < gi.oppSlots.Length; ++i){
+				gi.oppSlots[i].Release();
+				gi.oppSlots[i] = null;
+			}
+			gi.oppSlots = null;
+		}
+		gi.oppSlots = new CharInfo[1];
+
+		gi.oppSlots[0] = gi.originChars[story_teller.TWELVE].Clone();
+		gi.oppSlots[0].lv = 35;
+		gi.oppSlots[0].SetPower((byte)50);
+		gi.oppSlots[0].SetContact((byte)50);
+		gi.oppSlots[0].SetHP((byte)75);
+		// The opponent pitcher gets exactly two pitch types; each Pitching is created at level 0
+		// before its type is set.
+		gi.oppSlots[0].pitchings = new Pitching[2];
+		
+		for (int i = 0; i < gi.oppSlots[0].pitchings.Length; ++i){
+			gi.oppSlots[0].pitchings[i] = new Pitching();
+			gi.oppSlots[0].pitchings[i].lv = 0;  
+		}
+
+		gi.DUMMY_SetPitching(gi.oppSlots[0].pitchings[0], "Four Seam");
+		gi.DUMMY_SetPitching(gi.oppSlots[0].pitchings[1], "Two Seam");
+
+		// With magicBalls null the computer pitcher throws only the two pitches set above.
+		gi.oppSlots[0].magicBalls = null ;
+
+		// The previous pitcher is released before being replaced so the old clone is not left
+		// holding its resources.
+		if ( gi.pitcherInfo != null ){
+			gi.pitcherInfo.Release();
+			gi.pitcherInfo = null;
+		}
+
+		gi.oppSelSlot = 0;
+		gi.pitcherInfo = gi.oppSlots[ 0 ].Clone();
+		// The clone here replaces the one just above, so only the clone from slot oppSelSlot
+		// reaches the match; oppSelSlot must be set before this line.
+		gi.pitcherInfo = gi.oppSlots[ gi.oppSelSlot ].Clone();
+		gi.pitcherName = gi.pitcherInfo.charName;
+		gi.defaultStageName = "stage_c" ;
+		gi.gameMode		 	= game_info.GAMEMODE_VS_COM;
+		gi.pipAI = true;
+
+		// The current scene points back to this setup so a retry rebuilds both teams, while play
+		// begins at SCENE_03_05_02 after the level loads.
+		scTel.SetCurScene("SCENE_03_05_01");
+		scTel.SetBeginScene("SCENE_03_05_02");
+
+		// The second resource bundle is loaded before the level switch so it is ready when the
+		// "single" scene starts.
+		yield return scTel.StartCoroutine(scTel.LoadRes("story_3_5b.ab"));
+		Application.LoadLevel ( "single" );
+	}
+
+	IEnumerator SCENE_03_05_02() {
+		scTel.SetSecondScale(1.25f);
+		scTel.ShowStory();
+		bgm.PlayBGM("spec_ambient");
+
+		yield return scTel.StartCoroutine(scTel.SlideInLeft(story_teller.YANG,story_teller.EMOT_NORMAL,2, 
+		gi.IsLangKr() ? "제 3 경기장에서 펼쳐지는 8강 3경기 입니다." : gi.IsLangEn() ? "This is the 3rd Stadium where we're holding the 3rd quarter-final match." : "第３スタジアムで繰り広げられる準々決勝第3回目の試合です。", 0));
+		scTel.TalkRight2(gi.IsLangKr() ? "몰트팀의 파괴자 빅터 대 카오스팀의 날쌘돌이 트웰브의 대결입니다." : gi.IsLangEn() ? "It's Johnson the Destroyer from Team Malt and Twelve the Swift from Team Chaos." : "モルトチームの破壊者ビクター対カオスチームのすばしっこいトゥエルブです");
+		yield return scTel.StartCoroutine(scTel.WaitForTouch());
+		scTel.ClearTalk();
+		yield return scTel.StartCoroutine(scTel.SlideOutChar());
+		yield return scTel.StartCoroutine(scTel.FadeIn(story_teller.VICTOR,story_teller.EMOT_CRY,6,
+		 gi.IsLangKr() ? "실컷먹으라고 했지만 너무 많이 나왔어!" : gi.IsLangEn() ? "I told you to eat as much you want, but that was too much!" : "いくら好きなだけ食っていいといったって食いすぎだろう！", 0));
+		yield return scTel.StartCoroutine(scTel.FadeInRight(story_teller.TWELVE,story_teller.EMOT_NORMAL,2,
+		 gi.IsLangKr() ? "쯧쯧. 역시 진화가 덜 된 녀석이군. 그렇게 깨작거리고 힘이 나겠어?" : gi.IsLangEn() ? "Tsk, tsk. You must still be unevolved. You eat like a baby, but still want to play against me?" : "チチッ、やっぱ進化が止まった奴だぜ。これしか食べないのにどうやって力が出るんだ？", 0));
+		yield return scTel.StartCoroutine(scTel.OverlapLeft(story_teller.VICTOR,story_teller.EMOT_NORMAL,2,
+		 gi.IsLangKr() ? "힘이라면 누구에게도 지지 않는다." : gi.IsLangEn() ? "Hey, that says nothing about my strength!" : "力なら誰にも負けねぇ！", 0));
+		yield return scTel.StartCoroutine(scTel.OverlapLeft(story_teller.VICTOR,story_teller.EMOT_ANGRY,1,
+		 gi.IsLangKr() ? "근데 이 원숭이가! 자꾸 누가 누가한테 진화가 덜됐다는거야." : gi.IsLangEn() ? "And hey, who are you to say I'm unevolved, you stupid monkey?" : "ところで、このサル！誰が誰に進化が止まっただと。", 0));
+		yield return scTel.StartCoroutine(scTel.FadeInRight(story_teller.TWELVE,story_teller.EMOT_NORMAL,2,
+		 gi.IsLangKr() ? "이 곳 루인 스타디움에서 장외홈런을 친다면 진정한 슬러거로 인정하지." : gi.IsLangEn() ? "Fine, fine. If you hit an out-of-the-park homerun in Ruin Stadium, I will respect you as a true slugger." : "このルインスタジアムで場外ホームランを打てば、真のスラッガーとして認めてやろう。", 0));
+		yield return scTel.StartCoroutine(scTel.OverlapLeft(story_teller.VICTOR,story_teller.EMOT_NORMAL,2,
+		 gi.IsLangKr() ? "흥. 그런거라면 우습다." : gi.IsLangEn() ? "Ha! That's piece of cake." : "ふん、そんなの簡単に決まってるぜ", 0));
+		yield return scTel.StartCoroutine(scTel.FadeInRight(story_teller.TWELVE,story_teller.EMOT_NORMAL,2,
+		 gi.IsLangKr() ? "좋아. 내 공격이 끝날때까지 장외홈런을 하나라도 친다면 내가 진걸로 하겠어." : gi.IsLangEn() ? "All right. If you hit at least one out-of-the-park homerun until my attack ends, I'll accept my defeat." : "よーし。オレの攻撃が終わるまで、場外ホームランを1本でも打てば、オレの負けにしてやる。", 0));
+		yield return scTel.StartCoroutine(scTel.OverlapLeft(story_teller.VICTOR,story_teller.EMOT_NORMAL,2,
+		 gi.IsLangKr() ? "후회하지 마라. 원숭이." : gi.IsLangEn() ? "It's a deal, monkey boy." : "後悔するなよ、サルめ！", 0));
+		yield return scTel.StartCoroutine(scTel.FadeOutChar());
+		scTel.HideStory();
+		bgm.StopBGM ();
+		// SendMessage starts SCENE_03_05_03 by name on this component; renaming that method
+		// silently breaks the chain, since SendMessage does not fail at compile time.
+		SendMessage("SCENE_03_05_03");
+	
+	}
+
+	IEnumerator SCENE_03_05_03 () {
+		yield return scTel.StartCoroutine(scTel.ShowDlgTip("SCENE_03_05_03"));
+
+		scTel.SetCurScene("SCENE_03_05_03");
+		// The end scene receives the match's win level, where 0 is a loss and 1 to 4 are wins.
+		scTel.SetEndScene("SCENE_03_05_04");		
+		// The on-screen goal is hidden again at the start of the end scene.
+		scTel.GetTrip().ShowGoalTip(gi.IsLangKr() ? "장외 홈런을 1개 이상 쳐라" : gi.IsLangEn() ? "Hit at least one out-of-the-park homerun" : "場外ホームランを1本以上打つ", 0);
+
+		Camera.main.SendMessage("StartGame");	
+	}
+
+	IEnumerator	SCENE_03_05_04 ( int winLevel) {
+		scTel.ShowStory();
+	
+		scTel.GetTrip().HideGoalTip();
+
+		switch(winLevel) {
+			case 0 :
+				yield return scTel.StartCoroutine(scTel.FadeIn(story_teller.VICTOR, story_teller.EMOT_CRY, 6,
+				 gi.IsLangKr() ? "밥도 사고 경기도 지다니..." : gi.IsLangEn() ? "I pay for the meal. I lose the match… Geez…" : "飯もおごって試合にも負けるなんて・・・", 0));
+				gi.thisObj.SendMessage("ShowDlgChoice", gi.GetText(gi.TXT_ASK_CHALLENGE));
+				while (true) {
+					if (gi.isInputAvail == false) {
+						yield return null;
+						continue;
+					}
+					yield return scTel.StartCoroutine(scTel.FadeOutChar());
+					// Choice 1 retries from the tip scene SCENE_03_05_03, so the pre-match talk in
+					// SCENE_03_05_02 is not shown again.
+					if (gi.dlgChoiceNum == 1) {
+						scTel.HideStory();
+						scTel.SetCurScene ("SCENE_03_05_01");
+						scTel.SetBeginScene("SCENE_03_05_03");
+						Camera.main.SendMessage("StartFadeOut", "OnVSGameOver");
+						yield break;
+					} else {
+						Camera.main.SendMessage("StartFadeOut", "Story");
+					}
+					break;
+				}
+				break;
+			case 1 :
+			case 2 :
+			case 3 :
+			case 4 :
+				yield return scTel.StartCoroutine(scTel.FadeIn (story_teller.TWELVE, story_teller.EMOT_ANGRY, 6,
+				 gi.IsLangKr() ? "...공짜라고 너무 먹었나?" : gi.IsLangEn() ? "…Maybe I ate too much." : "・・・ただだからといって食いすぎたかな", 0));
+				yield return scTel.StartCoroutine(scTel.FadeOutChar());
+
+				Camera.main.SendMessage("HideStrikeZone");
+
+				scTel.HideStory();
+
+				// Raises progress for episode index 2 to at least 5 and never lowers it.
+				if ( gi.storyClearFlags[2] < 5 ){
+					gi.storyClearFlags[2] = 5 ;
+				}
+
+				string strRewardAll = string.Empty;
+				// Same rule as the earlier chapter, keyed on chapter 4: a win level of 2 over a
+				// stored 1 grants rewards again, while 2 over a stored 2 does not.
+				if ( gi.GetStoryArchive(2, 4) < winLevel ){
+					strRewardAll += RewardChapterClear(4, winLevel);
+					strRewardAll += RewardEpisodeClear(4, winLevel);
+					strRewardAll += RewardAllGold(4, winLevel);
+					if ( gi.isOnline == false ){
+						strRewardAll += gi.GetText(gi.TXT_REWARD_AFTER_ONLINE);
+					}
+					gi.SetStoryArchive(2, 4, winLevel);
+				} else {
+					strRewardAll += gi.GetText(gi.TXT_REWARD_ALREADY);
+				}
+
+				gi.SaveStoryInfo();
+
+				yield return scTel.StartCoroutine(scTel.ShowDlgResult(winLevel-1, strRewardAll));
+
+				// Selected episode and chapter are saved as indexes, so chapter 5 here is the
+				// chapter after the one numbered 05 in the scene names.
+				if (gi.dlgChoiceNum == story_dlg_result.NEXT) {
+					gi.selectedEpisode = 2;
+					gi.selectedChapter = 5;
+					gi.SaveStoryInfo();
+					scTel.SetDirectScene("SCENE_03_06_01");
+					Camera.main.SendMessage("StartFadeOut", "Story");
+					yield break;
+				} else if (gi.dlgChoiceNum == story_dlg_result.RETRY) {
+					gi.selectedEpisode = 2;
+					gi.selectedChapter = 5;
+					gi.SaveStoryInfo();
+					scTel.HideStory();
+					scTel.SetCurScene("SCENE_03_05_01");
+					scTel.SetBeginScene("SCENE_03_05_03");
+					Camera.main.SendMessage("StartFadeOut", "OnVSGameOver");
+					yield break;
+				} else if (gi.dlgChoiceNum == story_dlg_result.EXIT) {
+					gi.selectedEpisode = 2;
+					gi.selectedChapter = 5;
+					gi.SaveStoryInfo();
+					scTel.SetDirectScene(null);				
+					Camera.main.SendMessage("StartFadeOut", "Story");
+				}
+				break;
+		} // end of switch
+
+		scTel.HideStory();
+	}
+}
