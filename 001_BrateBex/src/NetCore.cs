@@ -80,7 +80,7 @@ public class NetCore : MonoBehaviour {
 		// Closed-beta mode sends 0x80 as the memo byte. Otherwise this path sends 0, while
 		// InitNetCoreOutside sends serviceNationVer (4).
 		byte smem = (byte)(isCBT ? 0x80 : 0);
-		server.Initialize( "192.168.30.204", 50031, timeout, 60 * 1000, smem);  // ip주소, port, (get), (put), memo
+		server.Initialize( System.Environment.GetEnvironmentVariable("GAME_INSIDE_SERVER") ?? "192.168.30.204", 50031, timeout, 60 * 1000, smem);  // ip주소, port, (get), (put), memo
 		// The handler is set after Initialize, so any event raised during Initialize has no
 		// handler yet.
 		server.NotifyHandler = new NotifyServerEventHandler(NotifyEvent);

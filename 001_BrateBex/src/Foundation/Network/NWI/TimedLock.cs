@@ -103,4 +103,13 @@ namespace BrateBex.Foundation.Network.NWI
 
 
 	}
+
+	// State of one TimedLock: TryEnter spins m_spinCount times before Enter waits on the event.
+	public class SharedInfo
+	{
+		public uint m_spinCount = 4000;
+		public int m_lockCount;
+		public int m_ownedThreadId;
+		public int m_recursionCount;
+	}
 }

@@ -424,9 +424,52 @@ namespace BrateBex.Game.Drariria.CommGame2Drariria
         , ERR_RETRY_REPLY = (uint)130153007
     };
 
+    // Result code of a reply.
+    internal static class DraririaErrCode
+    {
+        public const uint SUCCESS = 0;
+    }
+
+    // Codes of the packets in CommGame2DraririaCL.cs, equal to their PACKET_CODE.
+    internal enum COMMGAME2DRARIRIA_PACKETS : uint
+    {
+        req_registerUser = 0x05, req_signalOthers = 0x11, notifyUserSignaled = 0x12, req_setReady = 0x17, notifyUserSetReady = 0x18,
+        req_obtainCharacterPoint = 0x1F, req_useItem = 0x24, req_setUserRecord = 0x26, req_obtainUserPoint = 0x28, req_setUserStoryRecord = 0x2A,
+        req_requestMatchUp = 0x2D, req_responseMatchUp = 0x2F, notifyUserResponsedMatchUp = 0x30, req_selectCharacter = 0x32,
+        notifyUserSelectedCharacter = 0x33, req_selectStadium = 0x34, notifyUserSelectedStadium = 0x35, req_playPitching = 0x36,
+        req_playSwing = 0x38, req_playNoticedHR = 0x3A, req_playResult = 0x3C, sync = 0x54, req_readNotice = 0x5A, req_setOptionData = 0x6F
+    }
+
+    // Type code whose registration carries an e-mail (2, as ConvertUserPacket writes it).
+    internal enum COMMGAME2DRARIRIA_USER_TYPECODES : byte
+    {
+        email = 2
+    }
+
+    // Header uids of serialized objects: two ASCII letters.
+    internal enum SERIALIZABLE_UID : ushort
+    {
+        FRIENDS = 0x4647, EXP_LEVEL = 0x454C, CHARACTER = 0x4348, CHARACTER_SLOT = 0x4353, CHARACTER_TEMP = 0x4354
+    }
+
+    // Item codes of the skill items counted in Character.
+    internal enum ITEM_CODE : ushort
+    {
+        ITEM_POWER_UP = 24, ITEM_CONTACT_UP = 25, ITEM_PREDICT = 26
+    }
+
 	internal delegate ERR_CODE RecvPacketHandler(BrateBex.Foundation.Network.NWI.SmartPacket packet);
 	internal delegate void ErrorHandler(ERR_CODE errCode);
     public delegate void NotifyServerEventHandler(NOTIFY_EVENT_CODE code, uint retCode, Object data);
+}
+
+namespace BrateBex.Game.Drariria.CommGame2Drariria.Premier
+{
+    // Header of the in-game data objects (PitchingData ...): uid "CD", version 1.1.
+    internal enum COMMGAME2DRARIRIA_PROTOCOLS
+    {
+        CommGame2DraririaProtoType = 0x4344, CommGame2DraririaMajorVersion = 1, CommGame2DraririaMinorVersion = 1
+    }
 }
 
 namespace BrateBex.Game.Drariria.CommGame2Lhotse

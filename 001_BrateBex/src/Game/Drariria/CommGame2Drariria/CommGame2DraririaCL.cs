@@ -1078,7 +1078,7 @@ namespace BrateBex.Game.Drariria.CommGame2Drariria
 		/// <summary>
 		/// Carries no payload, so decoding only checks the signature.
 		/// </summary>
-		class SyncPacket : NWI.SmartPacket
+		class SyncPacket : SmartPacket
 		{
 			public SyncPacket() { m_code = (uint)COMMGAME2DRARIRIA_PACKETS.sync; }
 

@@ -1,5 +1,5 @@
 using BrateBex.Foundation.Network.NWI;
-using BrateBex.Foundation.Network.NWI.SimpleStream;
+using static BrateBex.Foundation.Network.NWI.SimpleStream;
 using System;
 using System.Collections.Generic;
 using System.Linq;

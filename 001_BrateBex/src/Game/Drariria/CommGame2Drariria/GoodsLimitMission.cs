@@ -1,5 +1,5 @@
 using BrateBex.Foundation.Network.NWI;
-using BrateBex.Foundation.Network.NWI.SimpleStream;
+using static BrateBex.Foundation.Network.NWI.SimpleStream;
 using System;
 
 namespace BrateBex.Game.Drariria.CommGame2Drariria

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-using BrateBex.Foundation.Network.NWI.SimpleStream;
+using static BrateBex.Foundation.Network.NWI.SimpleStream;
 using BrateBex.Foundation.Network.NWI;
 
 namespace BrateBex.Game.Drariria.CommGame2Drariria

@@ -1,6 +1,6 @@
 using System;
 
-using BrateBex.Foundation.Network.NWI.SimpleStream;
+using static BrateBex.Foundation.Network.NWI.SimpleStream;
 using BrateBex.Foundation.Network.NWI;
 
 namespace BrateBex.Game.Drariria.CommGame2Drariria

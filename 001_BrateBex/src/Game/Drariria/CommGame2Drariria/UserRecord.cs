@@ -1,6 +1,6 @@
 using System;
 using BrateBex.Foundation.Network.NWI;
-using BrateBex.Foundation.Network.NWI.SimpleStream;
+using static BrateBex.Foundation.Network.NWI.SimpleStream;
 
 namespace BrateBex.Game.Drariria.CommGame2Drariria
 {

@@ -46,7 +46,7 @@ namespace BrateBex.Game.Drariria.CommGame2Lhotse
         private object m_lockLhotse = new object();
 
         uint m_resultCode = 0;
-        PACKET_CODE m_packetCode = PACKET_CODE.UNKNOWN;
+        PACKET_CODE m_packetCode = 0;
 
         #region Singleton
         /// <summary>
@@ -144,7 +144,7 @@ namespace BrateBex.Game.Drariria.CommGame2Lhotse
         internal uint KeepAlive()
         {
             // Runs on the keep-alive thread and never reconnects. With no socket it returns
-            // ERR_NOT_CONNECTED.
+            // ERR_NETWORK_CANT_CONNECT.
             uint resultCode = 0;
 
             if (m_isInitialized)
@@ -155,7 +155,7 @@ namespace BrateBex.Game.Drariria.CommGame2Lhotse
 
                     if (m_socket == null)
                     {
-                        resultCode = (uint)ERR_CODE.ERR_NOT_CONNECTED;
+                        resultCode = (uint)ERR_CODE.ERR_NETWORK_CANT_CONNECT;
                     }
                     else if (resultCode == 0)
                     {
@@ -203,10 +203,10 @@ namespace BrateBex.Game.Drariria.CommGame2Lhotse
                     // senders and the keep-alive.
                     LhotseSocket lhotseSocket = GetConnectedSocket(true, 10000, ref errCode);
                     // A null socket means the connect failed or threw. Any code GetConnectedSocket
-                    // produced is replaced with ERR_NOT_CONNECTED.
+                    // produced is replaced with ERR_NETWORK_CANT_CONNECT.
                     if (lhotseSocket == null)
                     {
-                        errCode = (uint)ERR_CODE.ERR_NOT_CONNECTED;
+                        errCode = (uint)ERR_CODE.ERR_NETWORK_CANT_CONNECT;
                     }
                     else if (errCode == (uint)ERR_CODE.ERR_SUCCESS)
                     {
@@ -248,7 +248,7 @@ namespace BrateBex.Game.Drariria.CommGame2Lhotse
                     LhotseSocket lhotseSocket = GetConnectedSocket(true, 10000, ref errCode);
                     if (lhotseSocket == null)
                     {
-                        errCode = (uint)ERR_CODE.ERR_NOT_CONNECTED;
+                        errCode = (uint)ERR_CODE.ERR_NETWORK_CANT_CONNECT;
                     }
                     else if (errCode == (uint)ERR_CODE.ERR_SUCCESS)
                     {
@@ -290,7 +290,7 @@ namespace BrateBex.Game.Drariria.CommGame2Lhotse
                     LhotseSocket lhotseSocket = GetConnectedSocket(true, 10000, ref errCode);
                     if (lhotseSocket == null)
                     {
-                        errCode = (uint)ERR_CODE.ERR_NOT_CONNECTED;
+                        errCode = (uint)ERR_CODE.ERR_NETWORK_CANT_CONNECT;
                     }
                     else if (errCode == (uint)ERR_CODE.ERR_SUCCESS)
                     {
@@ -464,8 +464,8 @@ namespace BrateBex.Game.Drariria.CommGame2Lhotse
             {
                 // Connection-loss codes drop the socket before the handler runs. A request issued
                 // from the handler therefore opens a fresh connection.
-                if (errCode == (uint)ERR_CODE.ERR_CONN_LOSE || errCode == (uint)ERR_CODE.ERR_SVR_CONN_FAIL
-                    || errCode == (uint)ERR_CODE.ERR_SVR_CONN_LOSE)
+                if (errCode == (uint)ERR_CODE.ERR_NETWORK_CONNECTION_CLOSED || errCode == (uint)ERR_CODE.ERR_NETWORK_CANT_CONNECT
+                    || errCode == (uint)ERR_CODE.ERR_NETWORK_CANT_RECEIVE)
                 {
                     CloseSocket();
                 }

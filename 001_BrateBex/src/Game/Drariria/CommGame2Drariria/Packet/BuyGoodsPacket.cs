@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 
 using BrateBex.Foundation.Network.NWI;
-using BrateBex.Foundation.Network.NWI.SimpleStream;
+using static BrateBex.Foundation.Network.NWI.SimpleStream;
 using BrateBex.Game.Drariria.CommGame2Drariria;
 
 
