@@ -188,6 +188,23 @@ public partial class gui_vs_result : MonoBehaviour
         cy += gap;
     }
 
+    /// <summary>
+    /// Right-aligns str to pos.x like gui_result.DrawFontR; in this 13-glyph strip '+' is glyph 10
+    /// and '-' glyph 11.
+    /// </summary>
+    public virtual void DrawFontR(Vector2 pos, string str)
+    {
+        float tw = fontR[0].width * sc;
+        float th = fontR[0].height * sc;
+        float xx = pos.x - tw * 0.75f * str.Length;
+        for (int i = 0; i < str.Length; i++)
+        {
+            int cc = (str[i] == '+') ? 10 : (str[i] == '-') ? 11 : str[i] - 48;
+            GUI.DrawTexture(new Rect(xx, pos.y, tw, th), fontR[cc]);
+            xx += tw * 0.75f;
+        }
+    }
+
     public virtual void DrawGUI(Vector2 ap)
     {
         if (!isShow)

@@ -7,6 +7,13 @@ public partial class NetAdaptor : UnityEngine.MonoBehaviour
 {
 	internal sealed partial class tz : GenericGenerator<UnityEngine.Coroutine>
 	{
+		internal NetAdaptor clu;
+
+		public tz(NetAdaptor self_)
+		{
+			clu = self_;
+		}
+
 		public override IEnumerator<UnityEngine.Coroutine> GetEnumerator()
 		{
 			return new NetAdaptor.tz.JoinedRoomEnumerator(clu);

@@ -176,19 +176,19 @@ public partial class NetAdaptor : MonoBehaviour{
 
     public virtual IEnumerator SendUseSkillPowerSwing(int n){
         netCore.UseSkill((byte)(gi.selectedSlot + 1)
-                        , BrateBex.Game.Drariria.CommGame2Drariria.SKILL_TYPE.SKILL_TYPE_CHANGE_POWER
+                        , BrateBex.Game.Drariria.CommGame2Drariria.SKILL_TYPE.POWER_UP
                         , (uint)n);
         yield return StartCoroutine(WaitRecv());
     }
     public virtual IEnumerator SendUseSkillContactSwing(int n){
         netCore.UseSkill((byte)(gi.selectedSlot + 1)
-                        , BrateBex.Game.Drariria.CommGame2Drariria.SKILL_TYPE.SKILL_TYPE_CHANGE_CONTACT
+                        , BrateBex.Game.Drariria.CommGame2Drariria.SKILL_TYPE.CONTACT_UP
                         , (uint)n);
         yield return StartCoroutine(WaitRecv());
     }
     public virtual IEnumerator SendUseSkillAutoTarget(int n){
         netCore.UseSkill((byte)(gi.selectedSlot + 1)
-                        , BrateBex.Game.Drariria.CommGame2Drariria.SKILL_TYPE.SKILL_TYPE_AUTO_TARGET
+                        , BrateBex.Game.Drariria.CommGame2Drariria.SKILL_TYPE.PREDICT
                         , (uint)n);
         yield return StartCoroutine(WaitRecv());
     }
@@ -260,12 +260,12 @@ public partial class NetAdaptor : MonoBehaviour{
             List<BrateBex.Game.Drariria.CommGame2Drariria.Inventory> listInven5 = srcChar.GetItemsInInventory((BrateBex.Game.Drariria.CommGame2Drariria.ITEM_TYPE)game_info.ITEM_TYPE_SHOES);
             List<BrateBex.Game.Drariria.CommGame2Drariria.Inventory> listInven10 = srcChar.GetItemsInInventory((BrateBex.Game.Drariria.CommGame2Drariria.ITEM_TYPE)game_info.ITEM_TYPE_MAGIC_BALL);
             List<ushort> listIvenStad = srcUser.Stadiums;
-            ushort selItemHelmet = srcChar.ItemSlots[BrateBex.Game.Drariria.CommGame2Drariria.ITEM_SLOT_ID.ITEM_SLOT_ID_HELMET].ItemCode;
-            ushort selItemGlove = srcChar.ItemSlots[BrateBex.Game.Drariria.CommGame2Drariria.ITEM_SLOT_ID.ITEM_SLOT_ID_GLOVE].ItemCode;
-            ushort selItemUniform = srcChar.ItemSlots[BrateBex.Game.Drariria.CommGame2Drariria.ITEM_SLOT_ID.ITEM_SLOT_ID_UNIFORM].ItemCode;
-            ushort selItemBat = srcChar.ItemSlots[BrateBex.Game.Drariria.CommGame2Drariria.ITEM_SLOT_ID.ITEM_SLOT_ID_BAT].ItemCode;
-            ushort selItemShoes = srcChar.ItemSlots[BrateBex.Game.Drariria.CommGame2Drariria.ITEM_SLOT_ID.ITEM_SLOT_ID_SHOES].ItemCode;
-            ushort selItemStadium = srcChar.ItemSlots[BrateBex.Game.Drariria.CommGame2Drariria.ITEM_SLOT_ID.ITEM_SLOT_ID_STADIUM].ItemCode;
+            ushort selItemHelmet = srcChar.ItemSlots[BrateBex.Game.Drariria.CommGame2Drariria.ITEM_SLOT_ID.HELMET].ItemCode;
+            ushort selItemGlove = srcChar.ItemSlots[BrateBex.Game.Drariria.CommGame2Drariria.ITEM_SLOT_ID.GLOVE].ItemCode;
+            ushort selItemUniform = srcChar.ItemSlots[BrateBex.Game.Drariria.CommGame2Drariria.ITEM_SLOT_ID.UNIFORM].ItemCode;
+            ushort selItemBat = srcChar.ItemSlots[BrateBex.Game.Drariria.CommGame2Drariria.ITEM_SLOT_ID.BAT].ItemCode;
+            ushort selItemShoes = srcChar.ItemSlots[BrateBex.Game.Drariria.CommGame2Drariria.ITEM_SLOT_ID.SHOES].ItemCode;
+            ushort selItemStadium = srcChar.ItemSlots[BrateBex.Game.Drariria.CommGame2Drariria.ITEM_SLOT_ID.STADIUM].ItemCode;
             Debug.Log("SetupItemInfo["+i+"] : selUniformCode="+selItemUniform+", selStadiumCode="+selItemStadium);
             dstChar.helmet.Clear();
             dstChar.glove.Clear();
@@ -442,26 +442,26 @@ public partial class NetAdaptor : MonoBehaviour{
             CopyCharDynamicAttrTo(netCore.server.Me.CharacterSlots[(byte)(charSlotID + 1)].Character, gi.slots[charSlotID]);
     }
     public virtual IEnumerator SendEquipItemHelmet(byte charSlotID, ushort itemCode) {
-        yield return StartCoroutine(SendEquipItem(charSlotID, BrateBex.Game.Drariria.CommGame2Drariria.ITEM_SLOT_ID.ITEM_SLOT_ID_HELMET, itemCode));
+        yield return StartCoroutine(SendEquipItem(charSlotID, BrateBex.Game.Drariria.CommGame2Drariria.ITEM_SLOT_ID.HELMET, itemCode));
     }
 
     public virtual IEnumerator SendEquipItemUniform(byte charSlotID, ushort itemCode) {
-        yield return StartCoroutine(SendEquipItem(charSlotID, BrateBex.Game.Drariria.CommGame2Drariria.ITEM_SLOT_ID.ITEM_SLOT_ID_UNIFORM, itemCode));
+        yield return StartCoroutine(SendEquipItem(charSlotID, BrateBex.Game.Drariria.CommGame2Drariria.ITEM_SLOT_ID.UNIFORM, itemCode));
     }
 
     public virtual IEnumerator SendEquipItemBat(byte charSlotID, ushort itemCode) {
-        yield return StartCoroutine(SendEquipItem(charSlotID, BrateBex.Game.Drariria.CommGame2Drariria.ITEM_SLOT_ID.ITEM_SLOT_ID_BAT, itemCode));
+        yield return StartCoroutine(SendEquipItem(charSlotID, BrateBex.Game.Drariria.CommGame2Drariria.ITEM_SLOT_ID.BAT, itemCode));
     }
 
     public virtual IEnumerator SendEquipItemShoes(byte charSlotID, ushort itemCode) {
-        yield return StartCoroutine(SendEquipItem(charSlotID, BrateBex.Game.Drariria.CommGame2Drariria.ITEM_SLOT_ID.ITEM_SLOT_ID_SHOES, itemCode));
+        yield return StartCoroutine(SendEquipItem(charSlotID, BrateBex.Game.Drariria.CommGame2Drariria.ITEM_SLOT_ID.SHOES, itemCode));
     }
     public virtual IEnumerator SendEquipItemGlove(byte charSlotID, ushort itemCode) {
-        yield return StartCoroutine(SendEquipItem(charSlotID, BrateBex.Game.Drariria.CommGame2Drariria.ITEM_SLOT_ID.ITEM_SLOT_ID_GLOVE, itemCode));
+        yield return StartCoroutine(SendEquipItem(charSlotID, BrateBex.Game.Drariria.CommGame2Drariria.ITEM_SLOT_ID.GLOVE, itemCode));
     }
 
     public virtual IEnumerator SendEquipItemStadium(byte charSlotID, ushort itemCode) {
-        yield return StartCoroutine(SendEquipItem(charSlotID, BrateBex.Game.Drariria.CommGame2Drariria.ITEM_SLOT_ID.ITEM_SLOT_ID_STADIUM, itemCode));
+        yield return StartCoroutine(SendEquipItem(charSlotID, BrateBex.Game.Drariria.CommGame2Drariria.ITEM_SLOT_ID.STADIUM, itemCode));
     }
 
     public virtual IEnumerator SendUseItem(byte charSlotID, ushort itemCode, uint qty) {

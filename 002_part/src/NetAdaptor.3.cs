@@ -457,7 +457,7 @@ public partial class NetAdaptor : MonoBehaviour
 	{
         // Slot 0 maps to the first ball slot, and every other value maps to the second. The
         // character slot is sent 1-based.
-        netCore.BuySlotItem((byte)(charSlotID+1), (slot==0) ? ITEM_SLOT_ID.IS_BALL1 : ITEM_SLOT_ID.IS_BALL2, goodsCode);
+        netCore.BuySlotItem((byte)(charSlotID+1), (slot==0) ? ITEM_SLOT_ID.MAGIC_BALL_1 : ITEM_SLOT_ID.MAGIC_BALL_2, goodsCode);
         yield return StartCoroutine(WaitRecv());
         
         if( errCode == 0 )
@@ -469,7 +469,7 @@ public partial class NetAdaptor : MonoBehaviour
     
     public IEnumerator SendBuyMagicBallIAP(byte charSlotID, int slot, ushort goodsCode, string iapData)
 	{
-        netCore.BuySlotItemIap((byte)(charSlotID+1), (slot==0) ? ITEM_SLOT_ID.IS_BALL1 : ITEM_SLOT_ID.IS_BALL2, goodsCode, iapData);
+        netCore.BuySlotItemIap((byte)(charSlotID+1), (slot==0) ? ITEM_SLOT_ID.MAGIC_BALL_1 : ITEM_SLOT_ID.MAGIC_BALL_2, goodsCode, iapData);
         
         yield return StartCoroutine(WaitRecvIAP());
         if( errCode != 0 ) yield break;

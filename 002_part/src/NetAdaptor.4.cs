@@ -50,21 +50,6 @@ public partial class NetAdaptor : MonoBehaviour
         return;
     }
 
-    public virtual IEnumerator RetGetFameContest(ArrayList contest)
-    {
-        yield break;
-    }
-
-    public virtual IEnumerator RetGetFameRanking(ArrayList ho)
-    {
-        yield break;
-    }
-
-    public virtual IEnumerator LoadChannelList()
-    {
-        yield break;
-    }
-
     public virtual void RetGetChannelListHashFromServer(uint serverHash)
     {
         isRecved = true;
@@ -76,32 +61,6 @@ public partial class NetAdaptor : MonoBehaviour
     {
         netCore.GetAvailChannel();
         yield return StartCoroutine_Auto (WaitRecv ());
-    }
-
-    public virtual IEnumerator RetGetAvailChannel(ArrayList lst)
-    {
-
-        LanvaroDataManager.instance.SetChannelData(lst);
-
-        // There are five channel types. Types 0 and 1 default to 0 users, and types 2 to 4 default
-        // to -1. A channel whose m_type is 5 or above would throw.
-        ArrayList arrUserCount = new ArrayList();
-        arrUserCount.Add(0);
-        arrUserCount.Add(0);
-        arrUserCount.Add(-1);
-        arrUserCount.Add(-1);
-        arrUserCount.Add(-1);
-        foreach (ChannelInfo c in lst)
-        {
-
-            arrUserCount[(int)c.m_type] = (int)c.m_userNumber;
-        }
-
-        LanvaroDataManager.instance.SetChannelUserCount(arrUserCount);
-
-        SendToMain("OnLobbyfield");
-
-        yield break;
     }
 
     public virtual IEnumerator SendEnterChannel(int channelIdx)
@@ -138,7 +97,7 @@ public partial class NetAdaptor : MonoBehaviour
 
     public virtual void SendGetMatchUpUserListRival()
     {
-        netCore.GetMatchUpUserList(MATCHUP_USER_LIST_TYPE.FRIEND);
+        netCore.GetMatchUpUserList(MATCHUP_USER_LIST_TYPE.RIVAL);
         return;
     }
 
@@ -330,11 +289,11 @@ public partial class NetAdaptor : MonoBehaviour
         SetUserExitFilter(USER_EXIT_FILETER_IGNORE);
         switch (ret)
         {
-            case REQUEST_MATCHUP_CODE.RESPONSE_TIMEOUT:
+            case REQUEST_MATCHUP_CODE.TIMEOUT:
                 sfx.Play(play_sound.SFX_BUZZER_02);
                 gi.thisObj.SendMessage("ShowDlgNotify", gi.GetText(gi.TXT_INVITE_TIMEOUT));
                 break;
-            case REQUEST_MATCHUP_CODE.REJECTED:
+            case REQUEST_MATCHUP_CODE.REJECT:
                 sfx.Play(play_sound.SFX_BUZZER_02);
                 gi.thisObj.SendMessage("ShowDlgNotify", gi.GetText(gi.TXT_INVITE_REJECT));
                 break;
@@ -601,8 +560,8 @@ public partial class NetAdaptor : MonoBehaviour
         gi.oppSelSlot = slotID - 1;
         gi.pitcherInfo = gi.oppSlots[ gi.oppSelSlot ].Clone();
         yield return gi.StartCoroutine_Auto (gi.LoadChar(gi.pitcherInfo));
-        gi.ApplyHardwareToModel(gi.pitcherInfo);
-        gi.ApplyHardware();
+        gi.pitcherInfo.EquipAllBySelected();
+        gi.pitcherInfo.costume.CleanUpUnnecessary();
         yield break;
     }
 

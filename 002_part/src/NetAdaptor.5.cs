@@ -293,17 +293,6 @@ public partial class NetAdaptor : MonoBehaviour
 		yield return null;
 	}
 	
-	public virtual IEnumerator CheckUserID(byte idType, String email)
-	{
-		if(netCore.server == null)
-			netCore.InitNetCoreOutside(gameObject, timeOut);
-	
-		netCore.CheckUserID(idType, email);	
-		yield return StartCoroutine(WaitRecv(gi.GetText(gi.TXT_WAIT_LOGIN)));
-		
-		 yield return null;
-	}
-	
 	public virtual IEnumerator checkNickname(String name)
 	{
 		if(netCore.server == null)

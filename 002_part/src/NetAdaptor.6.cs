@@ -68,7 +68,7 @@ public partial class NetAdaptor : UnityEngine.MonoBehaviour
 
 	public virtual System.Collections.IEnumerator EnterChannel()
 	{
-		netCore.EnterChannel(CommGame.CHANNEL_TYPE.CHANNEL_OFFLINE_SGL);
+		netCore.EnterChannel(CommGame.CHANNEL_TYPE.FREE);
 		yield return base.StartCoroutine(WaitRecv("채널에 접속 중"));
 		if (errCode != 0)
 		{
@@ -84,110 +84,10 @@ public partial class NetAdaptor : UnityEngine.MonoBehaviour
 		yield break;
 	}
 
-	public virtual System.Collections.IEnumerator ExitChannel()
-	{
-		// With no logged-in user there is no channel to leave, so nothing is sent.
-		if (netCore.server.Me != null)
-		{
-			// The pending quick match is cancelled before leaving; only the exit request is
-			// awaited.
-			netCore.CancelQuickMatch();
-			netCore.ExitChannel();
-			yield return base.StartCoroutine(WaitRecv("채널에서 나가는 중 입니다."));
-		}
-		else
-		{
-			yield break;
-		}
-		if (errCode != 0)
-		{
-			SendErrInfo("ExitChannel", (uint)errCode);
-		}
-		yield break;
-	}
-
-	public virtual System.Collections.IEnumerator WaitRecv(string txt)
-	{
-		// The loading dialog is shown only for the wait, so callers without text use the bare
-		// WaitRecv and show nothing.
-		gi.thisObj.SendMessage("ShowDlgLoading", txt);
-		yield return base.StartCoroutine(WaitRecv());
-		gi.thisObj.SendMessage("HideDlgLoading");
-		yield break;
-	}
-
 	public virtual System.Collections.IEnumerator ReadNotice()
 	{
 		netCore.server.ReadNotice();
 		yield return base.StartCoroutine(WaitRecv());
-	}
-
-	public virtual System.Collections.IEnumerator RetLogin(uint err)
-	{
-		// Marks the pending request as answered so a WaitRecv loop can resume, and stores the
-		// result for the caller to read in errCode.
-		isRecved = true;
-		errCode = (int)err;
-		UnityEngine.Debug.Log("RetLogin : " + err);
-		if (0 == err)
-		{
-			gi.isOnline = true;
-			gi.notices.Clear();
-			// Each notice is coerced to string because the server collection is enumerated
-			// untyped; gi.notices is cleared first so a repeated login does not duplicate entries.
-			IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(netCore.server.Notices);
-			while (enumerator.MoveNext())
-			{
-				object current = enumerator.Current;
-				if (!(current is string))
-				{
-					current = RuntimeServices.Coerce(current, typeof(string));
-				}
-				string text = (string)current;
-				string item = text;
-				UnityRuntimeServices.Update(enumerator, text);
-				gi.notices.Add(item);
-			}
-			CopyUserToUserInfo(netCore.server.Me, gi.curUser);
-			gi.slots = CreateCharacterSlots(netCore.server.Me);
-			gi.LoadStoryInfo();
-			yield return base.StartCoroutine(CheckStoryReward());
-			gi.SaveStoryInfo();
-			string curLevelName = UnityEngine.Application.loadedLevelName;
-			// In channel, main, patcher, login and guest2join the current character is reloaded
-			// and hidden; in single the chosen slot is re-sent to the server instead.
-			if (!(curLevelName == "channel") && !(curLevelName == "main") && !(curLevelName == "patcher") && !(curLevelName == "login") && !(curLevelName == "guest2join"))
-			{
-				if (curLevelName == "single")
-				{
-					// Started without waiting, so the local copy on the next line runs before the
-					// server has answered.
-					StartCoroutine_Auto(SendSelectCharacter((byte)gi.selectedSlot));
-					gi.slots[gi.selectedSlot].CopyDynamicAttrTo(gi.curChar);
-				}
-				else
-				{
-					// LastPlayedSlotID is 1-based; a value of 0 gives -1 and is clamped to the
-					// first slot below.
-					gi.selectedSlot = netCore.server.Me.LastPlayedSlotID - 1;
-					if (gi.selectedSlot < 0)
-					{
-						gi.selectedSlot = 0;
-					}
-				}
-			}
-			else
-			{
-				gi.selectedSlot = netCore.server.Me.LastPlayedSlotID - 1;
-				if (gi.selectedSlot < 0)
-				{
-					gi.selectedSlot = 0;
-				}
-				yield return gi.StartCoroutine_Auto(gi.LoadCurChar());
-				gi.HideCurCharObj();
-			}
-		}
-		yield break;
 	}
 
 	public virtual System.Collections.IEnumerator SendLogout()
@@ -195,15 +95,6 @@ public partial class NetAdaptor : UnityEngine.MonoBehaviour
 		netCore.Logout();
 		yield return base.StartCoroutine(WaitRecv(gi.GetText(gi.TXT_WAIT_LOGOUT)));
 		yield break;
-	}
-
-	public virtual System.Collections.IEnumerator SendSelectCharacter(byte slotID)
-	{
-		// The server numbers slots from 1 while gi.selectedSlot is 0-based, so the slot is shifted
-		// by one here and shifted back when LastPlayedSlotID is read.
-		netCore.SelectCharacter((byte)(slotID + 1));
-		yield return base.StartCoroutine(WaitRecv());
-		gi.selectedSlot = netCore.server.Me.LastPlayedSlotID - 1;
 	}
 
 	public virtual System.Collections.IEnumerator ObtainUserPoint(uint gp)
@@ -237,21 +128,21 @@ public partial class NetAdaptor : UnityEngine.MonoBehaviour
 
 	public virtual System.Collections.IEnumerator ObtainXp(int n)
 	{
-		netCore.UseSkill((byte)(gi.selectedSlot + 1), CommGame.SKILL_TYPE.SKILL_TRAIN_SELF, (uint)n);
+		netCore.UseSkill((byte)(gi.selectedSlot + 1), CommGame.SKILL_TYPE.POWER_UP, (uint)n);
 		yield return base.StartCoroutine(WaitRecv());
 		yield break;
 	}
 
 	public virtual System.Collections.IEnumerator ObtainSp(int n)
 	{
-		netCore.UseSkill((byte)(gi.selectedSlot + 1), CommGame.SKILL_TYPE.SKILL_TRAIN_SKILL, (uint)n);
+		netCore.UseSkill((byte)(gi.selectedSlot + 1), CommGame.SKILL_TYPE.CONTACT_UP, (uint)n);
 		yield return base.StartCoroutine(WaitRecv());
 		yield break;
 	}
 
 	public virtual System.Collections.IEnumerator ObtainReputation(int n)
 	{
-		netCore.UseSkill((byte)(gi.selectedSlot + 1), CommGame.SKILL_TYPE.SKILL_TRAIN_REP, (uint)n);
+		netCore.UseSkill((byte)(gi.selectedSlot + 1), CommGame.SKILL_TYPE.PREDICT, (uint)n);
 		yield return base.StartCoroutine(WaitRecv());
 		yield break;
 	}
@@ -312,20 +203,4 @@ public partial class NetAdaptor : UnityEngine.MonoBehaviour
 		yield break;
 	}
 
-	public virtual System.Collections.IEnumerator LoadFriendList()
-	{
-		netCore.GetFriendList();
-		yield return base.StartCoroutine(WaitRecv(gi.GetText(gi.TXT_LOADING_ITEM_INFO)));
-		if (errCode != 0)
-		{
-			gi.thisObj.SendMessage("ShowDlgNotify", gi.GetErrText((uint)errCode));
-			yield break;
-		}
-		if (UnityEngine.Debug.isDebugBuild)
-		{
-			gi.SendMessage("AddConsoleMsg", "Loaded FriendGroup list : " + netCore.server.Me.FriendGroup.Friends.Count);
-		}
-		SetupFriendInfo(netCore.server.Me, gi.listRivals);
-		yield break;
-	}
 }

@@ -11,8 +11,8 @@ public partial class NetAdaptor : MonoBehaviour {
 	public IEnumerator BuySlotItem(byte charSlotID, int slot, ushort goodsCode) {
 		// Server slot IDs are 1-based, so the local index is shifted by one; checked() throws
 		// OverflowException for charSlotID 255 instead of wrapping to 0. Any nonzero slot maps to
-		// ITEM_SLOT_2.
-		netCore.BuySlotItem(checked((byte)(charSlotID+1)), slot != 0 ? ITEM_SLOT_ID.ITEM_SLOT_2 : ITEM_SLOT_ID.ITEM_SLOT_1, goodsCode);
+		// MAGIC_BALL_2.
+		netCore.BuySlotItem(checked((byte)(charSlotID+1)), slot != 0 ? ITEM_SLOT_ID.MAGIC_BALL_2 : ITEM_SLOT_ID.MAGIC_BALL_1, goodsCode);
 		yield return StartCoroutine(WaitRecv());
 		if (errCode==0) {
 			CopyUserToUserInfo(netCore.server.Me, gi.curUser);	// curUser に 変化分をコピー
@@ -20,7 +20,7 @@ public partial class NetAdaptor : MonoBehaviour {
 		}
 	}
 	public IEnumerator BuySlotItemIap(byte charSlotID, int slot, ushort goodsCode, string iapData) {
-		netCore.BuySlotItemIap(checked((byte)(charSlotID+1)), slot != 0 ? ITEM_SLOT_ID.ITEM_SLOT_2 : ITEM_SLOT_ID.ITEM_SLOT_1, goodsCode, iapData);
+		netCore.BuySlotItemIap(checked((byte)(charSlotID+1)), slot != 0 ? ITEM_SLOT_ID.MAGIC_BALL_2 : ITEM_SLOT_ID.MAGIC_BALL_1, goodsCode, iapData);
 		// Two replies are awaited in order: first the IAP receipt check, then the normal purchase
 		// result. The user copy happens only when both report errCode 0.
 		yield return StartCoroutine(WaitRecvIAP());		// IAP時
@@ -33,131 +33,9 @@ public partial class NetAdaptor : MonoBehaviour {
 		}
 	}
 
-	public IEnumerator BuyUserGoodsIap(ushort goodsCode, string iapData) {
-		netCore.BuyUserGoodsIap(goodsCode , iapData );
-		yield return StartCoroutine(WaitRecvIAP());			// IAP時
-		// Each step runs only if the previous one left errCode at 0, so an IAP failure skips both
-		// the second wait and the copy.
-		if (errCode==0)	yield return StartCoroutine(WaitRecv());
-		if (errCode==0)	CopyUserToUserInfo(netCore.server.Me, gi.curUser);	// curUser に 変化分をコピー
-	}
 	#endregion
 
-	#region 成績登録
-	public IEnumerator SendArcadeResult(GameState gs) {
-		// Login is retried until online or until the player answers "no"; there is no attempt
-		// limit, so the loop ends only through the player's choice.
-		while (!netCore.isOnline) {
-			yield return StartCoroutine(Login(gi.curUser.idType, gi.curUser.email, gi.curUser.passwd));	// オフライン時は成績を送る前にログイン
-			if (!netCore.isOnline) {	// ログイン失敗時
-				gi.dlgChoice.ShowDlgChoice(gi.GetText(gi.TXT_CONNECTION_FAILED) + "\n" + gi.GetText(gi.TXT_ASK_RETRY));
-				while(!gi.isInputAvail)	yield return null;
-				if(gi.dlgChoiceNum==0)	yield break;	// 「いいえ」の場合は中止
-			}
-		}
-		// セーブスロットに値設定
-		byte hp			= gi.slots[gi.selectedSlot].GetRawHP();
-		byte pow		= gi.slots[gi.selectedSlot].GetRawPower();
-		byte con		= gi.slots[gi.selectedSlot].GetRawContact();
-		byte hpEff		= gi.slots[gi.selectedSlot].GetRawHPEff();
-		byte powEff		= gi.slots[gi.selectedSlot].GetRawPowerEff();
-		byte conEff		= gi.slots[gi.selectedSlot].GetRawContactEff();
-		// Bonus values must fit in -128..127; checked() throws rather than sending a wrapped
-		// value.
-		sbyte gbH		= checked((sbyte)gi.curUser.GetPlusHP());
-		sbyte gbP		= checked((sbyte)gi.curUser.GetPlusPow());
-		sbyte gbC		= checked((sbyte)gi.curUser.GetPlusCon());
-		ushort sweep	= gs.homeruns;
-		ushort call		= gs.calledCount;
-		ushort cycle	= gs.cyclingCount;
-		ushort crash	= gs.GetCrash();
-		ushort rally	= gs.maxCombo;
-		ushort Foul 	= gs.fouls;
-		// Distance and score are narrowed with checked(), so a value out of range (for example
-		// maxDist 70000) throws instead of being truncated.
-		ushort dist		= checked((ushort)gs.maxDist);
-		uint score		= checked((uint)gs.GetScore());
-		uint powSkill	= gs.usedSkPow;		// 累積パワースキル使用回数
-		uint conSkill	= gs.usedSkCon;		// 累積ミートスキル使用回数
-		uint autoSkill	= gs.usedSkAuto;	// 累積オートスキル使用回数
-		
-		ushort stageItemCode = gi.StageName2ItemCode(gi.defaultStageName);
-
-		// The slot index is sent 1-based, matching the purchase calls.
-		netCore.SetRecord(hp, pow, con, hpEff, powEff, conEff, gbH, gbP, gbC, checked((byte)(gi.selectedSlot+1)), sweep, call, cycle, crash, rally, Foul, dist, score, powSkill, conSkill, autoSkill, stageItemCode);	// 成績設定
-		yield return StartCoroutine(WaitRecv(gi.GetText(gi.TXT_SAVING_TO_SERVER)));
-		// If the connection dropped during the send, the whole coroutine is restarted via
-		// SendMessage, which logs in again and resends the same GameState.
-		if (!netCore.isOnline) SendMessage("SendArcadeResult", gs);	// オフライン時
-	}
-	
-	public IEnumerator SendDailyResult(GameState gs) {
-		while (!netCore.isOnline) {
-			yield return StartCoroutine(Login(gi.curUser.idType, gi.curUser.email, gi.curUser.passwd));	// オフライン時は成績を送る前にログイン
-			if (!netCore.isOnline) {	// ログイン失敗時
-				gi.dlgChoice.ShowDlgChoice(gi.GetText(gi.TXT_CONNECTION_FAILED) + "\n" + gi.GetText(gi.TXT_ASK_RETRY));
-				while(!gi.isInputAvail)	yield return null;
-				if(gi.dlgChoiceNum==0)	yield break;	// 「いいえ」の場合は中止
-			}
-		}
-		yield return StartCoroutine(WaitRecv(gi.GetText(gi.TXT_SAVING_TO_SERVER)));
-		if (!netCore.isOnline) SendMessage("SendDailyResult", gs);	// オフライン時
-	}
-	#endregion
-	
 	#region ランキング
-	// --------------------------------------- ホームラン王
-	public IEnumerator SendGetRankingArcade() {
-		// This login passes the user name where the result uploads pass the email.
-		if (!netCore.isOnline)	yield return StartCoroutine(Login(gi.curUser.idType, gi.curUser.name, gi.curUser.passwd));
-		// true requests the arcade ranking, false the world ranking.
-		netCore.GetRanking(true);
-		yield return StartCoroutine(WaitRecv(gi.GetText(gi.TXT_LOAD_RANKING)));
-		if (errCode!=0) {	// エラー時
-			gi.dlgChoice.ShowDlgChoice(gi.GetText(gi.TXT_CONNECTION_FAILED) + "\n" + gi.GetText(gi.TXT_ASK_RETRY));
-			while(!gi.isInputAvail)	yield return null;
-			// A retry restarts this coroutine through SendMessage; answering "no" leaves the error
-			// without further handling.
-			if(gi.dlgChoiceNum==1)	SendMessage("SendGetRankingArcade");	// 「はい」の場合はリトライ
-		}
-	}
-
-	// --------------------------------------- ワールドタイムアタック
-	public IEnumerator SendGetRankingWorld() {
-		if (!netCore.isOnline)	yield return StartCoroutine(Login(gi.curUser.idType, gi.curUser.name, gi.curUser.passwd));
-		netCore.GetRanking(false);
-		yield return StartCoroutine(WaitRecv(gi.GetText(gi.TXT_LOAD_RANKING)));
-		if (errCode!=0) {	// エラー時
-			gi.dlgChoice.ShowDlgChoice(gi.GetText(gi.TXT_CONNECTION_FAILED) + "\n" + gi.GetText(gi.TXT_ASK_RETRY));
-			while(!gi.isInputAvail)	yield return null;
-			if(gi.dlgChoiceNum==1)	SendMessage("SendGetRankingWorld");	// 「はい」の場合はリトライ
-		}
-	}
-
-	// --------------------------------------- フェイムコンテスト
-	public IEnumerator SendGetRankingFameContest() {
-		if (!netCore.isOnline)	yield return StartCoroutine(Login(gi.curUser.idType, gi.curUser.name, gi.curUser.passwd));
-		netCore.GetContestList();
-		yield return StartCoroutine(WaitRecv(gi.GetText(gi.TXT_LOAD_RANKING)));
-		if (errCode!=0) {	// エラー時
-			gi.dlgChoice.ShowDlgChoice(gi.GetText(gi.TXT_CONNECTION_FAILED) + "\n" + gi.GetText(gi.TXT_ASK_RETRY));
-			while(!gi.isInputAvail)	yield return null;
-			if(gi.dlgChoiceNum==1)	SendMessage("SendGetRankingFameContest");	// 「はい」の場合はリトライ
-		}
-	}
-
-	// --------------------------------------- フェイムコンテスト
-	public IEnumerator SendGetRankingFameHof(int contest) {
-		if (!netCore.isOnline)	yield return StartCoroutine(Login(gi.curUser.idType, gi.curUser.name, gi.curUser.passwd));
-		Debug.Log("SendGetRankingFameHof\tcontest ="+contest);
-		netCore.GetHOFList(checked((ushort)contest));	// 非同期メソッドを呼ぶ
-		yield return StartCoroutine(WaitRecv(gi.GetText(gi.TXT_LOAD_RANKING)));
-		if (errCode!=0) {	// エラー時
-			gi.dlgChoice.ShowDlgChoice(gi.GetText(gi.TXT_CONNECTION_FAILED) + "\n" + gi.GetText(gi.TXT_ASK_RETRY));
-			while(!gi.isInputAvail)	yield return null;
-			if(gi.dlgChoiceNum==1)	SendMessage("SendGetRankingFameHof", contest);	// 「はい」の場合はリトライ
-		}
-	}
 	
 	// =========================================
 	private IEnumerator RetGetFameContest(ArrayList contest) {	// SendGetRankingFameContest の返答
@@ -196,7 +74,7 @@ public partial class NetAdaptor : MonoBehaviour {
 	}
 	
 	// =========================================
-	private IEnumerator RetGetHOF(ArrayList ho) {	// SendGetRankingFameHof の返答
+	private IEnumerator RetGetFameRanking(ArrayList ho) {	// SendGetRankingFameHof の返答
 		isRecved = true;
 		if (errCode!=0) yield break;	// エラー落ちの場合はスキップ
 		

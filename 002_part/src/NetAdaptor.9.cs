@@ -112,13 +112,13 @@ public partial class NetAdaptor : MonoBehaviour
             Debug.Log("o = " + channel);
             switch (channel)
             {
-                case CHANNEL_TYPE.A:
+                case CHANNEL_TYPE.SINGLE_A:
                     availChannels[gui_channel_list.CHANNEL_A] = 1;
                     break;
-                case CHANNEL_TYPE.AA:
+                case CHANNEL_TYPE.DOUBLE_A:
                     availChannels[gui_channel_list.CHANNEL_AA] = 1;
                     break;
-                case CHANNEL_TYPE.AAA:
+                case CHANNEL_TYPE.TRIPLE_A:
                     availChannels[gui_channel_list.CHANNEL_AAA] = 1;
                     break;
                 case CHANNEL_TYPE.MAJOR:
@@ -151,15 +151,6 @@ public partial class NetAdaptor : MonoBehaviour
 
         if (errCode != 0)
             SendErrInfo("EnterChannel", (uint)errCode);
-    }
-
-    public IEnumerator ExitChannel()
-    {
-        netCore.ExitChannel();
-        yield return StartCoroutine(WaitRecv(gi.GetText(gi.TXT_LEAVE_CHANNEL)));
-
-        if (errCode != 0)
-            SendErrInfo("ExitChannel", (uint)errCode);
     }
 
     public IEnumerator AddRival(uint userSN)
@@ -200,55 +191,6 @@ public partial class NetAdaptor : MonoBehaviour
             if (Debug.isDebugBuild)
                 gi.SendMessage("AddConsoleMsg", "Loaded FriendGroup list : " + netCore.server.Me.FriendGroup.Friends.Count);
             SetupOppRivalInfo(netCore.server.Me, gi.listRivals);
-        }
-    }
-
-    /// <summary>
-    /// Does nothing if the request failed, so the panel keeps its previous list.
-    /// </summary>
-    public IEnumerator RetGetMatchUpUserList(ArrayList us)
-    {
-        if (errCode != 0)
-            yield break;
-
-        gui_lobby_user_list_panel panel;
-        if (us == null || us.Count < 1)
-        {
-            panel = (gui_lobby_user_list_panel)GameObject.FindWithTag("MainCamera").GetComponent(typeof(gui_lobby_user_list_panel));
-            if (panel)
-                panel.SetUserList(null);
-        }
-        else
-        {
-            LobbyUserListInfo[] userInfos = new LobbyUserListInfo[us.Count];
-            for (int i = 0; i < us.Count; i++)
-            {
-                User user = (User)us[i];
-                userInfos[i] = new LobbyUserListInfo();
-                // CountryCode is shifted down by one, so code 1 becomes nation index 0.
-                userInfos[i].nation = user.CountryCode - 1;
-                userInfos[i].sn = user.UserSN;
-                userInfos[i].name = user.Nickname;
-                // user.Title is used directly as an index into callTitles, so it must be below
-                // that array's length.
-                userInfos[i].title = gi.callTitles[(int)user.Title];
-                userInfos[i].honors = user.Honors;
-                userInfos[i].dp = (int)user.DuelPoint;
-                userInfos[i].state = (int)user.StateCode;
-                // honorRef gets the index of each honor with a count above zero; for Honors {0, 2,
-                // 1} it gets 1 and 2.
-                for (int h = 0; h < user.Honors.Length; h++)
-                {
-                    if (user.Honors[h] > 0)
-                        userInfos[i].honorRef.Add(h);
-                }
-            }
-
-            panel = (gui_lobby_user_list_panel)GameObject.FindWithTag("MainCamera").GetComponent(typeof(gui_lobby_user_list_panel));
-            if (panel)
-                panel.SetUserList(userInfos);
-            else
-                gi.SendMessage("AddConsoleMsg", "RetGetMatchUpUserList : !recvObj");
         }
     }
 

@@ -11,7 +11,6 @@ using BrateBex.Game;
 using BrateBex.Game.Drariria;
 using BrateBex.Game.Drariria.CommGame2Drariria;
 using BrateBex.Foundation;
-using BrateBex.Foundation.Code;
 using BrateBex.Foundation.Network;
 using BrateBex.Foundation.Network.NWI;
 
@@ -291,7 +290,7 @@ public partial class NetAdaptor : MonoBehaviour
     }
 	public virtual IEnumerator AddCharSlot()
 	{
-		netCore.server.AddCharacterSlot(c_AddCharSlot.Action_Type.FreeAction);
+		netCore.AddCharacterSlot();
 		yield return StartCoroutine_Auto(WaitRecv());
 		if( errCode != 0 )
 		{
@@ -301,7 +300,7 @@ public partial class NetAdaptor : MonoBehaviour
 	}
 	public virtual IEnumerator AddCharSlotIAP( string iapData)
 	{
-		netCore.server.AddCharacterSlot(c_AddCharSlot.Action_Type.IAP ,iapData);
+		netCore.AddCharacterSlotIap(iapData);
 		yield return StartCoroutine_Auto(WaitRecvIAP());
 		if( errCode != 0 )
 		{
@@ -444,7 +443,7 @@ public partial class NetAdaptor : MonoBehaviour
 	}
 	public virtual IEnumerator EnterChannelNQuickMatch()
 	{
-		netCore.EnterChannel((BrateBex.Game.Drariria.CommGame2Drariria.CHANNEL_TYPE)C_EnterChannel.CHANNEL_TYPE.HALL);
+		netCore.EnterChannel(CHANNEL_TYPE.FREE);
 		yield return StartCoroutine_Auto(WaitRecv("채널에 접속 중"));
 		if( errCode != 0 )
 		{
@@ -794,6 +793,53 @@ public partial class NetAdaptor : MonoBehaviour
 				{
 					gi.selectedSlot = 0;
 				}
+			}
+		}
+	}
+	/// <summary>
+	/// Episode and chapter are 1-based. The chapter after it (the first of the next episode after
+	/// the last chapter) is sent as the next story; the server opens it and gives the reward.
+	/// </summary>
+	public virtual IEnumerator SendStoryRecord( int episode,  int chapter,  int winLv)
+	{
+		StoryRecord current = new StoryRecord();
+		current.Episode = (byte)episode;
+		current.Chapter = (byte)chapter;
+		current.Result = (STORY_MODE_RESULT)winLv;
+		bool isLastChapter = chapter >= gi.storyChapterCounts[episode - 1];
+		StoryRecord next = new StoryRecord();
+		next.Episode = (byte)(isLastChapter ? episode + 1 : episode);
+		next.Chapter = (byte)(isLastChapter ? 1 : chapter + 1);
+		netCore.server.Me.SetStoryRecord(current, next);
+		yield return StartCoroutine_Auto(WaitRecv());
+		if( errCode == 0 )
+			UpdateDynamicAttrs();
+	}
+	/// <summary>
+	/// Compares the server's story record with the local one: a better server result (or an opened
+	/// chapter) is taken into the local record, and a better local result, played offline, is sent
+	/// so that its reward is given now.
+	/// </summary>
+	public virtual IEnumerator CheckStoryReward()
+	{
+		netCore.GetStoryRecord();
+		yield return StartCoroutine_Auto(WaitRecv());
+		if( errCode != 0 )
+			yield break;
+		UserStoryRecord record = netCore.server.Me.StoryRecord;
+		for (int ep = 0; ep < gi.storyChapterCounts.Length; ep++)
+		{
+			for (int ch = 0; ch < gi.storyChapterCounts[ep]; ch++)
+			{
+				StoryRecord sr = record.GetStoryRecord((byte)(ep + 1), (byte)(ch + 1));
+				int serverLv = (sr == null) ? -1 : (int)sr.Result;
+				int localLv = gi.GetStoryArchive(ep, ch);
+				if( serverLv >= 0 && gi.storyClearFlags[ep] < ch )
+					gi.storyClearFlags[ep] = ch;
+				if( serverLv > localLv )
+					gi.SetStoryArchive(ep, ch, serverLv);
+				else if( localLv > serverLv && localLv > game_info.CHAPTER_CLEAR_NONE )
+					yield return StartCoroutine_Auto(SendStoryRecord(ep + 1, ch + 1, localLv));
 			}
 		}
 	}

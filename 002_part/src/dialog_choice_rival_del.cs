@@ -30,7 +30,7 @@ public class dialog_choice_rival_del : MonoBehaviour
     private int fadeDir = 0;
     private float fadeTime = 0;
 
-    public override void LoadRes()
+    public virtual void LoadRes()
     {
         back = (Texture2D)Resources.Load("gui/Popup_Bg", typeof(Texture2D));
         black = (Texture2D)Resources.Load("gui/black", typeof(Texture2D));
@@ -77,7 +77,7 @@ public class dialog_choice_rival_del : MonoBehaviour
     //============
     //public method
     //============
-    public override void ShowDlgChoiceRivalDel(string txt)
+    public virtual void ShowDlgChoiceRivalDel(string txt)
     {
         // Restarting the fade is skipped when it is already fading in, so repeated calls do not
         // reset the fade start time.
@@ -101,12 +101,12 @@ public class dialog_choice_rival_del : MonoBehaviour
         Input.ResetInputAxes();
     }
 
-    public override void SetActive(bool boo)
+    public virtual void SetActive(bool boo)
     {
         isActive = boo;
     }
 
-    public override void HideDlgChoice()
+    public virtual void HideDlgChoice()
     {
         if (isShow == false) return;
 
@@ -120,7 +120,7 @@ public class dialog_choice_rival_del : MonoBehaviour
     //============
     //life cycle
     //============
-	public override void Update () {
+	public virtual void Update () {
         if (isShow == false) return;
 
         // Clicks are ignored during either fade; fadeDir 0 means fully shown.
@@ -167,7 +167,7 @@ public class dialog_choice_rival_del : MonoBehaviour
        }
     }
 
-    public override void DrawGUI()
+    public virtual void DrawGUI()
     {
         if (isShow == false) return;
 
@@ -280,7 +280,7 @@ public class dialog_choice_rival_del : MonoBehaviour
         GUI.color = rc2;
 	  }
 	
-	public override void	Main () {
+	public virtual void	Main () {
 		
 	}
 }

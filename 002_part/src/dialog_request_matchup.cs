@@ -27,7 +27,7 @@ public class dialog_request_matchup : MonoBehaviour
 
     public bool forcedCancel;
 
-    public override void LoadRes()
+    public virtual void LoadRes()
     {
         back = (Texture2D)Resources.Load("gui/Popup_Bg", typeof(Texture2D));
         black = (Texture2D)Resources.Load("gui/black", typeof(Texture2D));
@@ -66,7 +66,7 @@ public class dialog_request_matchup : MonoBehaviour
     //============
     //public method
     //============
-    public override void ShowDlgRequestMatchup(string txt, float remainTimeSec)
+    public virtual void ShowDlgRequestMatchup(string txt, float remainTimeSec)
     {
         gi.isInputAvail = false;
         // The default choice is 1, so a timeout leaves 1 unless cancel set 0.
@@ -85,7 +85,7 @@ public class dialog_request_matchup : MonoBehaviour
         sfx.Play(play_sound.SFX_BUZZER_02);
     }
 
-    public override void HideDlgRequestMatchup()
+    public virtual void HideDlgRequestMatchup()
     {
         isShow = false;
         gi.isInputAvail = true;
@@ -95,7 +95,7 @@ public class dialog_request_matchup : MonoBehaviour
     //============
     //life cycle
     //============
-    public override void Update()
+    public virtual void Update()
     {
         // After cancel, the countdown stops and the effect in DrawGUI closes the dialog.
         if (!isShow || cancelPushed) return;
@@ -135,7 +135,7 @@ public class dialog_request_matchup : MonoBehaviour
         }
     }
 
-    public override void DrawGUI()
+    public virtual void DrawGUI()
     {
         if (isShow == false) return;
 
@@ -187,7 +187,7 @@ public class dialog_request_matchup : MonoBehaviour
         else GUI.DrawTexture(rcCancel, btCancel);
     }
 
-    public override void Main()
+    public virtual void Main()
     {
     }		
 }

@@ -825,59 +825,59 @@ public partial class game_controller : UnityEngine.MonoBehaviour
         internal sealed partial class PreloadEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.Coroutine>, System.Collections.IEnumerator
         {
             
-            internal bool flag;
+            internal bool ddc;
             
-            internal float value;
+            internal float ddd;
             
-            internal obj_list objList;
+            internal obj_list dde;
             
-            internal UnityEngine.GameObject obj;
+            internal UnityEngine.GameObject ddf;
             
-            internal string path;
+            internal string ddg;
             
-            internal UnityEngine.AssetBundle bundle;
+            internal UnityEngine.AssetBundle ddh;
             
-            internal UnityEngine.Component[] components;
+            internal UnityEngine.Component[] ddi;
             
-            internal UnityEngine.Component component;
+            internal UnityEngine.Component ddj;
             
-            internal UnityEngine.Renderer renderer;
+            internal UnityEngine.Renderer ddk;
             
-            internal UnityEngine.Texture texture;
+            internal UnityEngine.Texture ddl;
             
-            internal UnityEngine.Texture secondTexture;
+            internal UnityEngine.Texture ddm;
             
-            internal UnityEngine.GameObject childObj;
+            internal UnityEngine.GameObject ddn;
             
-            internal UnityEngine.Component childComponent;
+            internal UnityEngine.Component ddo;
             
-            internal UnityEngine.GameObject extraObj;
+            internal UnityEngine.GameObject ddp;
             
-            internal UnityEngine.Component extraComponent;
+            internal UnityEngine.Component ddq;
             
-            internal int count;
+            internal int ddr;
             
-            internal UnityEngine.Component[] firstArray;
+            internal UnityEngine.Component[] dds;
             
-            internal int firstIndex;
+            internal int ddt;
             
-            internal int firstLength;
+            internal int ddu;
             
-            internal UnityEngine.Component[] secondArray;
+            internal UnityEngine.Component[] ddv;
             
-            internal int secondIndex;
+            internal int ddw;
             
-            internal int secondLength;
+            internal int ddx;
             
-            internal UnityEngine.Component[] thirdArray;
+            internal UnityEngine.Component[] ddy;
             
-            internal int thirdIndex;
+            internal int ddz;
             
-            internal game_controller self;
+            internal game_controller dea;
             
             public PreloadEnumerator(game_controller self_)
             {
-                this.self = self_;
+                this.dea = self_;
             }
         }
     }

@@ -877,6 +877,7 @@ public partial class game_controller : MonoBehaviour
 		}
 	}
 	
+#if GENERATOR_BODY_MISSING // a compiled generator head whose MoveNext stands nowhere: left out of the build (README)
 	[Serializable]
 	internal sealed partial class acn : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
 	{
@@ -952,4 +953,5 @@ public partial class game_controller : MonoBehaviour
 			}
 		}
 	}
+#endif
 }

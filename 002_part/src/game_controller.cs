@@ -95,9 +95,9 @@ public partial class game_controller : MonoBehaviour
 
 	public static int STATE_NONE = 0;
 	public static int STATE_OPENNING = 1;
-	public static int STATE_WAIT = 2;
-	public static int STATE_THROW = 3;
-	public static int STATE_RESULT = 4;
+	public const int STATE_WAIT = 2;
+	public const int STATE_THROW = 3;
+	public const int STATE_RESULT = 4;
 	public static int STATE_STORY_MIDSTREAM = 5;
 	
 	public int state		= STATE_NONE;

@@ -161,40 +161,6 @@ public partial class game_info : MonoBehaviour
 			return nationFlagIcons[id];
 		}
 
-		public virtual System.Collections.IEnumerator SaveGameInfoWeb()
-		{
-			Debug.Log ("SaveGameInfoWeb");
-
-			if (!IsWeb() || !isOnline)
-				yield break;
-			
-			Debug.Log ("SaveGameInfoWeb2");
-			
-			isLoadGameInfoSuccess = false;
-			
-			if (!net) net = (NetAdaptor)GameObject.Find ("Network").GetComponent (typeof(NetAdaptor));
-			
-			play_sound  sfx = (play_sound) GameObject.Find("SFX").GetComponent (typeof(play_sound));
-			play_bgm    bgm = (play_bgm)   GameObject.Find("BGM").GetComponent  (typeof(play_bgm));
-			
-			String msg = "2," 
-					+ (isGyro ? 1 : 0) + ","
-					+ (isPIP ? 1 : 0)  + ","
-					+ sfx.GetSFXVolume()  + ","
-					+ bgm.GetBGMVolume ();
-			
-			Debug.Log ("msg=" + msg);
-			yield return net.StartCoroutine(net.SetOptionData(msg));
-			
-			if (net.errCode != ERR.NONE) {	// error
-				dlgNotify.ShowDlgNotify(GetErrText((uint)net.errCode));
-				while (!isInputAvail) yield return null;
-				yield break;
-			}
-			
-			isLoadGameInfoSuccess = true;
-		}
-
 		public virtual Boolean SaveGameInfo()
 		{
 			String savefile;
@@ -292,7 +258,7 @@ public partial class game_info : MonoBehaviour
 			if (!net) net = (NetAdaptor)GameObject.Find ("Network").GetComponent(typeof(NetAdaptor));	
 			yield return net.StartCoroutine(net.GetOptionData());
 
-			if (net.errCode != ERR.NONE) {	// error
+			if (net.errCode != 0) {	// error
 				dlgNotify.ShowDlgNotify(GetErrText((uint)net.errCode));
 				yield break;
 			}

@@ -299,6 +299,16 @@ public partial class game_info : MonoBehaviour
         }
     }
     /// <summary>
+    /// Names of the magic balls DUMMY_SetMagicBall sets up.
+    /// </summary>
+    public List<string> originBalls = new List<string>{ "VV Fast", "Hurricane", "Snake", "Ghost", "Golden Hawk", "Wild & Fast", "Tornado", "Skipping Stone" };
+    /// <summary>
+    /// The origin ball of that name, or null when originBalls has none.
+    /// </summary>
+    public virtual string GetPitchingInfo(string n){
+        return originBalls.Contains(n) ? n : null ;
+    }
+    /// <summary>
     /// Each name sets its own item code (401 to 408) and idx (0 to 7). A name that is not listed
     /// changes only pi.name and leaves every other field at its previous value.
     /// </summary>

@@ -14,7 +14,7 @@ public partial class game_info : MonoBehaviour
 
 	// default methods
 
-	public override CharInfo GetCharByName(string n)
+	public virtual CharInfo GetCharByName(string n)
 
 	{
 
@@ -32,7 +32,7 @@ public partial class game_info : MonoBehaviour
 
 
 
-	public override CharInfo GetCharInfoByStory()
+	public virtual CharInfo GetCharInfoByStory()
 
 	{
 
@@ -48,7 +48,7 @@ public partial class game_info : MonoBehaviour
 
 	
 
-	public override void SetRandomPitcherName()
+	public virtual void SetRandomPitcherName()
 
 	{
 
@@ -64,7 +64,7 @@ public partial class game_info : MonoBehaviour
 
 
 
-	public override CharInfo GetCharInfo(int slotID)
+	public virtual CharInfo GetCharInfo(int slotID)
 
 	{
 
@@ -74,7 +74,7 @@ public partial class game_info : MonoBehaviour
 
 
 
-	public override CharInfo GetSelectedChar()
+	public virtual CharInfo GetSelectedChar()
 
 	{
 
@@ -92,7 +92,7 @@ public partial class game_info : MonoBehaviour
 
 
 
-	public override void SelectedChar(int slotID)
+	public virtual void SelectedChar(int slotID)
 
 	{
 
@@ -109,7 +109,7 @@ public partial class game_info : MonoBehaviour
 
 
 
-	public override CharInfo GetOriginCharInfo(string n)
+	public virtual CharInfo GetOriginCharInfo(string n)
 
 	{
 
@@ -127,7 +127,7 @@ public partial class game_info : MonoBehaviour
 
 
 
-	public override void ReleaseOpponent()
+	public virtual void ReleaseOpponent()
 
 	{
 
@@ -173,7 +173,7 @@ public partial class game_info : MonoBehaviour
 
 	// character
 
-	public override void EquipDefaultCostume(CharInfo ci)
+	public virtual void EquipDefaultCostume(CharInfo ci)
 
 	{
 
@@ -185,7 +185,7 @@ public partial class game_info : MonoBehaviour
 
 
 
-	public override void EquipDefaultCostume(string charName, CostumeMap cm)
+	public virtual void EquipDefaultCostume(string charName, CostumeMap cm)
 
 	{
 
@@ -287,7 +287,7 @@ public partial class game_info : MonoBehaviour
 
 
 
-	public override int GetSpecialCostumeType(CharInfo ci)
+	public virtual int GetSpecialCostumeType(CharInfo ci)
 
 	{
 
@@ -310,7 +310,7 @@ public partial class game_info : MonoBehaviour
 
 	
 
-	public override int GetSpecialCostumeType(ushort itemCode)
+	public virtual int GetSpecialCostumeType(ushort itemCode)
 
 	{
 
@@ -354,7 +354,7 @@ public partial class game_info : MonoBehaviour
 
 
 
-	public override void ReleaseStage()
+	public virtual void ReleaseStage()
 
 	{
 
@@ -386,7 +386,7 @@ public partial class game_info : MonoBehaviour
 
 
 
-	public override IEnumerator LoadAdvertiseInStage()
+	public virtual IEnumerator LoadAdvertiseInStage()
 
 	{
 
@@ -440,7 +440,7 @@ public partial class game_info : MonoBehaviour
 
 
 
-	public override IEnumerator LoadStage(string loadStageName)
+	public virtual IEnumerator LoadStage(string loadStageName)
 
 	{
 
@@ -539,7 +539,7 @@ public partial class game_info : MonoBehaviour
 
 
 
-	public override void HideCurStage()
+	public virtual void HideCurStage()
 
 	{
 
@@ -549,7 +549,7 @@ public partial class game_info : MonoBehaviour
 
 
 
-	public override void DUMMY_UerHonor()
+	public virtual void DUMMY_UerHonor()
 
 	{
 
@@ -575,7 +575,7 @@ public partial class game_info : MonoBehaviour
 
 
 
-	public override void DUMMY_RankingList()
+	public virtual void DUMMY_RankingList()
 
 	{
 
@@ -1099,7 +1099,7 @@ public partial class game_info : MonoBehaviour
 
 
 
-	public override bool IsVS()
+	public virtual bool IsVS()
 
 	{
 
@@ -1110,7 +1110,7 @@ public partial class game_info : MonoBehaviour
 
 
 
-	public override void InitStoryFlags()
+	public virtual void InitStoryFlags()
 
 	{
 
@@ -1179,7 +1179,7 @@ public partial class game_info : MonoBehaviour
 	/// Each write recomputes the diamond flags across all episodes, so a load that sets many
 	/// chapters rescans everything once per chapter.
 	/// </summary>
-	public override void SetStoryArchive(int episode, int chapter, int winLevel)
+	public virtual void SetStoryArchive(int episode, int chapter, int winLevel)
 
 	{
 
@@ -1195,7 +1195,7 @@ public partial class game_info : MonoBehaviour
 
 
 
-	public override int GetStoryArchive(int episode, int chapter)
+	public virtual int GetStoryArchive(int episode, int chapter)
 
 	{
 
@@ -1207,7 +1207,7 @@ public partial class game_info : MonoBehaviour
 
 
 
-	public override void CheckDiamond()
+	public virtual void CheckDiamond()
 
 	{
 
@@ -1237,7 +1237,7 @@ public partial class game_info : MonoBehaviour
 
 
 
-	public override bool SaveStoryInfo()
+	public virtual bool SaveStoryInfo()
 
 	{
 
@@ -1313,7 +1313,7 @@ public partial class game_info : MonoBehaviour
 
 
 
-	public override bool LoadStoryInfo()
+	public virtual bool LoadStoryInfo()
 
 	{
 
@@ -1445,7 +1445,7 @@ public partial class game_info : MonoBehaviour
 
 
 
-	public override void InitDialogs()
+	public virtual void InitDialogs()
 
 	{
 
@@ -1498,7 +1498,7 @@ public partial class game_info : MonoBehaviour
 
 
 
-	public override void AddConsoleMsg(string txt)
+	public virtual void AddConsoleMsg(string txt)
 
 	{
 

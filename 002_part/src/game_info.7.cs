@@ -266,6 +266,11 @@ partial class game_info : MonoBehaviour
             // Each language has a different text for this option label, not a translation of one
             // text.
             if (textID == TXT_OPTION_PIP) return lang == LANG_KR ? "PIP View" : (lang == LANG_EN) ? "Displays opponent results" : "PIP";
+            if (textID == TXT_BLOCK_WARN) return lang == LANG_KR ? "장기간 접속하지 않은 계정은 이용이 제한될 수 있습니다." : (lang == LANG_EN) ? "Accounts left unused for a long time may be blocked." : "長期間接続していないアカウントは利用が制限される場合があります。";
+            if (textID == TXT_BLOCK_WARN2) return lang == LANG_KR ? "곧 계정 이용이 제한됩니다." : (lang == LANG_EN) ? "This account will soon be blocked." : "まもなくアカウントの利用が制限されます。";
+            if (textID == TXT_DUE_TOMORROW) return lang == LANG_KR ? "이용 기간이 내일 만료됩니다." : (lang == LANG_EN) ? "Your term of use expires tomorrow." : "利用期間が明日で終了します。";
+            if (textID == TXT_DUE_TODAY) return lang == LANG_KR ? "이용 기간이 오늘 만료됩니다." : (lang == LANG_EN) ? "Your term of use expires today." : "利用期間が本日で終了します。";
+            if (textID == TXT_LOOK_BLACK_PROBLEM) return lang == LANG_KR ? "블랙의 문제를 살펴보시겠습니까?" : (lang == LANG_EN) ? "Do you want to look into Black's problem?" : "ブラックの問題を見てみますか？";
             // Any id that matches no check above returns this placeholder instead of null, so
             // callers can show the result directly without a null check.
             return "---";

@@ -7,8 +7,31 @@ public partial class game_info : MonoBehaviour
 {
 	internal sealed partial class aq : GenericGenerator<YieldInstruction>
 	{
+		internal game_info owner;
+
+		public aq(game_info self_)
+		{
+			owner = self_;
+		}
+
+		public override IEnumerator<YieldInstruction> GetEnumerator()
+		{
+			return new ar(owner);
+		}
+
 		internal sealed partial class ar : GenericGeneratorEnumerator<YieldInstruction>
 		{
+			internal string bdg;
+
+			internal AssetBundle bdh;
+
+			internal game_info bdi;
+
+			public ar(game_info self_)
+			{
+				bdi = self_;
+			}
+
 			/// <summary>
 			/// Runs once per frame step. State 0 starts the bundle load, state 2 reads it and state
 			/// 3 retries.

@@ -137,6 +137,12 @@ public partial class game_info : MonoBehaviour
 	public string Facebook_MessageFriends = "친구에게 추천해주세요.";
 
 	public bool isGamePenalty = false;
+	public bool isBallFlying = false;		// 공이 날아가는 중
+	public bool isSceneEnding = false;		// 스토리 장면 끝 처리 중
+	private bool isWinOfPrevScene = false;	// 앞 장면의 경기를 이겼는지
+	public virtual bool IsWinOfPrevScene() { return isWinOfPrevScene; }
+	public virtual void WinOff() { isWinOfPrevScene = false; }
+	public ReloadInfo reloadInfo = new ReloadInfo();	// 아직 서버에 보내지 않은 보상
 	public int channelType = 0;
 	public int reloadTutorial = 0;
 	
@@ -210,14 +216,14 @@ public partial class game_info : MonoBehaviour
 	// 신호
     public static int SIGNAL_VS_LOAD_COMPLETE = 0;
 
-	public static int GAMEMODE_VS_USER     = 1;
-	public static int GAMEMODE_VS_COM      = 2;
+	public const int GAMEMODE_VS_USER     = 1;
+	public const int GAMEMODE_VS_COM      = 2;
 	public static int GAMEMODE_STORY       = 3;
-	public static int GAMEMODE_DAILY	   = 4;
+	public const int GAMEMODE_DAILY	   = 4;
 	/// <summary>
 	/// Single play is 0 and is the default game mode; the other modes start at 1.
 	/// </summary>
-	public static int GAMEMODE_SINGLE 	   = 0;
+	public const int GAMEMODE_SINGLE 	   = 0;
 	
 	public int gameMode = GAMEMODE_SINGLE;
 
@@ -478,6 +484,40 @@ public partial class game_info : MonoBehaviour
     public int TXT_OPTION_PIP = 180;
     public int TXT_GUEST_CHANGE_OVERWRITE = 181;
     public int TXT_ITEM_STAT_BUY_SUCCESS = 182;
+    public int TXT_BLOCK_WARN = 183;
+    public int TXT_BLOCK_WARN2 = 184;
+    public int TXT_DUE_TOMORROW = 185;
+    public int TXT_DUE_TODAY = 186;
+    public int TXT_LOOK_BLACK_PROBLEM = 187;
+
+	// 스토리 연출용: 이름으로 음악과 효과음을 튼다 (bgm/, sfx/ 아래의 리소스).
+	public virtual void PlayBGM(string n)
+	{
+		AudioSource src = GameObject.Find("BGM").audio;
+		src.loop = true;
+		src.clip = (AudioClip)Resources.Load("bgm/" + n, typeof(AudioClip));
+		src.Play();
+	}
+
+	public virtual void PlaySE(string n)
+	{
+		GameObject.Find("SFX").audio.PlayOneShot((AudioClip)Resources.Load("sfx/" + n, typeof(AudioClip)));
+	}
+
+	public virtual void StopAllBGM()
+	{
+		GameObject.Find("BGM").audio.Stop();
+	}
+
+	// 쌓인 보상 골드를 서버에 보낸다. 오프라인이면 reloadInfo에 남겨 두었다가 다음에 보낸다.
+	public virtual void SaveGold()
+	{
+		if (!isOnline || reloadInfo.addGold <= 0)
+			return;
+		if (!net) net = (NetAdaptor)GameObject.Find("Network").GetComponent(typeof(NetAdaptor));
+		net.SendObtainUserPoint2((uint)reloadInfo.addGold);
+		reloadInfo.addGold = 0;
+	}
 
 	public virtual void Awake()
 	{

@@ -136,7 +136,7 @@ public class guest2join_controller : MonoBehaviour
             gi.curUser.email = guestEmail;
             gi.curUser.passwd = guestPasswd;
             gi.curUser.name = guestNick;
-            gi.curUser.idType = GameInfoUser.__GUEST__;
+            gi.curUser.idType = game_info.ID_TYPE_GUEST;
             SendMessage("StartFadeOut","main");
         }
     }
@@ -159,7 +159,7 @@ public class guest2join_controller : MonoBehaviour
                 scAccount.StartCoroutine(scAccount.UpdateSub());
                 // The social-login panel runs only when social login is enabled and the current
                 // user is a social-login user. OnGUI uses the same test when drawing.
-                if(gi.isFacebook && gi.curUser.idType == GameInfoUser.__FACEBOOK__) scFacebook.StartCoroutine(scFacebook.UpdateSub());
+                if(gi.isFacebook && gi.curUser.idType == game_info.ID_TYPE_FACEBOOK) scFacebook.StartCoroutine(scFacebook.UpdateSub());
         }
         else if(state == ACTIVE_LOGIN_NEW)      scNew.StartCoroutine(scNew.UpdateSub());
         else if(state == ACTIVE_LOGIN_JOIN)     scJoin.StartCoroutine(scJoin.UpdateSub());
@@ -170,7 +170,7 @@ public class guest2join_controller : MonoBehaviour
         gi.SetGUIMatrix();
         int state = ACTIVE_STATE;
         if(state == ACTIVE_LOGIN_ACCOUNT){
-                if(gi.isFacebook && gi.curUser.idType == GameInfoUser.__FACEBOOK__) {
+                if(gi.isFacebook && gi.curUser.idType == game_info.ID_TYPE_FACEBOOK) {
                     scAccount.DrawGUI();
                     scFacebook.DrawGUI();
                 } else  scAccount.DrawGUI();

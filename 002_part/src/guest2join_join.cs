@@ -509,9 +509,9 @@ public class guest2join_join : MonoBehaviour
 				
 				sfx.Play(play_sound.SFX_TOUCH);
 				
-				// When IsBravoMex is false, the account-service login check is skipped and
+				// When IsCircleDom is false, the account-service login check is skipped and
 				// conversion runs directly.
-				if (gi.IsBravoMex() == false)
+				if (gi.IsCircleDom() == false)
 					SendMessage("JoinCheckMove");
 				else
 					SendMessage("CircleLoginCheck");
@@ -649,7 +649,7 @@ public class guest2join_join : MonoBehaviour
 		
 		GUI.DrawTexture(new Rect(x+rcBG.x, rcBG.y, rcBG.width, rcBG.height), btBG);
 		
-		GUI.Label(new Rect(x+rcBG.x, rcBG.y+rcBG.height*0.12f, rcBG.width, rcBG.height), gi.GetText(gi.TXT_INPUT_BRAVOMEX_EMAIL), nameSt);
+		GUI.Label(new Rect(x+rcBG.x, rcBG.y+rcBG.height*0.12f, rcBG.width, rcBG.height), gi.GetText(gi.TXT_INPUT_CIRCLEDOM_EMAIL), nameSt);
 		
 		int activeJoin = activeBt == ACTIVE_JOIN ? 1 : 0;
 		GUI.DrawTexture(new Rect(x+rcIconJoin.x, rcIconJoin.y, rcIconJoin.width, rcIconJoin.height), btIconJoin[activeJoin]);

@@ -223,4 +223,17 @@ public partial class gui_ball_ft : MonoBehaviour
 			GUI.DrawTexture(new Rect(rc.x + (numWidth*popScale)*(ftStr.Length)+numWidth/2,rc.y ,rc.width,rc.height), ftImg);
 		}
 	}
+
+	// 비거리 숫자: 한 글자씩 numWidth 간격으로, 팝 크기만큼 키워서 그린다.
+	public	 virtual	void DrawFontB( int x, int y, string str )
+	{
+		float	w	= fontB[0].width*sc*popScale;
+		float	h	= fontB[0].height*sc*popScale;
+		float	xx	= x;
+		for( int i=0; i<str.Length; i++ )
+		{
+			GUI.DrawTexture(new Rect(xx, y, w, h), fontB[str[i]-48]);
+			xx	+= numWidth*popScale;
+		}
+	}
 }

@@ -117,6 +117,8 @@ public class UserInfo
 	
 	public byte[] honors;
 	public UnityScript.Lang.Array missions = new UnityScript.Lang.Array();
+	public System.Collections.ArrayList notices;	// NetNotice 목록 (로그인 후 보여줄 공지)
+	public float pnu;	// 이용 기한 (0이면 없음)
 	
 	/// <summary>
 	/// Calls each setter with 0 so the hidden fields hold the Xor form of 0. A plain default 0
@@ -142,6 +144,7 @@ public class UserInfo
 	/// </summary>
 	public virtual void SetGold (int g)	{ gold = (int)xor.Xor (g); }
 	public virtual int GetGold ()		{ return (int)xor.Xor (gold); }
+	public virtual void AddGold (int g)	{ SetGold (GetGold () + g); }
 	
 	private int plusPow;
 	public virtual void SetPlusPow (int g)	{ plusPow = (int)xor.Xor (g); }
@@ -481,6 +484,15 @@ public class CharInfo
 		CopyObjTo (ciTo);
 		
 		return ciTo;
+	}
+	
+	/// <summary>
+	/// Clears only the magic-ball items, as Release does; the magicBalls array stays so a new ball
+	/// can be put in it.
+	/// </summary>
+	public virtual void ReleaseMagic ()
+	{
+		magic.Clear( );
 	}
 	
 	public virtual void Release ()

@@ -1,12 +1,12 @@
 using UnityEngine;
 
 public class intro : MonoBehaviour {
-    public override void Awake()
+    public virtual void Awake()
     {
         Application.runInBackground = false;
     }
 
-    public override void Start()
+    public virtual void Start()
     {
         // The movie plays before the level switch is requested, and NextLevel then loads the login
         // scene.
@@ -14,11 +14,11 @@ public class intro : MonoBehaviour {
 		SendMessage("NextLevel");
     }
 	
-	public override void NextLevel() {
+	public virtual void NextLevel() {
         Application.LoadLevel("login");
     }
 	
-	public override void Main() {
+	public virtual void Main() {
 		
 	}
 }

@@ -393,6 +393,30 @@ public partial class gui_reward_text: MonoBehaviour{
 		
 	}
 
+	// 콤보 숫자 (fontB, 공백은 건너뜀).
+	public virtual void DrawBonusCombo(RewardTxtInfo it){
+
+		float x = it.txtX;
+		for(int i=0; i<it.comboStr.Length; i++){
+			int c = it.comboStr[i]-48;
+			if(c >= 0 && c < fontB.Length)
+				GUI.DrawTexture(new Rect(x, it.posY+comboNumAdjustY, fontB[c].width*sc, fontB[c].height*sc), fontB[c]);
+			x += comboNumWidth;
+		}
+	}
+
+	// 점수 "+숫자" (fontG, '+'는 마지막 글자 10번).
+	public virtual void DrawBonusScoreTxt(RewardTxtInfo it){
+
+		int adjustY = string.IsNullOrEmpty(it.comboStr) ? numAdjustY : comboNumAdjustY;
+		float x = it.scoreX;
+		for(int i=0; i<it.scoreStr.Length; i++){
+			int c = (it.scoreStr[i] == '+') ? 10 : it.scoreStr[i]-48;
+			GUI.DrawTexture(new Rect(x, it.posY+adjustY, fontG[c].width*sc, fontG[c].height*sc), fontG[c]);
+			x += numWidth;
+		}
+	}
+
 	public virtual void Main(){
 
 	}

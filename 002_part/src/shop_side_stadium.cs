@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityScript.Lang;
+using Array = UnityScript.Lang.Array;
 using BrateBex.Game.Drariria.CommGame2Drariria;
 
 [Serializable]

@@ -8,8 +8,36 @@ public partial class story_ep_01 : MonoBehaviour
 {
 	internal sealed partial class all : GenericGenerator<YieldInstruction>
 	{
+		internal story_ep_01 owner;
+
+		public all(story_ep_01 self_)
+		{
+			owner = self_;
+		}
+
+		public override IEnumerator<YieldInstruction> GetEnumerator()
+		{
+			return new alm(owner);
+		}
 		internal sealed partial class alm : GenericGeneratorEnumerator<YieldInstruction>, IEnumerator
 		{
+			internal scene_manager epb;
+
+			internal float epc;
+
+			internal Vector3 epd;
+
+			internal float epe;
+
+			internal Vector3 epf;
+
+			internal story_ep_01 epg;
+
+			public alm(story_ep_01 self_)
+			{
+				epg = self_;
+			}
+
 			public override bool MoveNext()
 			{
 				switch (_state)

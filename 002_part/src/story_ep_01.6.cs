@@ -502,6 +502,7 @@ public partial class story_ep_01 : MonoBehaviour
 		}
 	}
 
+#if GENERATOR_BODY_MISSING // a compiled generator head whose MoveNext stands nowhere: left out of the build (README)
 	[Serializable]
 	internal sealed partial class amh : Boo.Lang.GenericGenerator<YieldInstruction>
 	{
@@ -541,4 +542,5 @@ public partial class story_ep_01 : MonoBehaviour
 			}
 		}
 	}
+#endif
 }

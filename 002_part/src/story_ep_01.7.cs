@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 
-[System.Serializable]
 public partial class
 story_ep_01 : MonoBehaviour
 {

@@ -6,8 +6,29 @@ public partial class story_ep_01 : MonoBehaviour
 {
     internal sealed partial class amn : Boo.Lang.GenericGenerator<UnityEngine.YieldInstruction>
     {
+        internal story_ep_01 erf;
+
+        public amn(story_ep_01 self_)
+        {
+            erf = self_;
+        }
+
+        public override System.Collections.Generic.IEnumerator<UnityEngine.YieldInstruction> GetEnumerator()
+        {
+            return new amo(erf);
+        }
+
         internal sealed partial class amo : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.YieldInstruction>, System.Collections.IEnumerator
         {
+            internal int erg;
+
+            internal story_ep_01 erh;
+
+            public amo(story_ep_01 self_)
+            {
+                erh = self_;
+            }
+
             /// <summary>
             /// Each call runs one step of the cutscene and returns true while more steps remain;
             /// the number passed to Yield is the step resumed on the next call.

@@ -600,6 +600,7 @@ public partial class story_ep_01 : MonoBehaviour
 		}
 	}
 
+#if GENERATOR_BODY_MISSING // a compiled generator head whose MoveNext stands nowhere: left out of the build (README)
 	[Serializable]
 	internal sealed partial class amx : GenericGenerator<YieldInstruction>
 	{
@@ -644,4 +645,5 @@ public partial class story_ep_01 : MonoBehaviour
 			return new amy(esb, esc);
 		}
 	}
+#endif
 }

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System;
 
-[System.Serializable]
 public partial class story_ep_02 : MonoBehaviour
 {
 	/// <summary>

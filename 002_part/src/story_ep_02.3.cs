@@ -360,7 +360,7 @@ public partial class story_ep_02 : MonoBehaviour
 		yield return this.scTel.StartCoroutine_Auto(this.scTel.LoadRes("story_2_1_game.ab"));
 		// The match assets must finish loading before the skip parser and the next scene elements
 		// run.
-		while (!this.gi.thisObj.GetComponent<AssetBundleLoader>().isReady)
+		while (!this.gi.thisObj.GetComponent<assetbundle_manager>().isReady)
 		{
 			yield return null;
 		}

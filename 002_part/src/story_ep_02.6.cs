@@ -2,8 +2,29 @@ public partial class story_ep_02 : UnityEngine.MonoBehaviour
 {
    internal sealed partial class aoc : Boo.Lang.GenericGenerator<UnityEngine.Coroutine>
    {
+      internal story_ep_02 self;
+
+      public aoc(story_ep_02 self_)
+      {
+         self = self_;
+      }
+
+      public override System.Collections.Generic.IEnumerator<UnityEngine.Coroutine> GetEnumerator()
+      {
+         return new story_ep_02.aoc.aod(self);
+      }
+
       internal sealed partial class aod : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.Coroutine>, System.Collections.IEnumerator
       {
+         internal int euy;
+
+         internal story_ep_02 euz;
+
+         public aod(story_ep_02 self_)
+         {
+            euz = self_;
+         }
+
          public override bool MoveNext()
          {
             // Boo generator state machine: each Yield(n, x) hands back a started coroutine and
@@ -381,6 +402,7 @@ public partial class story_ep_02 : UnityEngine.MonoBehaviour
       }
    }
 
+#if GENERATOR_BODY_MISSING // a compiled generator head whose MoveNext stands nowhere: left out of the build (README)
    [System.Serializable]
    internal sealed partial class aoi : Boo.Lang.GenericGenerator<UnityEngine.Coroutine>
    {
@@ -409,4 +431,5 @@ public partial class story_ep_02 : UnityEngine.MonoBehaviour
          }
       }
    }
+#endif
 }

@@ -3,7 +3,7 @@ using System.Collections;
 
 public partial class story_ep_02 : MonoBehaviour
 {
-    public virtual IEnumerator on_chapter_02_05_01()
+    public virtual IEnumerator SCENE_02_05_01()
     {
         yield return StartCoroutine(scTel.LoadRes("story_2_5a.ab"));
         scTel.SetSecondScale(1.0f);

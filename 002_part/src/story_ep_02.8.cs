@@ -5,8 +5,43 @@ public partial class story_ep_02 : MonoBehaviour
 {
 	internal sealed partial class aom : Boo.Lang.GenericGenerator<YieldInstruction>
 	{
+		internal int winLevel;
+
+		internal story_ep_02 owner;
+
+		public aom(int winLevel, story_ep_02 self_)
+		{
+			this.winLevel = winLevel;
+			owner = self_;
+		}
+
+		public override System.Collections.Generic.IEnumerator<YieldInstruction> GetEnumerator()
+		{
+			return new story_ep_02.aom.aon(winLevel, owner);
+		}
+
 		internal sealed partial class aon : Boo.Lang.GenericGeneratorEnumerator<YieldInstruction>, System.Collections.IEnumerator
 		{
+			internal int evw;
+
+			internal int evx;
+
+			internal int evy;
+
+			internal string evz;
+
+			internal int ewa;
+
+			internal int ewb;
+
+			internal story_ep_02 ewc;
+
+			public aon(int winLevel, story_ep_02 self_)
+			{
+				ewb = winLevel;
+				ewc = self_;
+			}
+
 			public override bool MoveNext()
 			{
 				switch (_state)

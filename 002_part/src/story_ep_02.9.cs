@@ -496,6 +496,7 @@ public partial class story_ep_02 : MonoBehaviour {
 		}
 	}
 
+#if GENERATOR_BODY_MISSING // a compiled generator head whose MoveNext stands nowhere: left out of the build (README)
 	[System.Serializable]
 	internal sealed partial class ape : Boo.Lang.GenericGenerator<YieldInstruction> {
 		internal int winLevel;
@@ -533,4 +534,5 @@ public partial class story_ep_02 : MonoBehaviour {
 			}
 		}
 	}
+#endif
 }

@@ -5,9 +5,9 @@ using UnityEngine;
 
 public partial class story_ep_03 : MonoBehaviour
 {
-    internal sealed partial class OpeningEpGenerator : GenericGenerator<Coroutine>
+    internal sealed partial class arc : GenericGenerator<Coroutine>
     {
-        internal sealed partial class OpeningEpEnumerator : GenericGeneratorEnumerator<Coroutine>, IEnumerator
+        internal sealed partial class ard : GenericGeneratorEnumerator<Coroutine>, IEnumerator
         {
             /// <summary>
             /// Each state waits on one story coroutine, then moves to the next state. State 1 is
@@ -463,6 +463,7 @@ public partial class story_ep_03 : MonoBehaviour
         }
     }
 
+#if GENERATOR_BODY_MISSING // a compiled generator head whose MoveNext stands nowhere: left out of the build (README)
     [System.Serializable()]
     internal sealed partial class OmegaAwakeningGenerator : GenericGenerator<Coroutine>
     {
@@ -497,4 +498,5 @@ public partial class story_ep_03 : MonoBehaviour
             }
         }
     }
+#endif
 }

@@ -290,57 +290,6 @@ public partial class story_ep_03 : MonoBehaviour
 
 
 
-	public virtual IEnumerator SCENE_03_05_01()
-
-	{
-
-		gameObject.SendMessage("InitStory", "STORY_EP_03");
-
-		// This reads the result stored by SCENE_03_04_04. Any value above 0 means that chapter was
-		// already won, so the wait for a win flag is skipped.
-		int winLevel = gi.GetStoryArchive(2, 3);
-
-		if (winLevel > 0)
-
-		{
-
-			// The current context is ended before jumping ahead, so this coroutine does not go on
-			// to the win-flag wait.
-			CTX_TERMINATE();
-
-			gameObject.SendMessage("SCENE_03_05_02");
-
-			yield break;
-
-		}
-
-		if (!gi.IsWinOfPrevScene())
-
-		{
-
-			// Polls each frame until the previous scene reports a win.
-			while (!gi.IsWinOfPrevScene())
-
-			{
-
-				yield return null;
-
-			}
-
-		}
-
-		// The win flag is consumed here so the next chapter's wait does not see a stale win. The
-		// scene-ending flag is also reset before the intro plays.
-		gi.WinOff();
-
-		gi.isSceneEnding = false;
-
-		scTel.RecoverTip();
-
-		gameObject.SendMessage("SCENE_03_05_02");
-
-	}
-
 
 
 	public virtual IEnumerator SCENE_03_05_02()

@@ -117,15 +117,15 @@ public partial class story_ep_03 : MonoBehaviour
 		yield return scTel.StartCoroutine_Auto(scTel.FadeInBG("battle_title"));
 		gi.StopAllBGM();
 		gi.PlayBGM("story_bgm_anderson");
-		yield return scTel.StartCoroutine_Auto(scTel.FadeInCenter(story_teller.OMEGA, story_teller.EMOT_NORMAL, 1, "......", 0f));
-		scTel.TalkRight(!gi.IsLangKr() ? ((!gi.IsLangEn()) ? "もう来たのか。さすが…ここに私を目覚めさせた男だ。" : "Here already…? That's impressive. For someone who woke me up, you're quick.") : "벌써 온건가... 제법... 나를 깨우워둔 소년이군.");
+		yield return scTel.StartCoroutine_Auto(scTel.FadeIn(story_teller.OMEGA, story_teller.EMOT_NORMAL, 1, "......", 0f));
+		scTel.TalkRight2(!gi.IsLangKr() ? ((!gi.IsLangEn()) ? "もう来たのか。さすが…ここに私を目覚めさせた男だ。" : "Here already…? That's impressive. For someone who woke me up, you're quick.") : "벌써 온건가... 제법... 나를 깨우워둔 소년이군.");
 		yield return scTel.StartCoroutine_Auto(scTel.WaitForTouch());
 		scTel.ClearTalk();
 		// A very large shake time keeps the camera shaking until it is reset to 0 after the laugh
 		// fades.
 		Camera.main.SendMessage("SetShakeTime", 10000000f);
 		gi.PlaySE("story05_omegasmile");
-		yield return scTel.StartCoroutine_Auto(scTel.FadeInCenter(story_teller.OMEGA, story_teller.EMOT_NORMAL, 2, !gi.IsLangKr() ? ((!gi.IsLangEn()) ? "ハハハハハ。" : "Ha ha ha ha ha ha.") : "으하하하하하", 0f));
+		yield return scTel.StartCoroutine_Auto(scTel.FadeIn(story_teller.OMEGA, story_teller.EMOT_NORMAL, 2, !gi.IsLangKr() ? ((!gi.IsLangEn()) ? "ハハハハハ。" : "Ha ha ha ha ha ha.") : "으하하하하하", 0f));
 		yield return scTel.StartCoroutine_Auto(scTel.ShakeAndFadeOutCenter());
 		Camera.main.SendMessage("SetShakeTime", 0f);
 		scTel.HideStory();

@@ -132,7 +132,7 @@ public partial class story_ep_03 : MonoBehaviour
         yield break;
     }
 
-    private IEnumerator SCENE_03_02_03()
+    private IEnumerator SCENE_03_03_01()
     {
         yield return scTel.StartCoroutine(scTel.LoadRes("story_3_3a.ab"));
 

@@ -8,8 +8,29 @@ public partial class story_ep_03 : MonoBehaviour
 {
 	internal sealed partial class aqu : GenericGenerator<Coroutine>
 	{
+		internal story_ep_03 self;
+
+		public aqu(story_ep_03 self_)
+		{
+			self = self_;
+		}
+
+		public override IEnumerator<Coroutine> GetEnumerator()
+		{
+			return new aqv(self);
+		}
+
 		internal sealed partial class aqv : GenericGeneratorEnumerator<Coroutine>, IEnumerator
 		{
+			internal int faz;
+
+			internal story_ep_03 fba;
+
+			public aqv(story_ep_03 self_)
+			{
+				fba = self_;
+			}
+
 			/// <summary>
 			/// Resumable state machine: state 1 means finished, state 2 is resumed after the
 			/// resource load, and any other value runs the setup below.
@@ -473,13 +494,13 @@ public partial class story_ep_03 : MonoBehaviour
 		[Serializable]
 		internal sealed partial class ard : GenericGeneratorEnumerator<Coroutine>, IEnumerator
 		{
-			internal int index;
+			internal int fbn;
 
-			internal story_ep_03 self;
+			internal story_ep_03 fbo;
 
 			public ard(story_ep_03 self_)
 			{
-				self = self_;
+				fbo = self_;
 			}
 		}
 	}

@@ -35,6 +35,14 @@ public partial class story_ep_03 : MonoBehaviour
 		bgm = (play_bgm) GameObject.Find("BGM").GetComponent(typeof(play_bgm));
 	}
 
+	// 진행 중인 장면 설정을 끝낸다; 다음 장면이 자기 설정을 새로 한다.
+	public virtual void CTX_TERMINATE()
+	{
+		scTel.SetBeginScene(null);
+		scTel.SetCurScene(null);
+		scTel.SetEndScene(null);
+	}
+
 	/// <summary>
 	/// Builds the localized chapter-clear reward line. When online, it also reports the result for
 	/// episode 3. The caller decides when this runs, and it only runs when the win beats the
@@ -149,197 +157,9 @@ public partial class story_ep_03 : MonoBehaviour
 		return txtReward;
 	}
 
+#if GENERATOR_BODY_MISSING // its generator apg stands nowhere: left out of the build (README)
 	public virtual IEnumerator SCENE_03_01_01() => new apg(this).GetEnumerator();
-
-	/// <summary>
-	/// Chapter 1 dialogue. Story scale and ambient music are set before the characters appear, and
-	/// both are stopped before the next scene.
-	/// </summary>
-	public virtual IEnumerator SCENE_03_01_02()
-	{
-		scTel.SetSecondScale(1f);
-		scTel.ShowStory();
-		bgm.PlayBGM("spec_ambient");
-		yield return scTel.StartCoroutine_Auto(scTel.FadeInChar(story_teller.CELIANA));
-		scTel.TalkRight6((string) (!gi.IsLangKr() ? (!gi.IsLangEn() ? "フフフ、久しぶりだわ。観衆達の荒い息遣い。" : "Ha ha, it's been a while since I heard the heavy clamor of the crowd.") : "후후후. 오랜만이군. 썩어 문드러진 관중들의 거친 숨결..."));
-		yield return scTel.StartCoroutine_Auto(scTel.WaitForTouch());
-		scTel.ClearTalk();
-		yield return scTel.StartCoroutine_Auto(scTel.FadeOutChar());
-		yield return scTel.StartCoroutine_Auto(scTel.SlideInLeft(story_teller.WINDY, story_teller.EMOT_ANGRY, 2, (string) (!gi.IsLangKr() ? (!gi.IsLangEn() ? "セリアナ、あなたは選手ライセンスがないと聞いているけど、どうやって・・・" : "Seliana, I heard you don't even have a player's license. How did you…?") : "셀리아나!? 당신은 선수 라이선스가 없다고 들었는데 어떻게...?"), 0f));
-		yield return scTel.StartCoroutine_Auto(scTel.OverlapRight(story_teller.CELIANA, story_teller.EMOT_NORMAL, 2, (string) (!gi.IsLangKr() ? (!gi.IsLangEn() ? "あら、あなたがオメガが引き取った娘なのね。大人のことに子供が口を出すんじゃないわ。" : "So you're Omega's adopted daughter. I suggest you mind your own business.") : "네가 오메가의 수양딸이구나. 얘야. 남의 일에 신경끄렴."), 0f));
-		yield return scTel.StartCoroutine_Auto(scTel.OverlapLeft(story_teller.WINDY, story_teller.EMOT_ANGRY, 2, (string) (!gi.IsLangKr() ? (!gi.IsLangEn() ? "そうですよね。どうせあなたはここで終わりですもの。" : "All right. This will be your last match anyway.") : "그러죠. 어차피 당신은 여기까지 일테니까요."), 0f));
-		yield return scTel.StartCoroutine_Auto(scTel.OverlapRight(story_teller.CELIANA, story_teller.EMOT_NORMAL, 2, (string) (!gi.IsLangKr() ? (!gi.IsLangEn() ? "どうしてみんなが私をマグマって呼ぶのか見せてあげなきゃだめなようね" : "I'll show you why I'm called Magma.") : "왜 사람들이 나를 마그마라 부르는지 보여줘야 겠구나."), 0f));
-		yield return scTel.StartCoroutine_Auto(scTel.OverlapLeft(story_teller.WINDY, story_teller.EMOT_ANGRY, 2, (string) (!gi.IsLangKr() ? (!gi.IsLangEn() ? "えーと、髪の色のせいでしょうか？" : "Hmm. Is that because of your hair color?") : "글쎄요. 머리색 때문인가요?"), 0f));
-		yield return scTel.StartCoroutine_Auto(scTel.OverlapRight(story_teller.CELIANA, story_teller.EMOT_NORMAL, 2, (string) (!gi.IsLangKr() ? (!gi.IsLangEn() ? "フフフ、ドブから出てきたネズミのような心使いありがたくいただくわ。" : "Ha ha ha… You're like a mouse that just crawled out of the sewer.") : "후후후... 신선한 시궁창에서 갓 기어나온 듯한 마음씨구나."), 0f));
-		yield return scTel.StartCoroutine_Auto(scTel.OverlapLeft(story_teller.WINDY, story_teller.EMOT_ANGRY, 2, (string) (!gi.IsLangKr() ? (!gi.IsLangEn() ? "(何のことだか‥‥）" : "(What is she saying…?)") : "(무슨 소린지...)"), 0f));
-		yield return scTel.StartCoroutine_Auto(scTel.FadeOutChar());
-		scTel.HideStory();
-		bgm.StopBGM();
-		// Chains straight into the match setup scene by message. This keeps the dialogue coroutine
-		// finished before the next one starts.
-		SendMessage("SCENE_03_01_03");
-	}
-
-	/// <summary>
-	/// Shows the chapter tip first and waits for it to close. The game starts only after the scenes
-	/// and goal are set.
-	/// </summary>
-	public virtual IEnumerator SCENE_03_01_03()
-	{
-		yield return scTel.StartCoroutine_Auto(scTel.ShowDlgTip("SCENE_03_01_03"));
-		// The end scene named here receives the match's winLevel when play stops. That is why
-		// every _04 scene takes an int.
-		scTel.SetCurScene("SCENE_03_01_03");
-		scTel.SetEndScene("SCENE_03_01_04");
-		scTel.GetTrip().ShowGoalTip((string) (!gi.IsLangKr() ? (!gi.IsLangEn() ? "セリアナを倒せ！" : "Beat Seliana") : "셀리아나를 쓰러트려라!"), 0);
-		Camera.main.SendMessage("StartGame");
-	}
-
-	/// <summary>
-	/// Result scene for chapter 1. winLevel 0 is a loss, and 1 to 4 are win grades. Any other value
-	/// matches no case and only hides the story view.
-	/// </summary>
-	public virtual IEnumerator SCENE_03_01_04(int winLevel)
-	{
-		scTel.ShowStory();
-		scTel.GetTrip().HideGoalTip();
-		switch (winLevel)
-		{
-			case 0:
-				yield return scTel.StartCoroutine_Auto(scTel.FadeInRight(story_teller.CELIANA, story_teller.EMOT_NORMAL, 2, (string) (!gi.IsLangKr() ? (!gi.IsLangEn() ? "フフ、私が狙い打った攻撃を返した選手はだれもいないわ" : "Ha ha ha. No one has ever endured my precise attacks.") : "후후후. 내가 제대로 노려친 공격을 버틴 선수는 없지."), 0f));
-				gi.thisObj.SendMessage("ShowDlgChoice", gi.GetText(gi.TXT_ASK_CHALLENGE));
-				// Polls once per frame until the choice dialog releases input. dlgChoiceNum is
-				// read only after this loop ends.
-				while (!gi.isInputAvail)
-				{
-					yield return null;
-				}
-				yield return scTel.StartCoroutine_Auto(scTel.FadeOutChar());
-				// Choice 1 means challenge again. The current scene goes back to the chapter
-				// start, and the begin scene is set to the match setup, so the retry starts from
-				// the tip and goal rather than the dialogue. Any other choice returns to the story
-				// menu.
-				if (gi.dlgChoiceNum == 1)
-				{
-					scTel.HideStory();
-					scTel.SetCurScene("SCENE_03_01_01");
-					scTel.SetBeginScene("SCENE_03_01_03");
-					Camera.main.SendMessage("StartFadeOut", "OnVSGameOver");
-					yield break;
-				}
-				Camera.main.SendMessage("StartFadeOut", "Story");
-				break;
-			case 1:
-			case 2:
-			case 3:
-			case 4:
-				yield return scTel.StartCoroutine_Auto(scTel.FadeInRight(story_teller.CELIANA, story_teller.EMOT_NORMAL, 2, (string) (!gi.IsLangKr() ? (!gi.IsLangEn() ? "運がいいのね。地獄の入り口から戻って来るなんて。" : "Consider yourself lucky. You just escaped the gates of hell.") : "운이 좋구나. 지옥 문턱에서 살아났어."), 0f));
-				yield return scTel.StartCoroutine_Auto(scTel.OverlapLeft(story_teller.WINDY, story_teller.EMOT_ANGRY, 2, (string) (!gi.IsLangKr() ? (!gi.IsLangEn() ? "勝負を運に任しているのですか？おかげさまで私が勝ちましたね。" : "Hey, are you just leaving everything to luck? Thanks to you, I won.") : "승부를 운에 맡기는 겁니까? 덕분에 제가 승리했네요."), 0f));
-				yield return scTel.StartCoroutine_Auto(scTel.FadeOutChar());
-				Camera.main.SendMessage("HideStrikeZone");
-				scTel.HideStory();
-				// Clear flags only move upward. Replaying an earlier chapter never lowers the
-				// furthest chapter reached.
-				if (gi.storyClearFlags[2] < 1)
-				{
-					gi.storyClearFlags[2] = 1;
-				}
-				string rewardMsg = string.Empty;
-				// Rewards are granted only when this win beats the stored grade for the chapter. A
-				// repeat at the same or a lower grade gets the "already rewarded" text instead.
-				if (gi.GetStoryArchive(2, 0) < winLevel)
-				{
-					// These three calls must stay ahead of SetStoryArchive. RewardEpisodeClear and
-					// RewardAllGold read the old archive value for this chapter.
-					rewardMsg = (string) RuntimeServices.op_Addition(rewardMsg, RewardChapterClear(0, winLevel));
-					rewardMsg = (string) RuntimeServices.op_Addition(rewardMsg, RewardEpisodeClear(0, winLevel));
-					rewardMsg = (string) RuntimeServices.op_Addition(rewardMsg, RewardAllGold(0, winLevel));
-					if (!gi.isOnline)
-					{
-						// Offline players are told that rewards will follow once they are online.
-						// In this case the server record call inside RewardChapterClear was
-						// skipped.
-						rewardMsg = (string) RuntimeServices.op_Addition(rewardMsg, gi.GetText(gi.TXT_REWARD_AFTER_ONLINE));
-					}
-					// Stores the new best grade for the chapter. It is persisted by SaveStoryInfo
-					// below, together with the clear flag.
-					gi.SetStoryArchive(2, 0, winLevel);
-				}
-				else
-				{
-					rewardMsg = (string) RuntimeServices.op_Addition(rewardMsg, gi.GetText(gi.TXT_REWARD_ALREADY));
-				}
-				gi.SaveStoryInfo();
-				// The result dialog takes a zero-based grade, so win levels 1 to 4 map to 0 to 3.
-				yield return scTel.StartCoroutine_Auto(scTel.ShowDlgResult(winLevel - 1, rewardMsg));
-				if (gi.dlgChoiceNum == story_dlg_result.NEXT)
-				{
-					// Each exit path saves the selection before starting the fade, so it is
-					// persisted whichever scene loads next.
-					gi.selectedEpisode = 2;
-					gi.selectedChapter = 1;
-					gi.SaveStoryInfo();
-					// NEXT jumps directly to the next chapter's opening scene after the fade.
-					scTel.SetDirectScene("SCENE_03_02_01");
-					Camera.main.SendMessage("StartFadeOut", "Story");
-					yield break;
-				}
-				else if (gi.dlgChoiceNum == story_dlg_result.RETRY)
-				{
-					gi.selectedEpisode = 2;
-					gi.selectedChapter = 1;
-					gi.SaveStoryInfo();
-					scTel.HideStory();
-					scTel.SetCurScene("SCENE_03_01_01");
-					scTel.SetBeginScene("SCENE_03_01_03");
-					Camera.main.SendMessage("StartFadeOut", "OnVSGameOver");
-					yield break;
-				}
-				else if (gi.dlgChoiceNum == story_dlg_result.EXIT)
-				{
-					gi.selectedEpisode = 2;
-					gi.selectedChapter = 1;
-					gi.SaveStoryInfo();
-					// A null direct scene leaves the fade to return to the story menu instead of
-					// jumping to a chapter.
-					scTel.SetDirectScene(null);
-					Camera.main.SendMessage("StartFadeOut", "Story");
-				}
-				break;
-		}
-		// Reached on a loss without retry, on EXIT, and on unmatched win levels. NEXT and RETRY
-		// leave early through yield break.
-		scTel.HideStory();
-	}
-
-	public virtual IEnumerator SCENE_03_02_01() => new apo(this).GetEnumerator();
-
-	/// <summary>
-	/// Chapter 2 dialogue. It hands off to the chapter 2 match setup when done.
-	/// </summary>
-	public virtual IEnumerator SCENE_03_02_02()
-	{
-		scTel.SetSecondScale(1f);
-		scTel.ShowStory();
-		bgm.PlayBGM("spec_ambient");
-		yield return scTel.StartCoroutine_Auto(scTel.SlideInRight(story_teller.LUNA, story_teller.EMOT_NORMAL, 2, (string) (!gi.IsLangKr() ? (!gi.IsLangEn() ? "あら、Top16の相手がかわいいおサルさんなんて♥" : "Ha ha… My opponent is a cute monkey ♥") : "후훗. 16강 상대가 귀여운 원숭이라니 ♥"), 0f));
-		yield return scTel.StartCoroutine_Auto(scTel.OverlapLeft(story_teller.TWELVE, story_teller.EMOT_ANGRY, 2, (string) (!gi.IsLangKr() ? (!gi.IsLangEn() ? "くぅ・・・ペット扱いしないでくれ" : "Oh… Wait, I-I'm not a pet!") : "끙... 애완동물 취급하지 말란 말이다!"), 0f));
-		yield return scTel.StartCoroutine_Auto(scTel.OverlapRight(story_teller.LUNA, story_teller.EMOT_NORMAL, 2, (string) (!gi.IsLangKr() ? (!gi.IsLangEn() ? "ちっちゃくて怒ってる姿も超かわいい" : "How adorable! Oh, I'm sorry, it's just… You're so petite.") : "조그만게 화내는 모습이 꽤 귀여운걸?"), 0f));
-		yield return scTel.StartCoroutine_Auto(scTel.OverlapLeft(story_teller.TWELVE, story_teller.EMOT_ANGRY, 2, (string) (!gi.IsLangKr() ? (!gi.IsLangEn() ? "くそ・・・オレはかわいくなんかねぇよ！" : "No…! P-petite?") : "끄윽... 난 귀엽고 뭐 그런게 아니라고."), 0f));
-		yield return scTel.StartCoroutine_Auto(scTel.FadeOutChar());
-		scTel.HideStory();
-		bgm.StopBGM();
-		SendMessage("SCENE_03_02_03");
-	}
-
-	public virtual IEnumerator SCENE_03_02_03()
-	{
-		yield return scTel.StartCoroutine_Auto(scTel.ShowDlgTip("SCENE_03_02_03"));
-		scTel.SetCurScene("SCENE_03_02_03");
-		scTel.SetEndScene("SCENE_03_02_04");
-		scTel.GetTrip().ShowGoalTip((string) (!gi.IsLangKr() ? (!gi.IsLangEn() ? "ルナを倒せ！" : "Beat Luna") : "루나를 쓰러트려라!"), 0);
-		Camera.main.SendMessage("StartGame");
-	}
+#endif
 
 	/// <summary>
 	/// Chapter 2 result. The flow matches chapter 1 but with chapter index 1 and clear flag 2.
@@ -434,8 +254,6 @@ public partial class story_ep_03 : MonoBehaviour
 		}
 		scTel.HideStory();
 	}
-
-	public virtual IEnumerator SCENE_03_03_01() => new apw(this).GetEnumerator();
 
 	/// <summary>
 	/// Chapter 3 dialogue. The lines shown with TalkLeft2 and TalkRight2 need an explicit
@@ -572,6 +390,4 @@ public partial class story_ep_03 : MonoBehaviour
 		}
 		scTel.HideStory();
 	}
-
-	public virtual IEnumerator SCENE_03_04_01() => new aqe(this).GetEnumerator();
 }

@@ -5,8 +5,43 @@ public partial class story_ep_03 : MonoBehaviour
 {
 	internal sealed partial class arm : Boo.Lang.GenericGenerator<YieldInstruction>
 	{
+		internal int winLevel;
+
+		internal story_ep_03 self;
+
+		public arm(int winLevel, story_ep_03 self_)
+		{
+			this.winLevel = winLevel;
+			self = self_;
+		}
+
+		public override System.Collections.Generic.IEnumerator<YieldInstruction> GetEnumerator()
+		{
+			return new arn(winLevel, self);
+		}
+
 		internal sealed partial class arn : Boo.Lang.GenericGeneratorEnumerator<YieldInstruction>, System.Collections.IEnumerator
 		{
+			internal int fcj;
+
+			internal string fck;
+
+			internal int fcl;
+
+			internal float fcm;
+
+			internal Rect fcn;
+
+			internal int fco;
+
+			internal story_ep_03 fcp;
+
+			public arn(int winLevel, story_ep_03 self_)
+			{
+				fco = winLevel;
+				fcp = self_;
+			}
+
 			/// <summary>
 			/// Resumable step machine for the closing cutscene. The first call runs the default
 			/// branch, which picks a path from fco: 0 means a loss with a rematch offer, 1 to 4

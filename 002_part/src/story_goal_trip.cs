@@ -65,7 +65,7 @@ public class story_goal_trip : MonoBehaviour{
        isLoaded = true;
     }
     
-    public virtual void ShowGoalTip(string txt, int cnt)
+    public virtual void ShowGoalTip(string txt, int cnt = 0)
     {
         if(!isShow){
             isShow = true;

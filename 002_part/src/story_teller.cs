@@ -27,7 +27,8 @@ public class story_teller : MonoBehaviour
 	public static int YANG = 8;	// 기자.
 	public static int CELIANA = 9;	// 자격증 갯수쯤 되는 남자
 	public static int LUNA = 10;	// 본부장.
-	public static int CHAR_MAX = 11;
+	public static int VICTORY1 = 11;
+	public static int CHAR_MAX = 12;
 
 	public static int PRESS_ROOM = 1;
 	public static int OMEGA_RETURN = 2;	// 오메가가 귀국한 공항 화면
@@ -42,7 +43,13 @@ public class story_teller : MonoBehaviour
 	public static int HIGHLANDER = 11;
 	public static int DEPARTMENT = 12;
 	public static int PRESS_REPORTER = 13;	// 기자실
-	public static int BACK_MAX = 14;
+	public static int OMEGA_STADIUM = 14;	// 오메가 스타디움
+	public static int BACK_MAX = 15;
+
+	// ShowMsg 메시지 슬롯.
+	public static int MSG_MAIN = 0;
+	public static int MSG_YOU_WIN = 1;
+	public static int MSG_RP = 2;
 
 	public static int STEP_NONE = 0;
 	public static int STEP_FADEIN_NAME = 1;
@@ -108,6 +115,12 @@ public class story_teller : MonoBehaviour
 	string talkMsg;
 	GUIStyle talkStyle;
 	GUIStyle talkStyleL;
+	Texture2D waveChar;		// LoopCharWave 중인 캐릭터
+	Rect waveRc;
+	float waveStartTime;
+	Texture2D[] boatSprs;	// Boat 챕터 타이틀 (왼쪽, 가운데, 오른쪽)
+	bool isBorder = false;	// 스토리를 숨겨도 위아래 띠를 그린다
+	string[] msgs = new string[3];
 
 	// 게임 제어 변수.
 	string storyName;
@@ -695,7 +708,7 @@ public class story_teller : MonoBehaviour
 		return ss;
 	}
 
-	public virtual IEnumerator FadeIn(int charIdx, int emot, int chatType, string msg, float t)
+	public virtual IEnumerator FadeIn(int charIdx, int emot, int chatType, string msg, float t = 0f)
 	{
 		if(emot == EMOT_NORMAL)
 			yield return StartCoroutine(FadeInChar(charIdx));
@@ -716,7 +729,7 @@ public class story_teller : MonoBehaviour
 		ClearTalk();
 	}
 
-	public virtual IEnumerator FadeInLeft(int charIdx, int emot, int chatType, string msg, float t)
+	public virtual IEnumerator FadeInLeft(int charIdx, int emot, int chatType, string msg, float t = 0f)
 	{
 		if(emot == EMOT_NORMAL)
 			yield return StartCoroutine(FadeInCharLeft(charIdx));
@@ -744,7 +757,7 @@ public class story_teller : MonoBehaviour
 		ClearTalk();
 	}
 
-	public virtual IEnumerator FadeInRight(int charIdx, int emot, int chatType, string msg, float t)
+	public virtual IEnumerator FadeInRight(int charIdx, int emot, int chatType, string msg, float t = 0f)
 	{
 		if(emot == EMOT_NORMAL)
 			yield return StartCoroutine(FadeInCharRight(charIdx));
@@ -772,7 +785,7 @@ public class story_teller : MonoBehaviour
 		ClearTalk();
 	}
 
-	public virtual IEnumerator OverlapLeft(int charIdx, int emot, int chatType, string msg, float t)
+	public virtual IEnumerator OverlapLeft(int charIdx, int emot, int chatType, string msg, float t = 0f)
 	{
 		if(emot == EMOT_NORMAL)
 			yield return StartCoroutine(OverlapCharLeft(charIdx));
@@ -801,7 +814,7 @@ public class story_teller : MonoBehaviour
 		ClearTalk();
 	}
 
-	public virtual IEnumerator OverlapRight(int charIdx, int emot, int chatType, string msg, float t)
+	public virtual IEnumerator OverlapRight(int charIdx, int emot, int chatType, string msg, float t = 0f)
 	{
 		if(emot == EMOT_NORMAL)
 			yield return StartCoroutine(OverlapCharRight(charIdx));
@@ -830,7 +843,7 @@ public class story_teller : MonoBehaviour
 		ClearTalk();
 	}
 
-	public virtual IEnumerator SlideInLeft(int charIdx, int emot, int chatType, string msg, float t)
+	public virtual IEnumerator SlideInLeft(int charIdx, int emot, int chatType, string msg, float t = 0f)
 	{
 		if(emot == EMOT_NORMAL)
 			yield return StartCoroutine(SlideInCharLeft(charIdx));
@@ -858,7 +871,7 @@ public class story_teller : MonoBehaviour
 		ClearTalk();
 	}
 
-	public virtual IEnumerator SlideInRight(int charIdx, int emot, int chatType, string msg, float t)
+	public virtual IEnumerator SlideInRight(int charIdx, int emot, int chatType, string msg, float t = 0f)
 	{
 		if(emot == EMOT_NORMAL)
 			yield return StartCoroutine(SlideInCharRight(charIdx));
@@ -1735,6 +1748,162 @@ public class story_teller : MonoBehaviour
 		GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, 1);
 	}
 
+	public virtual IEnumerator WaitSeconds(float t)
+	{
+		yield return new WaitForSeconds(t);
+	}
+
+	public virtual void HideDlgTip()
+	{
+		scDlgTip.HideDlgTip();
+	}
+
+	// 목표 트립을 평상시(작은) 모양으로 되돌린다.
+	public virtual void RecoverTip()
+	{
+		if(scGoalTrip)
+			scGoalTrip.HideGoalTip();
+	}
+
+	// 에피소드 번들의 이름 있는 텍스처들 (LoadRes가 번들을 내렸으면 다시 올려서 읽는다).
+	public virtual IEnumerator LoadEpTextures(string resName, string[] names, Texture2D[] dst)
+	{
+		string path = gi.GetAssetBundlePath() + resName;
+		yield return abm.StartCoroutine(abm.LoadAsset(path));
+		AssetBundle ab = abm.GetAssetObj(path);
+		for(int i = 0; i < names.Length; i++)
+			dst[i] = (Texture2D) ab.Load(names[i], typeof(Texture2D));
+		if(!gi.IsKeepAsset())
+			abm.UnloadAsset(ab, false);
+	}
+
+	public virtual IEnumerator FadeInBG(string name)
+	{
+		Texture2D[] bg = new Texture2D[1];
+		yield return StartCoroutine(LoadEpTextures(loadedResName, new string[] { name }, bg));
+		startTime = Time.time;
+		curBG = bg[0];
+		step = STEP_OVERLAP_BG;
+		isSlow = false;
+		curName = null;
+		yield return new WaitForSeconds(0.5f);
+	}
+
+	// 챕터 타이틀. args = { 에피소드 번들, 왼쪽, 가운데, 오른쪽 타이틀 스프라이트 }.
+	public virtual IEnumerator Boat(object[] args)
+	{
+		yield return StartCoroutine(LoadRes((string)args[0]));
+		Texture2D[] sprs = new Texture2D[3];
+		yield return StartCoroutine(LoadEpTextures((string)args[0], new string[] { (string)args[1], (string)args[2], (string)args[3] }, sprs));
+		startTime = Time.time;
+		boatSprs = sprs;
+		yield return StartCoroutine(WaitSecondsOrTouch(2));
+		boatSprs = null;
+	}
+
+	// 결과별 번들(story_N.ab)의 친구들 그림(id 이름)을 배경 위에 보인다.
+	public virtual IEnumerator OverlapFriends(string id)
+	{
+		ShowStory();
+		yield return StartCoroutine(FadeInBG(id));
+		yield return StartCoroutine(WaitForTouch());
+		yield return StartCoroutine(HideBG());
+		HideStory();
+	}
+
+	// 다음에 이어갈 장면 이름을 현재 장면으로 둔다.
+	public virtual void SkipParser(string sceneName)
+	{
+		SetCurScene(sceneName);
+	}
+
+	public virtual IEnumerator ShowBorder()
+	{
+		isBorder = true;
+		yield return new WaitForSeconds(0.3f);
+	}
+
+	public virtual IEnumerator HideBorder()
+	{
+		isBorder = false;
+		yield return new WaitForSeconds(0.3f);
+	}
+
+	// idx 캐릭터가 왼쪽에서 위아래로 흔들린다. StopCharWave 까지 계속.
+	public virtual IEnumerator LoopCharWave(int idx)
+	{
+		waveChar = charNormals[idx];
+		waveRc = new Rect(0,
+							heightStory - waveChar.height * wt * fs * ss - heightStory * 0.07f,
+							waveChar.width * wt * fs * ss,
+							waveChar.height * wt * fs * ss);
+		waveStartTime = Time.time;
+		while(waveChar != null)
+			yield return null;
+	}
+
+	public virtual IEnumerator StopCharWave(int idx)
+	{
+		waveChar = null;
+		yield return null;
+	}
+
+	public virtual IEnumerator ShakeAndFadeOutCenter()
+	{
+		StartCoroutine(ShakeCamera(5));
+		yield return StartCoroutine(FadeOutChar());
+	}
+
+	// 대전 메뉴로 넘어간 장면이 끝날 때까지 대기.
+	public virtual IEnumerator WaitVSMenu()
+	{
+		string level = Application.loadedLevelName;
+		while(Application.loadedLevelName == level)
+			yield return null;
+	}
+
+	// 메시지 슬롯 idx에 txt를 delay 후 띄운다. 배치 인자는 쓰지 않고 화면 가운데에 그린다.
+	public virtual IEnumerator ShowMsg(int idx, string txt, int posX, int posY, int scale, int align, float delay)
+	{
+		if(delay > 0)
+			yield return new WaitForSeconds(delay);
+		msgs[idx] = txt;
+	}
+
+	public virtual IEnumerator FadeInMsg(int idx, string txt, int posX, int posY, int scale, int align, float delay)
+	{
+		yield return StartCoroutine(ShowMsg(idx, txt, posX, posY, scale, align, delay));
+	}
+
+	public virtual IEnumerator ExpandMsgOut(int idx, string txt)
+	{
+		yield return new WaitForSeconds(0.3f);
+		msgs[idx] = null;
+	}
+
+	// 흔들리는 캐릭터, 챕터 타이틀, 메시지.
+	public virtual void DrawExtra()
+	{
+		if(waveChar != null)
+			GUI.DrawTexture(new Rect(waveRc.x, waveRc.y + Mathf.Sin((Time.time - waveStartTime) * 10) * heightStory * 0.01f, waveRc.width, waveRc.height), waveChar);
+		if(boatSprs != null)
+		{
+			GUI.DrawTexture(new Rect(0, 0, widthStory, heightStory), black);
+			GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, Mathf.Clamp01((Time.time - startTime) * 2));
+			for(int i = 0; i < boatSprs.Length; i++)
+			{
+				if(boatSprs[i] == null)
+					continue;
+				float w = boatSprs[i].width * wt * fs * ss, h = boatSprs[i].height * wt * fs * ss;
+				GUI.DrawTexture(new Rect((widthStory - w) * 0.5f * i, (heightStory - h) * 0.5f, w, h), boatSprs[i]);
+			}
+			GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, 1);
+		}
+		for(int i = 0; i < msgs.Length; i++)
+			if(msgs[i] != null)
+				GUI.Label(new Rect(0, heightStory * (0.3f + i * 0.15f), widthStory, heightStory * 0.15f), msgs[i], explainStyle);
+	}
+
 	// 레터박스 설정.
 	public virtual void SetGUIMatrix()
 	{
@@ -1800,7 +1969,15 @@ public class story_teller : MonoBehaviour
 		}
 
 		if(!isShow)
+		{
+			if(isBorder)
+			{
+				GUI.DrawTexture(new Rect(0, 0, widthStory, heightStory * 0.07f), black);
+				GUI.DrawTexture(new Rect(0, heightStory - heightStory * 0.07f, widthStory, heightStory * 0.07f), black);
+			}
+			DrawExtra();
 			return;
+		}
 
 		// The global GUI matrix is reset first, then this class's letterbox scale is applied. The
 		// order is reversed at the end so later GUI code gets its own matrix back.
@@ -1974,6 +2151,7 @@ public class story_teller : MonoBehaviour
 
 		// 폭죽 표시.
 		DrawFirework();
+		DrawExtra();
 
 		// 설명창.
 		if(step == STEP_SHOW_EXPLAIN)

@@ -248,6 +248,7 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public bool useGravity = true;
+		public bool freezeRotation;
 		public void AddForce(float x, float y, float z) { }
 	}
 
