@@ -299,9 +299,9 @@ public partial class game_info : MonoBehaviour
         }
     }
     /// <summary>
-    /// Names of the magic balls DUMMY_SetMagicBall sets up.
+    /// Names of the magic balls the stories ask for: those DUMMY_SetMagicBall sets up, and "Rising" (story 2-7).
     /// </summary>
-    public List<string> originBalls = new List<string>{ "VV Fast", "Hurricane", "Snake", "Ghost", "Golden Hawk", "Wild & Fast", "Tornado", "Skipping Stone" };
+    public List<string> originBalls = new List<string>{ "VV Fast", "Hurricane", "Snake", "Ghost", "Golden Hawk", "Wild & Fast", "Tornado", "Skipping Stone", "Rising" };
     /// <summary>
     /// The origin ball of that name, or null when originBalls has none.
     /// </summary>

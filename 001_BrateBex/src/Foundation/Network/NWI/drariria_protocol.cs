@@ -452,10 +452,10 @@ namespace BrateBex.Game.Drariria.CommGame2Drariria
         FRIENDS = 0x4647, EXP_LEVEL = 0x454C, CHARACTER = 0x4348, CHARACTER_SLOT = 0x4353, CHARACTER_TEMP = 0x4354
     }
 
-    // Item codes of the skill items counted in Character.
+    // Item codes of the skill items counted in Character: the codes the client sends for them (SKILL_TYPE).
     internal enum ITEM_CODE : ushort
     {
-        ITEM_POWER_UP = 24, ITEM_CONTACT_UP = 25, ITEM_PREDICT = 26
+        ITEM_POWER_UP = (ushort)SKILL_TYPE.POWER_UP, ITEM_CONTACT_UP = (ushort)SKILL_TYPE.CONTACT_UP, ITEM_PREDICT = (ushort)SKILL_TYPE.PREDICT
     }
 
 	internal delegate ERR_CODE RecvPacketHandler(BrateBex.Foundation.Network.NWI.SmartPacket packet);
