@@ -24,9 +24,11 @@ public class TelviLin_Event : MonoBehaviour {
     ArrayList Provision_list = new ArrayList();
     
     GameObject netObj;
+    public static TelviLin circle; // 서비스 요청 창구 (한 번만 생성)
 
 	void Awake(){
 		gameObject.name = "TelviLin_Event";
+		if (circle == null) { circle = new TelviLin(); circle.Init(); }
 	}
 
 

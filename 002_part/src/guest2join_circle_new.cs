@@ -391,16 +391,19 @@ public class guest2join_circle_new : MonoBehaviour
 		// The flag is cleared before each wait so a reply left over from an earlier request cannot
 		// end the wait. The three waits expect one reply per terms document, in order.
 		con.isCircleRecv = false;
+		TelviLin_Event.circle.CircleDom_request_PROVISION_GET("1");
 		while(!con.isCircleRecv) yield return null;
 
 		provisionPreview[0] = (string)con.ProvisionValue[0];
 		
 		con.isCircleRecv = false;
+		TelviLin_Event.circle.CircleDom_request_PROVISION_GET("2");
 		while(!con.isCircleRecv) yield return null;
 		
 		provisionPreview[1] = (string)con.ProvisionValue[1];
 		
 		con.isCircleRecv = false;
+		TelviLin_Event.circle.CircleDom_request_PROVISION_GET("3");
 		while(!con.isCircleRecv) yield return null;
 			
 		provisionPreview[2] = (string)con.ProvisionValue[2];
@@ -424,6 +427,7 @@ public class guest2join_circle_new : MonoBehaviour
 		SendMessage("SetCircleState", guest2join_controller.CIRCLE_STATE_REGISTER);
 		
 		con.isCircleRecv = false;
+		TelviLin_Event.circle.CircleDom_request_DUP_CHK(gi.curUser.email, gi.curUser.passwd);
 		while(!con.isCircleRecv) yield return null;
 
 		SendMessage("CircleRegisterResult");
@@ -434,6 +438,7 @@ public class guest2join_circle_new : MonoBehaviour
 		SendMessage("SetCircleState", guest2join_controller.CIRCLE_STATE_REGISTER);
 		
 		con.isCircleRecv = false;
+		TelviLin_Event.circle.CircleDom_request_ME_REG(gi.curUser.email, gi.curUser.passwd, "Y", "Y", "Y", "", "", "", gi.curUser.name);
 		while(!con.isCircleRecv) yield return null;
 		
 		Debug.Log("CircleInregister : " + con.circleRetcode);
@@ -496,6 +501,7 @@ public class guest2join_circle_new : MonoBehaviour
 		SendMessage("SetCircleState", guest2join_controller.CIRCLE_STATE_REGISTER);
 		
 		con.isCircleRecv = false;
+		TelviLin_Event.circle.CircleDom_request_USER_LOGOUT(gi.curUser.email);
 		while(!con.isCircleRecv) yield return null;
 	}
 	public virtual void PopPage()
@@ -520,6 +526,7 @@ public class guest2join_circle_new : MonoBehaviour
 		{
 			//닉네임 확인
 			con.isCircleRecv = false;
+			TelviLin_Event.circle.CircleDom_request_DUP_CHK_NICKNAME(gi.curUser.name);
 			while(!con.isCircleRecv) yield return null;
 
 			SendMessage("CircleRegisterNicknameResult");
@@ -671,6 +678,7 @@ public class guest2join_circle_new : MonoBehaviour
 			SendMessage("SetCircleState", guest2join_controller.CIRCLE_STATE_LOGIN);
 			
 			con.isCircleRecv = false;
+			TelviLin_Event.circle.CircleDom_request_USER_LOGIN(gi.curUser.email, gi.curUser.passwd, "0", "0");
 			while(!con.isCircleRecv) yield return null;
 		}
 		

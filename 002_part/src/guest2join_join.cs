@@ -269,6 +269,7 @@ public class guest2join_join : MonoBehaviour
 		// then reads con.circleRetcode.
 		SendMessage("SetCircleState", guest2join_controller.CIRCLE_STATE_LOGIN);
 		con.isCircleRecv = false;
+		TelviLin_Event.circle.CircleDom_request_USER_LOGIN(gi.curUser.email, gi.curUser.passwd, "0", "0");
 		while (!con.isCircleRecv)
 			yield return null;
 		
@@ -453,6 +454,7 @@ public class guest2join_join : MonoBehaviour
 	{
 		SendMessage("SetCircleState", guest2join_controller.CIRCLE_STATE_PW);
 		con.isCircleRecv = false;
+		TelviLin_Event.circle.CircleDom_request_FORGET_PUT(gi.curUser.email, "");
 		while (!con.isCircleRecv)
 			yield return null;
 

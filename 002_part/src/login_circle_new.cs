@@ -387,6 +387,7 @@ public class login_circle_new : MonoBehaviour{
 		// STATE를 약관 불러오기로 순환 변환
 		SendMessage("SetCircleState",login_controller.CIRCLE_STATE_PROVISION);
 		con.isCircleRecv = false;
+		TelviLin_Event.circle.CircleDom_request_PROVISION_GET("1");
 		while(con.isCircleRecv==false){
 			yield return null;
 		}
@@ -395,11 +396,13 @@ public class login_circle_new : MonoBehaviour{
 		// would pick up a missing or stale entry.
 		provisionPreview[0] = con.ProvisionValue[0] as string;
 		con.isCircleRecv = false;
+		TelviLin_Event.circle.CircleDom_request_PROVISION_GET("2");
 		while(con.isCircleRecv==false){
 			yield return null;
 		}
 		provisionPreview[1] = con.ProvisionValue[1] as string;
 		con.isCircleRecv = false;
+		TelviLin_Event.circle.CircleDom_request_PROVISION_GET("3");
 		while(con.isCircleRecv==false){
 			yield return null;
 		}
@@ -421,6 +424,7 @@ public class login_circle_new : MonoBehaviour{
 		// STATE를 회원 정보 입력 체크 순환 변환
 		SendMessage("SetCircleState",login_controller.CIRCLE_STATE_REGISTER);
 		con.isCircleRecv = false;
+		TelviLin_Event.circle.CircleDom_request_DUP_CHK(gi.curUser.email, gi.curUser.passwd);
 		while(con.isCircleRecv==false){
 			yield return null;
 		}
@@ -432,6 +436,7 @@ public class login_circle_new : MonoBehaviour{
 		// STATE를 메일 체크 임시 ID 유저 아디 생성
     	SendMessage("SetCircleState",login_controller.CIRCLE_STATE_REGISTER);
     	con.isCircleRecv = false;
+    	TelviLin_Event.circle.CircleDom_request_ME_REG(gi.curUser.email, gi.curUser.passwd, "Y", "Y", "Y", "", "", "", gi.curUser.name);
    		while(con.isCircleRecv==false){
    			yield return null;
    		}
@@ -495,6 +500,7 @@ public class login_circle_new : MonoBehaviour{
 		// STATE를 메일 체크 임시 ID 유저 아디 생성
     	SendMessage("SetCircleState",login_controller.CIRCLE_STATE_REGISTER);
     	con.isCircleRecv = false;
+    	TelviLin_Event.circle.CircleDom_request_USER_LOGOUT(gi.curUser.email);
    		while(con.isCircleRecv==false){
    			yield return null;
    		}
@@ -519,6 +525,7 @@ public class login_circle_new : MonoBehaviour{
 		if(con.circleRetcode == 0){
 			// 메일 확인
 			con.isCircleRecv = false;
+			TelviLin_Event.circle.CircleDom_request_DUP_CHK_NICKNAME(gi.curUser.name);
 			while(con.isCircleRecv==false){
 				yield return null;
 			}
@@ -658,6 +665,7 @@ public class login_circle_new : MonoBehaviour{
 		{
 			SendMessage("SetCircleState",login_controller.CIRCLE_STATE_LOGIN);
 			con.isCircleRecv = false;
+			TelviLin_Event.circle.CircleDom_request_USER_LOGIN(gi.curUser.email, gi.curUser.passwd, "0", "0");
 			while(con.isCircleRecv==false){
 				yield return null;
 			}

@@ -333,7 +333,7 @@ public class option_control : MonoBehaviour {
 		yield return new WaitForSeconds(0.2f);
 		isPop = popup;
 	}
-	public virtual void CircleInRegisterLogout() {  }
+	public virtual void CircleInRegisterLogout() { TelviLin_Event.circle.CircleDom_request_USER_LOGOUT(gi.curUser.email); }
 	// Update is called once per frame
 	public virtual void Update () {
 		// Input is ignored while the panel slides in or out. A tap during the transition has no

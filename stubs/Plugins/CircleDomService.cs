@@ -25,9 +25,11 @@ public static class CircleDomService
 		GameObject receiver = s_receiver == null ? null : GameObject.Find(s_receiver);
 		if (methodName == "CircleDom_request_IMAGE_REQ" || receiver == null)
 			return null;
-		// Like the service's message to the game, the answer arrives on a later frame. Ret code 100: not a signed-in member.
+		// Like the service's message to the game, the answer arrives on a later frame. A terms request gets one empty
+		// document; every other request ret code 100: not a signed-in member.
+		string text = methodName == "CircleDom_request_PROVISION_GET" ? "STPL_CONTENT=\nSTPL_NO=" + args[0] : "RETCODE=100\nRETMSG=not signed in";
 		MonoBehaviour mb = (MonoBehaviour)receiver.GetComponent(typeof(MonoBehaviour));
-		mb.StartCoroutine(Answer(receiver, "OID=" + methodName + "\nRETCODE=100\nRETMSG=not signed in\n"));
+		mb.StartCoroutine(Answer(receiver, "OID=" + methodName + "\n" + text + "\n"));
 		return null;
 	}
 
