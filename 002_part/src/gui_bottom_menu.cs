@@ -52,8 +52,8 @@ public class gui_bottom_menu : MonoBehaviour {
 	}
 	
 	public virtual void ShowBottomMenu() {
-		// With no character on any slot, the bar shows zeros rather than reading a slot.
-		if(gi.slots==null || !gi.IsExistCharOnSlots()) {
+		// With no character on any slot, or no slot selected yet, the bar shows zeros rather than reading a slot.
+		if(gi.slots==null || !gi.IsExistCharOnSlots() || gi.selectedSlot < 0) {
 			gold="0";
 			exp="0";
 			lv="0";

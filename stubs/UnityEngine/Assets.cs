@@ -16,7 +16,8 @@ namespace UnityEngine
 
 		internal static Object Placeholder(Type type, string name)
 		{
-			if (type == typeof(GameObject)) return new GameObject(name, false);
+			// A blank model carries an empty Animation, as the scripts play clips on the models they load.
+			if (type == typeof(GameObject)) { GameObject go = new GameObject(name, false); go.AddComponent(typeof(Animation)); return go; }
 			Object o;
 			try { o = (Object)Activator.CreateInstance(type, true); }
 			catch (MissingMethodException) { o = (Object)RuntimeHelpers.GetUninitializedObject(type); }

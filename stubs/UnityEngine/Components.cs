@@ -1,5 +1,4 @@
 // Stand-in of the engine's plain components and assets (Camera, AudioSource, Animation, Renderer, Material, ParticleEmitter, Collider ...): keep what is set, render and play nothing.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -12,7 +11,6 @@ namespace UnityEngine
 		public float fov { get { return fieldOfView; } set { fieldOfView = value; } }
 		public Rect rect = new Rect(0, 0, 1, 1);
 		public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
-		public float depth;
 		public float nearClipPlane = 0.3f;
 		public float near { get { return nearClipPlane; } set { nearClipPlane = value; } }
 
@@ -69,14 +67,10 @@ namespace UnityEngine
 		public AudioClip clip;
 		public bool loop;
 		public float volume = 1;
-		bool m_playing;
-		public bool isPlaying { get { return m_playing; } }
-		public void Play() { m_playing = clip != null; }
+		public void Play() { }
 		public void PlayOneShot(AudioClip clip) { }
-		public void Stop() { m_playing = false; }
+		public void Stop() { }
 	}
-
-	public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
 
 	public class AnimationClip : Object
 	{
@@ -84,13 +78,11 @@ namespace UnityEngine
 		public float length = 1;
 	}
 
-	// Nothing is animated: a state's time runs with Time.time and its speed; a state that does not loop stops at its length.
+	// Nothing is animated: a state's time runs with Time.time and its speed; it stops at its length (clips play once).
 	public class AnimationState
 	{
 		public string name;
-		public AnimationClip clip;
 		public float length = 1;
-		public WrapMode wrapMode;
 		internal bool m_enabled;
 		internal float m_time, m_stamp, m_speed = 1;
 
@@ -102,7 +94,6 @@ namespace UnityEngine
 	{
 		List<AnimationState> m_states = new List<AnimationState>();
 		List<AnimationState> m_queue = new List<AnimationState>();
-		public WrapMode wrapMode;
 
 		// A clip the placeholder model lacks is made on first use.
 		public AnimationState this[string name]
@@ -117,9 +108,7 @@ namespace UnityEngine
 
 		public void AddClip(AnimationClip clip, string newName)
 		{
-			AnimationState s = this[newName];
-			s.clip = clip;
-			s.length = clip.length;
+			this[newName].length = clip.length;
 		}
 
 		// Ends the states that ran past their length and starts the queued ones at that moment.
@@ -127,10 +116,9 @@ namespace UnityEngine
 		{
 			foreach (AnimationState s in m_states)
 			{
-				WrapMode w = s.wrapMode != WrapMode.Default ? s.wrapMode : wrapMode;
-				if (!s.m_enabled || w == WrapMode.Loop || w == WrapMode.PingPong || w == WrapMode.ClampForever) continue;
-				if (s.m_speed <= 0 || s.time < s.length) continue;
+				if (!s.m_enabled || s.m_speed <= 0 || s.time < s.length) continue;
 				float end = s.m_stamp + (s.length - s.m_time) / s.m_speed;
+				s.m_time = s.length;
 				s.m_enabled = false;
 				if (m_queue.Count > 0 && !m_states.Exists(x => x.m_enabled))
 				{
@@ -171,23 +159,22 @@ namespace UnityEngine
 		}
 	}
 
-	public class Shader : Object
-	{
-	}
-
 	public class Material : Object
 	{
 		Dictionary<string, Texture> m_textures = new Dictionary<string, Texture>();
-		Dictionary<string, Vector2> m_offsets = new Dictionary<string, Vector2>();
 		Dictionary<string, Color> m_colors = new Dictionary<string, Color>();
-		public Shader shader;
 
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
-		public Texture GetTexture(string propertyName) { Texture t; m_textures.TryGetValue(propertyName, out t); return t; }
+		// Missing art: a texture the placeholder material lacks is a blank placeholder named by the property.
+		public Texture GetTexture(string propertyName)
+		{
+			Texture t;
+			if (!m_textures.TryGetValue(propertyName, out t)) m_textures[propertyName] = t = new Texture2D { name = propertyName };
+			return t;
+		}
 		public void SetTexture(string propertyName, Texture texture) { m_textures[propertyName] = texture; }
-		public Vector2 GetTextureOffset(string propertyName) { Vector2 v; m_offsets.TryGetValue(propertyName, out v); return v; }
-		public void SetTextureOffset(string propertyName, Vector2 offset) { m_offsets[propertyName] = offset; }
+		public void SetTextureOffset(string propertyName, Vector2 offset) { }
 		public Color GetColor(string propertyName) { Color c; return m_colors.TryGetValue(propertyName, out c) ? c : Color.white; }
 		public void SetColor(string propertyName, Color color) { m_colors[propertyName] = color; }
 	}
@@ -226,17 +213,12 @@ namespace UnityEngine
 		public Material material;
 	}
 
-	public class Light : Behaviour
-	{
-	}
-
 	public class PhysicMaterial : Object
 	{
 	}
 
 	public class Collider : Component
 	{
-		public bool enabled = true;
 		public bool isTrigger;
 		public PhysicMaterial material;
 	}

@@ -91,6 +91,35 @@ namespace UnityEngine
 			return null;
 		}
 
+		// What the engine's serializer gives a script's public fields left unset, in a scene or on AddComponent: "" for strings,
+		// empty arrays, instances of the scripts' [Serializable] classes.
+		internal static void Serialize(object o, int depth)
+		{
+			if (o == null || depth > 7)
+				return;
+			foreach (FieldInfo f in o.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+			{
+				Type t = f.FieldType;
+				if (f.IsInitOnly || f.GetValue(o) != null)
+					continue;
+				if (t == typeof(string))
+					f.SetValue(o, "");
+				else if (t.IsArray && t.GetArrayRank() == 1 && (Custom(t.GetElementType()) || t.GetElementType() == typeof(string) || t.GetElementType().IsPrimitive || typeof(Object).IsAssignableFrom(t.GetElementType())))
+					f.SetValue(o, Array.CreateInstance(t.GetElementType(), 0));
+				else if (Custom(t))
+				{
+					object v = Activator.CreateInstance(t);
+					Serialize(v, depth + 1);
+					f.SetValue(o, v);
+				}
+			}
+		}
+
+		static bool Custom(Type t)
+		{
+			return t.IsClass && t.IsSerializable && !t.IsAbstract && !t.IsGenericType && t.Assembly.GetName().Name == "Assembly-CSharp" && t.GetConstructor(Type.EmptyTypes) != null;
+		}
+
 		internal static void Awake(MonoBehaviour mb)
 		{
 			if (loading) { awakeQueue.Add(mb); return; }

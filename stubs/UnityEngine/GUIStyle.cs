@@ -20,9 +20,7 @@ namespace UnityEngine
 	{
 		public string text = "";
 		public Texture image;
-		public GUIContent() { }
 		public GUIContent(string text) { this.text = text; }
-		public GUIContent(Texture image) { this.image = image; }
 		public GUIContent(string text, Texture image) { this.text = text; this.image = image; }
 	}
 
@@ -39,8 +37,6 @@ namespace UnityEngine
 
 		static GUIStyle s_none = new GUIStyle();
 		public static GUIStyle none { get { return s_none; } }
-
-		public GUIStyle() { }
 
 		// Text is not rendered: its size is estimated from the character count and the font size.
 		float Size { get { return fontSize > 0 ? fontSize : 14; } }
@@ -61,15 +57,12 @@ namespace UnityEngine
 
 	public class GUISkin : Object
 	{
-		public Font font;
 		public GUIStyle box = new GUIStyle() { name = "box" };
-		public GUIStyle label = new GUIStyle() { name = "label" };
-		public GUIStyle button = new GUIStyle() { name = "button" };
 		public GUIStyle textField = new GUIStyle() { name = "textfield" };
 
 		public GUIStyle GetStyle(string styleName)
 		{
-			foreach (GUIStyle s in new GUIStyle[] { box, label, button, textField })
+			foreach (GUIStyle s in new GUIStyle[] { box, textField })
 				if (string.Equals(s.name, styleName, System.StringComparison.OrdinalIgnoreCase)) return s;
 			return null;
 		}

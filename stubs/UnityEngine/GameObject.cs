@@ -94,7 +94,7 @@ namespace UnityEngine
 			catch (Exception e) { Engine.LogException(e); return null; }
 			c.m_gameObject = this;
 			m_components.Add(c);
-			if (c is MonoBehaviour mb) Engine.Awake(mb);
+			if (c is MonoBehaviour mb) { Engine.Serialize(mb, 0); Engine.Awake(mb); }
 			return c;
 		}
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
