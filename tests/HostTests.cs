@@ -6,8 +6,9 @@ using UnityEngine;
 using Xunit;
 
 // The start, through Host's scene table and frame loop: from the first scene to the login screen, and from there to the main scene.
+// The jobs' tests (partial parts of this class in the other files) share this one game; each begins with AtMain().
 [Collection("DraririaProxyServer")]
-public class HostTests : IClassFixture<HostTests.Run>
+public partial class HostTests : IClassFixture<HostTests.Run>
 {
 	// The scripts keep static state (one game a process), so both tests share one start from the first scene.
 	public class Run : IDisposable
@@ -59,6 +60,20 @@ public class HostTests : IClassFixture<HostTests.Run>
 		m_run = run;
 	}
 
+	// Logged in (through the guest sign-up, the first time) and in the main scene.
+	static game_info AtMain()
+	{
+		game_info gi = GameObject.Find("GameInfo").GetComponent<game_info>();
+		if (!gi.isOnline)
+			SignUpAsGuest(gi, "HostTester");
+		if (Application.loadedLevelName != "main")
+		{
+			Application.LoadLevel("main");
+			Await(() => Application.loadedLevelName == "main");
+		}
+		return gi;
+	}
+
 	static GUIDrawRecord Drawn(string texture)
 	{
 		return GUI.draws.FirstOrDefault(d => d.texture == texture);
@@ -102,8 +117,19 @@ public class HostTests : IClassFixture<HostTests.Run>
 	public void GuestSignUpFromTheLoginScreenReachesTheMainScene()
 	{
 		Assert.True(m_run.reachedLogin);
-		game_info gi = GameObject.Find("GameInfo").GetComponent<game_info>();
+		// Whichever test of this game runs first signs up through SignUpAsGuest, which asserts each step.
+		game_info gi = AtMain();
+		Assert.Equal("HostTester", gi.curUser.name);
+		Assert.True(gi.isOnline);
+	}
 
+	static void SignUpAsGuest(game_info gi, string nickname)
+	{
+		if (Application.loadedLevelName != "login")
+		{
+			Application.LoadLevel("login");
+			Await(() => Drawn("Login_Btn_guest_no") != null);
+		}
 		Click(Drawn("Login_Btn_guest_no"));
 		Await(() => Application.loadedLevelName == "creative" && gi.dlgNotify.IsShow());
 		Click(Drawn("gui/Popup_Bg"));
@@ -111,7 +137,7 @@ public class HostTests : IClassFixture<HostTests.Run>
 		// Nickname (checked on the server), then the country.
 		Await(() => GUI.draws.Any(d => d.kind == "textfield"));
 		Click(GUI.draws.First(d => d.kind == "textfield"));
-		GameHost.Command("type HostTester");
+		GameHost.Command("type " + nickname);
 		GameHost.RunUntil(() => false, 0.2);
 		Click(Drawn("gui/Btn_Ok_no"));
 		Await(() => Drawn("flag/5") != null);
@@ -120,7 +146,6 @@ public class HostTests : IClassFixture<HostTests.Run>
 
 		// Registered and logged in: the notice to pick the first character.
 		Await(() => gi.isOnline && gi.dlgNotify.IsShow());
-		Assert.Equal("HostTester", gi.curUser.name);
 		Click(Drawn("gui/Popup_Bg"));
 		Await(() => Drawn("Btn_Employ_no") != null);
 		Click(Drawn("Btn_Employ_no"));
@@ -128,5 +153,6 @@ public class HostTests : IClassFixture<HostTests.Run>
 		Click(Drawn("gui/Btn_Yes_no"));
 
 		Assert.True(GameHost.RunUntil(() => Application.loadedLevelName == "main", 30));
+		Settle();
 	}
 }
