@@ -65,7 +65,7 @@ public static class GameHost
 		EngineHost.LoadScene(EngineHost.sceneNames[0]);
 	}
 
-	// One object a line: "path [tag] : components"; a path "A/B" puts B under A.
+	// One object a line: "path [tag] : components"; a path "A/B" puts B under A; "field=path" sets the last script's field.
 	static void Build(string name)
 	{
 		var made = new Dictionary<string, GameObject>();
@@ -87,8 +87,16 @@ public static class GameHost
 			if (slash >= 0)
 				go.transform.parent = made[path.Substring(0, slash)].transform;
 			made[path] = go;
+			Component last = null;
 			foreach (string component in line.Substring(colon + 1).Split(' ', StringSplitOptions.RemoveEmptyEntries))
-				go.AddComponent(component);
+			{
+				// "field=path": the inspector reference of the script before it to an object listed above
+				int eq = component.IndexOf('=');
+				if (eq < 0)
+					last = go.AddComponent(component);
+				else
+					last.GetType().GetField(component.Substring(0, eq)).SetValue(last, made[component.Substring(eq + 1)]);
+			}
 		}
 	}
 

@@ -637,9 +637,10 @@ public partial class NetAdaptor : MonoBehaviour
 				// Server slot ids are 1-based, so local index i reads slot i+1: with 3 slots, ids
 				// 1 to 3 fill indices 0 to 2.
 				Character ch = src.CharacterSlots[(byte)(i + 1)].Character;
+				// An empty slot is a CharInfo without a name (IsValidSlot false): the dugout's panels read every slot.
 				if( ch == null )
 				{
-					charSlots[i] = null;
+					charSlots[i] = new CharInfo();
 					continue;
 				}
 				// CTCode is 1-based into originChars. The clone's magicBalls is cleared and the
@@ -812,8 +813,9 @@ public partial class NetAdaptor : MonoBehaviour
 		next.Chapter = (byte)(isLastChapter ? 1 : chapter + 1);
 		netCore.server.Me.SetStoryRecord(current, next);
 		yield return StartCoroutine_Auto(WaitRecv());
+		// Only the user's money: in story mode the slots hold the story's characters and curChar is null.
 		if( errCode == 0 )
-			UpdateDynamicAttrs();
+			CopyCurUserInfo();
 	}
 	/// <summary>
 	/// Compares the server's story record with the local one: a better server result (or an opened

@@ -186,7 +186,7 @@ public class creative_side_character : MonoBehaviour
 		SendMessage("HideShopSideMoveMenu");
 		
 		yield return new WaitForSeconds(0.2f);
-		SendMessage("ZoomFov", 80);
+		SendMessage("ZoomFov", 80f);
 		SendMessage("StartFadeOut", fn);
 	}
 

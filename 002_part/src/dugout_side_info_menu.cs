@@ -238,7 +238,7 @@ public class dugout_side_info_menu : MonoBehaviour
         SendMessage("HideDugoutSideCharMenu");
         SendMessage("HideDugoutSideMoveMenu");
         yield return new WaitForSeconds(0.2f);
-        SendMessage("ZoomFov", 80);
+        SendMessage("ZoomFov", 80f);
         SendMessage("StartFadeOut", fn);
     }
 

@@ -763,7 +763,7 @@ public partial class game_controller : MonoBehaviour
 				if (calledDir != DIR_NONE)
 					SendMessage("ProcCalledMotion");
 				else
-					SendMessage("AutoPitch");
+					SendMessage("ThrowPitch");
 
 				break;
 			

@@ -241,7 +241,12 @@ public partial class game_controller : MonoBehaviour {
 
     public void OnCalledMotionComplete() {
         scCyclingController.ClearFlipCycling();
-        SendMessage("AutoPitch");
+        SendMessage("ThrowPitch");
+    }
+
+    // One pitch of the match (ThrowPitchRoutine), thrown from STATE_WAIT and after a called motion.
+    public IEnumerator ThrowPitch() {
+        return new ThrowPitchRoutine(this).GetEnumerator();
     }
 
     public void OnBoomHomerun(float pow) {

@@ -82,7 +82,7 @@ public partial class game_controller : MonoBehaviour
 	
 	private story_goal_trip scTrip = null;
 	private GameObject storyObj = null;
-	private tutorial_teller scStory = null;
+	private MonoBehaviour scStory = null;	// story_teller or tutorial_teller (teller_calls)
 	
 	private vs_user_controller scVsUserController = null;
 	private arcade_controller scArcadeController = null;
@@ -290,7 +290,7 @@ public partial class game_controller : MonoBehaviour
 		storyObj = GameObject.Find("Story");
 		if (storyObj != null)
 		{
-			scStory = (tutorial_teller)storyObj.GetComponent(typeof(tutorial_teller));
+			scStory = (MonoBehaviour)storyObj.GetComponent(typeof(story_teller)) ?? (MonoBehaviour)storyObj.GetComponent(typeof(tutorial_teller));
 			// Story scenes do not use the VS object, so it is destroyed as soon as the story
 			// object is found.
 			Destroy(GameObject.Find("VS"));

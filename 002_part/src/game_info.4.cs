@@ -776,15 +776,11 @@ public partial class game_info : MonoBehaviour
         yield return StartCoroutine_Auto(LoadChar(ci,true));
     }
     /// <summary>
-    /// Returns at once if the current character already has an object. curChar is set only after
-    /// its load finishes.
+    /// The compiled body bb (game_info.9.cs): curChar becomes a loaded clone of the selected slot,
+    /// as the callers expect when they release curChar or copy a slot into it.
     /// </summary>
     public virtual IEnumerator LoadCurChar(){
-        if(curChar != null && curChar.obj){
-            yield break ;
-        }
-        yield return StartCoroutine_Auto(LoadChar(slots[selectedSlot]));
-        curChar = slots[selectedSlot] ;
+        return new bb(this).GetEnumerator();
     }
     /// <summary>
     /// Moves the object back under this object and drops it to y -50000, keeping x and z, so it is

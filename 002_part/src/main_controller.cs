@@ -373,21 +373,21 @@ public class main_controller : MonoBehaviour
 			transform.eulerAngles = new Vector3(354.18f, 146, 359);
 			camera.fov = 7;
 			camera.near = 100;
-			SendMessage("ZoomFov", 1472);
+			SendMessage("ZoomFov", 1472f);
 			break;
 		case "Johnson":
-			SendMessage("ZoomFov", 38);
+			SendMessage("ZoomFov", 38f);
 			break;
 		case "Alvarez":
 			transform.position = new Vector3(260, 0, 120);
 			transform.eulerAngles = new Vector3(338, 165, 0);
-			SendMessage("ZoomFov", 75);
+			SendMessage("ZoomFov", 75f);
 			break;
 		case "Anderson":
-			SendMessage("ZoomFov", 30);
+			SendMessage("ZoomFov", 30f);
 			break;
 		default:
-			SendMessage("ZoomFov", 22);
+			SendMessage("ZoomFov", 22f);
 			break;
 		}
 	}

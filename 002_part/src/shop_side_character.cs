@@ -225,7 +225,7 @@ public class shop_side_character : MonoBehaviour
 
 		yield return new WaitForSeconds(0.2f);
 
-		SendMessage( "ZoomFov", 80 );
+		SendMessage( "ZoomFov", 80f );
 		SendMessage( "StartFadeOut", fn );
 	}
 

@@ -87,8 +87,9 @@ public class spectator_controller : MonoBehaviour
 		GameObject storyObj = GameObject.Find("Story");
 		if( storyObj ) 
 		{
-			tutorial_teller teller = (tutorial_teller)storyObj.GetComponent( typeof(tutorial_teller) );
-			var scn = teller.GetCurScene();
+			// Story scenes only: the story's teller (the tutorial's Story object has none).
+			story_teller teller = (story_teller)storyObj.GetComponent( typeof(story_teller) );
+			var scn = teller ? teller.GetCurScene() : null;
 			// These story scenes show an empty arena; LoadRes returns before the crowd animation
 			// starts.
 			if( scn == "SCENE_01_06_06" || 

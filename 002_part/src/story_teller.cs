@@ -673,10 +673,10 @@ public class story_teller : MonoBehaviour
 	public virtual void DestroyStoryObj()
 	{
 		// The count is reset so that a later story object can pass the single-instance check in
-		// Awake.
+		// Awake; the whole object goes, so that later scenes find that new Story object.
 		storyAwakeCount = 0;
 		SendMessage("UnloadResources");
-		Destroy(this);
+		Destroy(gameObject);
 	}
 
 	public virtual IEnumerator ShowDlgTip(string sn)

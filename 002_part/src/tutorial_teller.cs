@@ -560,13 +560,13 @@ public class tutorial_teller : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Resets the single-instance count before removing the component, so a later teller's Awake
-	/// runs its setup again.
+	/// Resets the single-instance count before removing the Story object, so a later teller's Awake
+	/// runs its setup again and later scenes find no Story object.
 	/// </summary>
 	public void DestroyStoryObj() {
 		storyAwakeCount = 0;
 		SendMessage("UnloadResources");
-		Destroy(this);
+		Destroy(gameObject);
 	}
 	
 	public IEnumerator ShowDlgTip(string sn) {

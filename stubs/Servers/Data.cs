@@ -18,6 +18,7 @@ namespace Servers
 	{
 		public uint itemHash, channelHash, expHash, startMoney;
 		public ushort startStadium;
+		public ushort[] startCostume;
 		public string[] notices;
 		public Template[] templates;
 		public ShopItem[] items;
@@ -64,8 +65,9 @@ namespace Servers
 								foreach (byte b in d.Effects(it.code, ct).Concat(new byte[] { it.levelLimit }))
 									e3.Encode1(b);
 								e3.EncodeString(it.name ?? "");
-								e3.EncodeString(it.mesh ?? "");
-								e3.EncodeString(it.tex ?? "");
+								// a mesh or texture name with {0} names each character type's own
+								e3.EncodeString(string.Format(it.mesh ?? "", ct));
+								e3.EncodeString(string.Format(it.tex ?? "", ct));
 							}).Serialize(s2);
 						}
 					}).Serialize(s);

@@ -20,6 +20,8 @@ namespace Servers
 		const byte NEW_SLOTS = 3;
 		// Replies that carry no number (everything else starts with the login's next number).
 		static readonly int[] UNNUMBERED = { 0x01, 0x02, 0x03, 0x04, 0x05, 0x06, 0x07, 0x20, 0x22, 0x3E, 0x4F, 0x50, 0x51, 0x52, 0x60, 0x69 };
+		// Tokens a story chapter pays per chapter number, by episode and result (white, silver, gold, diamond).
+		static readonly int[,] STORY_RATES = { { 5, 10, 20, 40 }, { 10, 15, 25, 50 }, { 15, 20, 30, 60 } };
 
 		class Conn
 		{
@@ -290,9 +292,14 @@ namespace Servers
 				case 0x0C:	// ADD_CHARACTER_SLOT
 					{
 						byte slot = (byte)(a.slots.Keys.Max() + 1);
-						uint err = a.slots.Count >= MAX_SLOTS ? ERR_SLOTS : 0;
+						// paid as the slot's goods (code 11 in shop_controller); the client then asks for its money (ObtainUserPoint 0)
+						uint price = data.Goods(11).price;
+						uint err = a.slots.Count >= MAX_SLOTS ? ERR_SLOTS : a.money < price ? ERR_MONEY : 0;
 						if (err == 0)
+						{
 							a.slots[slot] = null;
+							a.money -= price;
+						}
 						Push(a, code, o =>
 						{
 							o.Encode4(err);
@@ -464,7 +471,12 @@ namespace Servers
 					{
 						byte progress = i.Decode1(), result = i.Decode1(), next = i.Decode1();
 						if (!a.story.TryGetValue(progress, out byte old) || old < result)
+						{
 							a.story[progress] = result;
+							// the chapter's clear bonus, paid when its result gets better (story_ep_0N.RewardChapterClear)
+							if (result > 0)
+								a.money += (uint)((progress & 0x0F) * STORY_RATES[(progress >> 4) - 1, result - 1]);
+						}
 						if (!a.story.ContainsKey(next))
 							a.story[next] = 0;
 						Push(a, code, o =>
@@ -723,9 +735,10 @@ namespace Servers
 			for (int k = 0; k < 9; k++)
 				i.Decode1();		// character, item and user abilities
 			uint[] r = a.record;
+			ushort n = 0;		// left holding the crash homeruns, read last
 			foreach (uint at in new[] { Account.HR_TOTAL, Account.HR_NOTICED, Account.HR_CYCLING, Account.HR_CRASH })
 			{
-				ushort n = i.Decode2();
+				n = i.Decode2();
 				r[at] += n;
 				r[at + 1] = Math.Max(r[at + 1], n);
 			}
@@ -754,9 +767,15 @@ namespace Servers
 				a.arcadeCT = ch.ct;
 				a.arcadeStadium = stadium;
 			}
+			// the reward the client's result screen shows (gui_result.ShowResult), each doubled by an item 22 / 23 held
+			uint exp = score / 10000, gold = score / 30000 + n * 6u;
+			if (ch.inventory.ContainsKey(22))
+				exp *= 2;
+			if (ch.inventory.ContainsKey(23))
+				gold *= 2;
+			a.money += gold;
 			for (byte k = 0; k < count; k++)
 				Account.Remove(ch, items[k], quantities[k]);
-			uint exp = score / 100;
 			Account.AddExp(ch, exp, data);
 			Push(a, 0x26, o =>
 			{
@@ -783,6 +802,12 @@ namespace Servers
 			for (byte s = 1; s <= 8; s++)
 				c.itemSlots[s] = 0;
 			c.itemSlots[Account.STADIUM_SLOT] = data.startStadium;
+			// a new character wears its type's basic costume (ITEM_SLOT_ID = item type - 2)
+			foreach (ushort code in data.startCostume)
+			{
+				c.inventory[code] = 1;
+				c.itemSlots[(byte)(data.Item(code).type - 2)] = code;
+			}
 			return c;
 		}
 
