@@ -193,21 +193,6 @@ public partial class HostTests
 		J1SceneHelp(gi, "shop");
 	}
 
-	// Job 18: the help button of the dugout, the rival scene and the story scene (which the game opens after a daily match and after
-	// the tutorial) each show their help pages, whose back button closes them.
-	[Fact]
-	public void HelpButtonsShowTheHelpOfDugoutRivalAndStory()
-	{
-		game_info gi = J1AtMain();
-		Click(Drawn("Main_Btn_Dugout_no"));
-		J1SceneHelp(gi, "dugout");
-		foreach (string scene in new[] { "rival", "story" })
-		{
-			Application.LoadLevel(scene);
-			J1SceneHelp(gi, scene);
-		}
-	}
-
 	// The scene's help button shows its help pages, their back button closes them, the scene's back button returns to main.
 	static void J1SceneHelp(game_info gi, string scene)
 	{

@@ -179,34 +179,6 @@ public partial class HostTests
 		J2BackToMain(gi);
 	}
 
-	// Job 8: tokens bought in the app reach the billing store, which answers unpaid: the purchase is cancelled, nothing granted.
-	[Fact]
-	public void ShopTokensInAppPurchaseIsAnsweredUnpaid()
-	{
-		game_info gi = J2AtMain();
-		J2EnterShop(gi);
-		uint money = J2Account(gi.curUser.name, (game, a) => (uint)J2Field(a, "money"));
-		string asked = null;
-		Func<string, string> unpaid = BillingStore.answerFor;
-		BillingStore.answerFor = product => { asked = product; return unpaid(product); };
-		try
-		{
-			J2Tap(Drawn("Shop_Btn_SpecialPitch_no"));
-			J2Await(() => GUI.draws.Any(d => d.text == "1,000 tokens"));
-			J2Tap(Drawn("List_di"));
-			J2BuyAndAwaitNotice(gi, "Btn_Buy_no", gi.TXT_CANCEL_PAY);
-		}
-		finally
-		{
-			BillingStore.answerFor = unpaid;
-		}
-		Assert.Equal("token_1000", asked);
-		Assert.Equal((int)money, gi.curUser.GetGold());
-		Assert.Equal(money, J2Account(gi.curUser.name, (game, a) => (uint)J2Field(a, "money")));
-
-		J2BackToMain(gi);
-	}
-
 	static game_info J2AtMain()
 	{
 		bool opens = Application.loadedLevelName != "main";

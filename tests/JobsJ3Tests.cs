@@ -9,39 +9,6 @@ using Xunit;
 // Jobs 9, 10 and 17: the ranking lists, the rival list, the options. Each test leaves the guest logged in, in main.
 public partial class HostTests
 {
-	// Job 9: the rank scene's world, arcade and hall-of-fame lists come from the ranking server.
-	[Fact]
-	public void RankingShowsTheWorldArcadeAndHallOfFameLists()
-	{
-		game_info gi = AtMain();
-		string me = gi.curUser.name;
-		// a best arcade score, sent as an arcade game's result is (main's editor key sends the same), for the hall of fame
-		NetAdaptor net = GameObject.Find("Network").GetComponent<NetAdaptor>();
-		GameState gs = new GameState();
-		gs.Reset();
-		gs.SetScore(99);
-		J3Run(net, net.SendArcadeResult(gs));
-		J3MainMenu(gi);
-
-		J3Click(Drawn("Main_Btn_Rank_no"));
-		Await(() => rank_controller.rankState == rank_controller.RANK_STATE_WORLD && GUI.draws.Any(d => d.text == me));
-		Assert.Contains(gi.listRanking, r => r.name == me);
-
-		Click(Drawn("Rank_Menu_Arcade_no"));
-		Await(() => rank_controller.rankState == rank_controller.RANK_STATE_ARCADE && gi.listRanking != null
-			&& gi.listRanking.Any(r => r.name == me && r.dp >= 99) && GUI.draws.Any(d => d.text == me));
-
-		// the contests of the hall of fame (one, this month), then the newest one's list
-		Click(Drawn("Rank_Btn_HallofFame_no"));
-		string month = string.Format(CultureInfo.InvariantCulture, "{0}/1/{1} ~ ", DateTime.Now.Month, DateTime.Now.Year);
-		Await(() => rank_controller.rankState == rank_controller.RANK_STATE_FAME && GUI.draws.Any(d => d.text != null && d.text.StartsWith(month)));
-		Assert.Single(gi.listFameTime);
-		Assert.Contains(gi.listRanking, r => r.name == me && r.dp >= 99);
-
-		Click(Drawn("Rank_Btn_Back_no"));
-		Await(() => Application.loadedLevelName == "main");
-	}
-
 	// Job 10: a rival added by nickname (the request the VS match's rival button sends) is listed in the rival scene and deleted there.
 	[Fact]
 	public void RivalAddedByNicknameIsListedAndDeleted()

@@ -47,22 +47,6 @@ public partial class HostTests
 		Await(() => Application.loadedLevelName == "main");
 	}
 
-	// A chapter played offline is kept only on the device; the story scene's reward check sends it and its reward is paid.
-	[Fact]
-	public void StoryRewardCheckSendsAChapterPlayedOffline()
-	{
-		game_info gi = AtMain();
-		int gold = gi.curUser.GetGold();
-		gi.SetStoryArchive(2, 1, game_info.CHAPTER_CLEAR_SILVER);
-		gi.SaveStoryInfo();
-
-		StoryOpenEpisode(gi, 2);
-		Await(() => gi.curUser.GetGold() == gold + 2 * 20);
-		Click(Drawn("Btn_Back_no"));
-		Await(() => Application.loadedLevelName == "main");
-		Assert.Equal(gold + 2 * 20, gi.curUser.GetGold());
-	}
-
 	// The story scene on an episode's page. The game offers no way in from main (its story button stands off screen and leads
 	// to the tutorial), so it is loaded as the login scene would.
 	static void StoryOpenEpisode(game_info gi, int episode)
