@@ -71,7 +71,18 @@ public partial class HostTests : IClassFixture<HostTests.Run>
 			Application.LoadLevel("main");
 			Await(() => Application.loadedLevelName == "main");
 		}
+		MainNotice(gi);
 		return gi;
+	}
+
+	// Main shows the login's notices (from the server) when it opens after a login; closed.
+	static void MainNotice(game_info gi)
+	{
+		if (gi.curUser.notices == null || gi.curUser.notices.Count == 0 || !GameHost.RunUntil(() => gi.dlgNotify.IsShow(), 10))
+			return;
+		GameHost.RunUntil(() => false, 0.3);
+		Click(Drawn("gui/Popup_Bg"));
+		Await(() => gi.isInputAvail);
 	}
 
 	static GUIDrawRecord Drawn(string texture)

@@ -217,6 +217,7 @@ public partial class HostTests
 	// Main's tutorial offer, shown on each entry until the tutorial is done, declined.
 	static void J1MainIdle(game_info gi, bool opened)
 	{
+		MainNotice(gi);
 		if (gi.storyClearFlags[0] <= 0 && GameHost.RunUntil(() => GUI.draws.Any(d => d.text == "No, Thanks"), opened ? 10 : 0))
 		{
 			Settle();

@@ -120,6 +120,7 @@ public partial class HostTests
 	// Main's offers on entry declined: the tutorial (on each entry until it is played) and the guest's notice (once a day).
 	static void J2MainIdle(game_info gi, bool opened)
 	{
+		MainNotice(gi);
 		if (opened && gi.storyClearFlags[0] <= 0)
 			J2Decline(gi, () => GUI.draws.LastOrDefault(d => d.text == "No, Thanks"));
 		if (opened && gi.curUser.idType == game_info.ID_TYPE_GUEST && !gi.isTodayGuestNoticed)

@@ -84,6 +84,7 @@ public partial class HostTests
 	// Main's offers on opening (the tutorial until it is played or turned off, the guest's once a session) declined, the menu idle.
 	static void J5MainIdle(game_info gi)
 	{
+		MainNotice(gi);
 		while (GameHost.RunUntil(() => J5Label("No, Thanks") != null || Drawn("gui/Btn_No_no") != null, 5))
 		{
 			Settle();

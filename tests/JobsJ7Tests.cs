@@ -28,7 +28,8 @@ public partial class HostTests
 		Await(() => Application.loadedLevelName == "main" && gi.isOnline);
 		Assert.Equal(name, gi.curUser.name);
 		Assert.True(gi.IsExistCharOnSlots());
-		Assert.NotEmpty(gi.notices);
+		// main shows the login's notice from the server when it opens
+		J7AwaitMessage(gi, (string)gi.notices[0]);
 		J7MainIdle(gi, true);
 	}
 
@@ -81,7 +82,7 @@ public partial class HostTests
 	public void GuestToMemberKeepsTheGuestWhenFacebookIsCancelled()
 	{
 		game_info gi = J7AtMain();
-		string name = gi.curUser.name;
+		string name = gi.curUser.name, id = gi.curUser.email;
 		J7Click(Drawn("Main_Btn_Option_no"));
 		Await(() => Application.loadedLevelName == "option" && Drawn("Btn_Login_facebook_no") != null);
 		Click(Drawn("Btn_Login_facebook_no"));
@@ -99,23 +100,20 @@ public partial class HostTests
 		GameHost.RunUntil(() => false, 0.3);
 		Click(Drawn("gui/Btn_Ok_no"));
 
-		// the next cancelled answers may come before the scene is left
-		string cancelled = gi.GetText(gi.TXT_FACEBOOK_LOGIN_CANCEL);
-		for (int i = 0; i < 10 && GameHost.RunUntil(() => Application.loadedLevelName == "main" || GUI.draws.Any(d => d.text == cancelled), 30) && Application.loadedLevelName != "main"; i++)
-			J7CloseNotice();
-		Assert.Equal("main", Application.loadedLevelName);
-		Settle();
-		if (gi.dlgNotify.IsShow())
-		{
-			Assert.True(GameHost.RunUntil(() => Drawn("gui/Popup_Bg") != null, 10));
-			J7CloseNotice();
-		}
+		// Leaving ends the scene's sign-in: no later answer reaches main or changes the guest, whom the options show and save.
+		Await(() => Application.loadedLevelName == "main");
 		J7MainIdle(gi, true);
+		Assert.DoesNotContain(GUI.draws, d => d.text == gi.GetText(gi.TXT_FACEBOOK_LOGIN_CANCEL));
 		Assert.True(gi.isOnline);
 		Assert.Equal(name, gi.curUser.name);
+		Assert.Equal(id, gi.curUser.email);
+		J7Click(Drawn("Main_Btn_Option_no"));
+		Await(() => Application.loadedLevelName == "option" && GUI.draws.Any(d => d.text == gi.GetText(gi.TXT_GUEST_LOGON)));
+		Click(Drawn("gui/Btn_Back_no"));
+		Await(() => Application.loadedLevelName == "main");
+		J7MainIdle(gi, true);
 
-		// The scene's sign-in goes on during its close's fade and marks the user for Facebook again (guest2join_account.OnLoginSlide);
-		// the saved guest is whole, and the next start logs it in.
+		// the next start logs the saved guest in
 		J7QuitAndStartAgain(gi);
 		Click(Drawn("Login_Btn_guest_no"));
 		Await(() => Application.loadedLevelName == "main" && gi.isOnline);
@@ -153,6 +151,9 @@ public partial class HostTests
 		Click(Drawn("gui/Btn_Yes_no"));
 		J7Record(gi, false);
 		Assert.True(gi.isOnline);
+		// the login's notice, shown when main opens again
+		Application.LoadLevel("main");
+		J7MainIdle(gi, true);
 	}
 
 	// Main's record panel, filled from the server's answer (its request must be answered), then closed.
@@ -203,6 +204,7 @@ public partial class HostTests
 
 	static void J7MainIdle(game_info gi, bool opened)
 	{
+		MainNotice(gi);
 		if (gi.storyClearFlags[0] > 0 || !GameHost.RunUntil(() => GUI.draws.Any(d => d.text == "No, Thanks"), opened ? 10 : 0))
 			return;
 		// (one already answered may be fading out)

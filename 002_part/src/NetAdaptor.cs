@@ -754,6 +754,10 @@ public partial class NetAdaptor : MonoBehaviour
 			}
 			// copy my info to UserInfo
 			CopyUserToUserInfo(netCore.server.Me, gi.curUser);
+			// each notice of the login is shown once when main opens (main_controller.ReadNotices)
+			gi.curUser.notices = new ArrayList();
+			foreach (string notice in netCore.server.Notices)
+				gi.curUser.notices.Add(new NetNotice { content = notice, day = 1 });
 
 			// create characters & copy my char's dynamic attrs to CharInfo
 			gi.slots = CreateCharacterSlots(netCore.server.Me);

@@ -130,6 +130,11 @@ public class guest2join_controller : MonoBehaviour
         gi.thisObj.SendMessage("ShowDlgChoice",gi.GetText(gi.TXT_ASK_CANCEL_REAL_JOIN));
         while(!gi.isInputAvail) yield return null;
         if(gi.dlgChoiceNum == 1){             
+            // Ends the Facebook sign-in and its retry after a cancel, which would change curUser again,
+            // and closes the retry's "cancelled" notice if one came during the question.
+            scAccount.StopAllCoroutines();
+            scFacebook.StopAllCoroutines();
+            gi.dlgNotify.HideDlgNotify();
             // LoadGameInfo comes first because the guest fields set after it would otherwise be
             // replaced by the reloaded values, restoring the snapshot taken in Start.
             gi.LoadGameInfo();

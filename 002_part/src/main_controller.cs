@@ -210,10 +210,11 @@ public class main_controller : MonoBehaviour
 				// time; a day of zero or less shows nothing.
 				for (loginDay = 0; loginDay < (int) info.day; loginDay++)
 				{
-					gi.thisObj.SendMessage("ShowDlgNotice", notice);
+					gi.thisObj.SendMessage("ShowDlgNotify", notice);
 					while (!gi.isInputAvail) yield return null;
 				}
 			}
+			gi.curUser.notices.Clear();
 		}
 		
 		if (gi.curUser.pnu > 0)
@@ -243,10 +244,10 @@ public class main_controller : MonoBehaviour
 				switch (expDay - warnDay)
 				{
 				case -1:
-					gi.thisObj.SendMessage("ShowDlgNotice", gi.GetText(gi.TXT_DUE_TOMORROW));
+					gi.thisObj.SendMessage("ShowDlgNotify", gi.GetText(gi.TXT_DUE_TOMORROW));
 					break;
 				case 0:
-					gi.thisObj.SendMessage("ShowDlgNotice", gi.GetText(gi.TXT_DUE_TODAY));
+					gi.thisObj.SendMessage("ShowDlgNotify", gi.GetText(gi.TXT_DUE_TODAY));
 					break;
 				}
 			

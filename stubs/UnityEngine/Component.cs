@@ -51,6 +51,7 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
+		public void StopAllCoroutines() { foreach (Coroutine co in Engine.coroutines.ToArray()) if (co.owner == this) Engine.StopCoroutine(co); }
 
 		public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, 0f); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate)
