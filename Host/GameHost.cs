@@ -140,6 +140,13 @@ public static class GameHost
 				else
 					Console.WriteLine("usage: click X Y");
 				break;
+			case "drag":
+				float[] p = Array.ConvertAll(args, a => float.TryParse(a, NumberStyles.Float, CultureInfo.InvariantCulture, out x) ? x : float.NaN);
+				if (p.Length == 4 && !Array.Exists(p, float.IsNaN))
+					EngineHost.Drag(p[0], p[1], p[2], p[3]);
+				else
+					Console.WriteLine("usage: drag X1 Y1 X2 Y2");
+				break;
 			case "type":
 				EngineHost.Type(arg);
 				break;
@@ -163,7 +170,7 @@ public static class GameHost
 			case "quit":
 				return false;
 			default:
-				Console.WriteLine("commands: click X Y, type TEXT, key NAME, screen, wait SECONDS, quit");
+				Console.WriteLine("commands: click X Y, drag X1 Y1 X2 Y2, type TEXT, key NAME, screen, wait SECONDS, quit");
 				break;
 		}
 		return true;

@@ -24,6 +24,17 @@ namespace UnityEngine
 			Input.steps.Enqueue(() => { Input.mousePosition = new Vector3(x, Screen.height - y, 0f); Input.Press(0, true); });
 			Input.steps.Enqueue(() => Input.Press(0, false));
 		}
+		// GUI coordinates: mouse down at the first point next frame, held while it moves to the second over ten frames, up there the frame after.
+		public static void Drag(float x1, float y1, float x2, float y2)
+		{
+			Input.steps.Enqueue(() => { Input.mousePosition = new Vector3(x1, Screen.height - y1, 0f); Input.Press(0, true); });
+			for (int i = 1; i <= 10; i++)
+			{
+				float t = i / 10f;
+				Input.steps.Enqueue(() => Input.mousePosition = new Vector3(x1 + (x2 - x1) * t, Screen.height - (y1 + (y2 - y1) * t), 0f));
+			}
+			Input.steps.Enqueue(() => Input.Press(0, false));
+		}
 		// Input.inputString for the next frame.
 		public static void Type(string text) { Input.steps.Enqueue(() => Input.inputString = text); }
 		// A KeyCode name: down next frame, up the frame after.
