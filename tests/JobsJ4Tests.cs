@@ -56,12 +56,13 @@ public partial class HostTests
 		using (J4Player other = new J4Player(m_run.servers, "J4Match"))
 		{
 			J4EnterLobby(gi, "J4Match");
-			int lose = gi.curUser.lose, dp = gi.curUser.dp;
 
 			other.server.Me.RequestMatchUp(GameObject.Find("Network").GetComponent<NetCore>().server.Me.UserSN);
 			Await(() => J4Label("[J4Match]") != null && Drawn("gui/Btn_Ok_no") != null);
 			Click(Drawn("gui/Btn_Ok_no"));
 			Await(() => Application.loadedLevelName == "single" && Drawn("Btn_DuelStart_no") != null && Drawn("gui/Btn_Back_no") != null);
+			// the game's record and DP as the room read them (a forfeit in an earlier room moved the DP)
+			int lose = gi.curUser.lose, dp = gi.curUser.dp;
 			// the opponent's pitcher is the other player's character (type 2)
 			Assert.Equal("Johnson", gi.pitcherName);
 

@@ -47,6 +47,7 @@ public class vs_user_controller : MonoBehaviour {
     private gui_you_opponent      	scGUIYouOpponent;
     private gui_vs_duel_start     	scGUIVSDuelStart;
     private gui_vs_mark           	scGUIVSMark;
+    private gui_vs_chat           	scGUIVSChat;
 
     private gui_vs_result          	scGUIVSResult;
     private gui_vs_win_stamp       	scGUIWinStamp;
@@ -71,6 +72,7 @@ public class vs_user_controller : MonoBehaviour {
 	bgm		= GameObject.Find("BGM").GetComponent(typeof(play_bgm)) as play_bgm;
 	net		= GameObject.Find("Network");
 	scNet		= net.GetComponent(typeof(NetAdaptor)) as NetAdaptor;
+	scGUIVSChat	= GetComponent(typeof(gui_vs_chat)) as gui_vs_chat;
 
 	bgm.audio.Stop();
 	sc = gi.GetResourcesScale();
@@ -121,6 +123,7 @@ public class vs_user_controller : MonoBehaviour {
 	scGUIVSDuelStart.LoadRes(abObj);
 	scGUIVSMark.LoadRes(abObj);
 	scGUIBuy.LoadRes();
+	scGUIVSChat.LoadRes(abObj);
 
 	scGUIFaceSliderL    = gameObject.AddComponent(typeof(gui_face_slider)) as gui_face_slider;
 	yield return scGUIFaceSliderL.StartCoroutine(scGUIFaceSliderL.LoadRes());
@@ -156,6 +159,7 @@ public class vs_user_controller : MonoBehaviour {
 
 	scGUIVSDuelStart.ShowDuelStart();
 	scGUIYouOpponent.ShowYouOpponent();
+	scGUIVSChat.ShowChat();
 
 	net.SendMessage("UpdateOppReady");
 
@@ -206,6 +210,7 @@ gi.AddConsoleMsg("VSGUIClosing() : scGUIVSMark.VSMarkSlideOut();");
 	scGUIFaceSliderL.HideFaceSlider();
 	scGUIFaceSliderR.HideFaceSlider();
 	scGUIYouOpponent.HideYouOpponent();
+	scGUIVSChat.HideChat();
 gi.AddConsoleMsg("VSGUIClosing() : youCharLoading="+youCharLoading+", oppCharLoading="+oppCharLoading+", isLeftCharLoading="+isLeftCharLoading+", queuedCharL="+queuedCharL+", isOppCharLoading="+isOppCharLoading+", queuedOppChar="+queuedOppChar);
 	// Closing must not reparent or release characters while a load is in flight or still queued,
 	// so it waits until both counters are zero, both busy flags are clear and both queues are back
@@ -326,6 +331,7 @@ gi.AddConsoleMsg("VSGUIClosing() : scGUIFaceSliderL.ReleaseRes();");
 	scGUIVSDuelStart.LoadRes(abObj);
 	scGUIVSMark.LoadRes(abObj);
 	scGUIBuy.LoadRes();
+	scGUIVSChat.LoadRes(abObj);
 
 	scGUIFaceSliderL    = gameObject.AddComponent(typeof(gui_face_slider)) as gui_face_slider;
 	yield return scGUIFaceSliderL.StartCoroutine(scGUIFaceSliderL.LoadRes());
@@ -444,6 +450,7 @@ gi.AddConsoleMsg("VSGUIClosing() : scGUIFaceSliderL.ReleaseRes();");
 
 	scGUIVSDuelStart.ShowDuelStart();
 	scGUIYouOpponent.ShowYouOpponent();
+	scGUIVSChat.ShowChat();
 
 	float faceX	= gi.width * 0.25f - scGUIFaceSliderL.GetWidth(3)/2;
 	scGUIFaceSliderL.ShowFaceSlider((int)faceX, (int)(gi.height * 0.69f), 3, gi.slots);
@@ -660,6 +667,7 @@ gi.AddConsoleMsg("VSGUIClosing() : scGUIFaceSliderL.ReleaseRes();");
 
 	scGUIVSMark.DrawGUI(adjustPos);
 	scGUIYouOpponent.DrawGUI(adjustPos);
+	scGUIVSChat.DrawGUI(adjustPos);
 	scGUIBuy.DrawGUI();
 
 	// The result parts exist only between VSResultShow's AddComponent and Destroy, so this check

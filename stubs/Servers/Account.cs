@@ -40,6 +40,7 @@ namespace Servers
 		public byte channel = 0xFF;
 		public Account opponent, invitedBy;
 		public bool quickMatch, selectsStadium, ready;
+		public bool penalty;		// in a room whose match is not over yet (the game's isGamePenalty)
 		public int hp;
 
 		public const byte STADIUM_SLOT = 6;	// ITEM_SLOT_ID of the stadium
@@ -194,25 +195,30 @@ namespace Servers
 			return data.Effects(code, c.ct);
 		}
 
+		// Friend state, read by the VS room's chat (gui_vs_chat.RivalState, one more): 1 a rival (typed chat), 0 the room's
+		// opponent who is not one yet (the rival button and the macro lines).
 		public Obj FriendObj(Account rival, Data data)
 		{
-			uint[] score = rivals[rival.sn];
+			uint[] score = rivals.TryGetValue(rival.sn, out uint[] r) ? r : new uint[2];
 			return new Obj(FRIEND, (e, s) =>
 			{
 				rival.UserObj(data).Serialize(s);
 				e.Encode4(score[0]);
 				e.Encode4(score[1]);
-				e.Encode1(0);		// friend state
+				e.Encode1(rivals.ContainsKey(rival.sn) ? (byte)1 : (byte)0);
 			});
 		}
 
 		public byte[] FriendBytes(Func<uint, Account> find, Data data)
 		{
+			List<Account> friends = rivals.Keys.Select(find).ToList();
+			if (opponent != null && !rivals.ContainsKey(opponent.sn))
+				friends.Add(opponent);
 			return Obj.Bytes(new Obj(FRIENDS, (e, s) =>
 			{
-				e.Encode2((ushort)rivals.Count);
-				foreach (uint rivalSN in rivals.Keys)
-					FriendObj(find(rivalSN), data).Serialize(s);
+				e.Encode2((ushort)friends.Count);
+				foreach (Account f in friends)
+					FriendObj(f, data).Serialize(s);
 			}), new Obj(REQUESTS, (e, s) =>
 			{
 				e.Encode2((ushort)friendIDs.Count);

@@ -11,7 +11,7 @@ namespace Servers
 	class Template { public byte ct, health, power, contact, healthMax, powerMax, contactMax, spHealth, spPower, spContact, mbs1, mbs2, leftOrRight; public string name; }
 	class ShopItem { public ushort code; public byte type, health, power, contact, powerUp, contactUp, predict, levelLimit; public List<byte> cts; public string name, mesh, tex; }
 	class ShopGoods { public ushort code, item, sort; public string name, product; public uint price, qty; public float price2; public bool cash, user; }
-	class ChannelRow { public byte type, titleMin, titleMax, gmWin, gmLose; public sbyte dpWin, dpLose; public ushort expWin, expLose; }
+	class ChannelRow { public byte type, titleMin, titleMax, gmWin, gmLose, dpPenalty, dpAdvantage; public sbyte dpWin, dpLose; public ushort expWin, expLose; }
 	class LevelRow { public byte level, sp; public uint expMax; }
 
 	class Data

@@ -585,8 +585,8 @@ namespace Servers
 					Push(a, code, o => o.Encode4(0));
 					break;
 				case 0x14:	// EXIT_MATCHUP_ROOM
-					Push(a, code, o => { o.Encode4(0); o.Encode4(a.dp); });
 					ExitRoom(a);
+					Push(a, code, o => { o.Encode4(0); o.Encode4(a.dp); });
 					break;
 				case 0x32:	// SELECT_CHARACTER
 					{
@@ -835,12 +835,14 @@ namespace Servers
 				x.opponent = x == first ? second : first;
 				x.selectsStadium = x == first;
 				x.ready = false;
+				x.penalty = true;
 				x.quickMatch = false;
 				x.invitedBy = null;
 			}
 		}
 
-		// Leaves the room; the opponent hears of it.
+		// Leaves the room; the opponent hears of it. Leaving before a match of the room is over is a forfeit, as the game warns
+		// (TXT_VSUSER_GAME_PENALTY) and tells the opponent (TXT_VSUSER_GAME_ADVANTAGE): the channel's DP from the leaver to the opponent.
 		void ExitRoom(Account a)
 		{
 			Account opp = a.opponent;
@@ -848,6 +850,12 @@ namespace Servers
 			a.ready = false;
 			if (opp != null)
 			{
+				if (a.penalty)
+				{
+					ChannelRow row = data.Channel(a.channel);
+					a.dp = (uint)Math.Max(0, (int)a.dp - row.dpPenalty);
+					opp.dp += row.dpAdvantage;
+				}
 				opp.opponent = null;
 				opp.ready = false;
 				Push(opp, 0x15, o => o.Encode4(opp.dp));
@@ -888,6 +896,7 @@ namespace Servers
 				if (x.Playing != null)
 					Account.AddExp(x.Playing, win ? row.expWin : row.expLose, data);
 				x.ready = false;
+				x.penalty = false;
 			}
 			foreach (Account x in new[] { winner, loser })
 			{

@@ -3243,8 +3243,8 @@ namespace BrateBex.Game.Drariria.CommGame2Drariria
                                 if (m_resultCode == DraririaErrCode.SUCCESS)
                                 {
                                     // The new rival is stored in the friend group, keyed by its
-                                    // UserSN.
-                                    m_me.FriendGroup.Friends.Add(recvPacket.m_rival.FriendUserInfo.UserSN, recvPacket.m_rival);
+                                    // UserSN (replacing its entry when it was listed already).
+                                    m_me.FriendGroup.Friends[recvPacket.m_rival.FriendUserInfo.UserSN] = recvPacket.m_rival;
                                 }
 
                                 notifyCode = NOTIFY_EVENT_CODE.DRARIRIA_ADD_RIVAL;
