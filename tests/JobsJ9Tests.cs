@@ -33,10 +33,9 @@ public partial class HostTests
 			Await(() => J4Label(string.Format(gi.GetText(gi.TXT_VSUSER_GAME_PENALTY), gi.DpsLose(gi.channelType))) != null);
 			Click(Drawn("gui/Btn_Ok_no"));
 			other.Await(NOTIFY_EVENT_CODE.USER_EXITED_ROOM);
-			Assert.Equal(mine - int.Parse(gi.DpsLose(gi.channelType)), (int)net.GetComponent<NetCore>().server.Me.DuelPoint);
 			Assert.Equal(theirs + int.Parse(gi.DpsAdd(gi.channelType)), (int)other.server.Me.DuelPoint);
-
 			Await(() => Application.loadedLevelName == "lobby" && Drawn("Sub_Title_Lobby") != null && gi.isInputAvail);
+			Assert.NotNull(J4Label("DP  " + game_info.Num2Comma3(mine - int.Parse(gi.DpsLose(gi.channelType)))));
 			J3Run(net, net.SendDeleteRival(other.server.Me.UserSN));
 			J4ClickMiddle(Drawn("Btn_Back_no"));
 			Await(() => Application.loadedLevelName == "main");
