@@ -88,6 +88,76 @@ public partial class HostTests
 		J2BackToMain(gi);
 	}
 
+	// Job 8: a uniform (bought and worn), Power Swings, a stadium and a character bought with game money: the money goes down, the inventory up.
+	[Fact]
+	public void ShopSellsCostumesItemsStadiumsAndCharactersForGameMoney()
+	{
+		game_info gi = J2AtMain();
+		string name = gi.curUser.name;
+		// As left by earlier play: 10,000 tokens and a free slot.
+		J2Account(name, (game, a) =>
+		{
+			a.GetType().GetField("money").SetValue(a, 10000u);
+			IDictionary slots = (IDictionary)J2Field(a, "slots");
+			if (!slots.Values.Cast<object>().Contains(null))
+				slots[(byte)(slots.Keys.Cast<byte>().Max() + 1)] = null;
+			return true;
+		});
+		J2LogInAgain(gi);
+		J2EnterShop(gi);
+		int slot = gi.selectedSlot;
+		Assert.Equal(10000, gi.curUser.GetGold());
+
+		// A uniform: the first tap shows it on the character, the second asks; bought and worn.
+		J2Tap(Drawn("Shop_Btn_Costume_no"));
+		J2Await(() => Drawn("1501") != null);
+		J2Tap(Drawn("List_di"));
+		J2Tap(Drawn("List_di"));
+		J2Await(() => GUI.draws.Any(d => d.text == "Buy & Wear"));
+		J2Tap(Drawn("gui/Btn_blank_no"));
+		J2Until(() => gi.curUser.GetGold() == 8500 && J2ItemSlot(gi, slot, 3) == 1501);
+		Assert.Equal((ushort)1501, ((InvenItemInfo)gi.slots[slot].uniform[gi.slots[slot].selectedUniform]).itemCode);
+		J2Back();
+
+		// Power Swings: five more.
+		int swings = J2Account(name, (game, a) => { IDictionary inventory = (IDictionary)J2Field(J2Chr(a, slot), "inventory"); return inventory.Contains((ushort)21) ? (int)(uint)inventory[(ushort)21] : 0; });
+		J2Tap(Drawn("Shop_Btn_Item_no"));
+		J2Await(() => GUI.draws.Any(d => d.text == "Power Swing x5"));
+		J2Tap(Drawn("List_no2"));
+		J2BuyAndAwaitNotice(gi, "Btn_Buy_no", gi.TXT_ITEM_BUY_SUCCESS);
+		Assert.Equal(8200, gi.curUser.GetGold());
+		Assert.Equal(swings + 5, J2Account(name, (game, a) => (int)(uint)((IDictionary)J2Field(J2Chr(a, slot), "inventory"))[(ushort)21]));
+		J2Back();
+
+		// Stadium D: the first tap selects it, the second asks.
+		J2Tap(Drawn("Shop_Btn_Stadium_no"));
+		J2Await(() => Drawn("204") != null);
+		J2Tap(Drawn("204"));
+		J2Tap(Drawn("204"));
+		J2Await(() => Drawn("Btn_Buy_no") != null);
+		J2Tap(Drawn("Btn_Buy_no"));
+		J2Until(() => gi.curUser.GetGold() == 5200 && J2Account(name, (game, a) => ((IList)J2Field(a, "stadiums")).Contains((ushort)204)));
+		J2Back();
+
+		// A character (Johnson, whose price is nothing; the faces further on are reached by dragging) into the free slot.
+		int characters = gi.slots.Count(c => gi.IsValidSlot(c));
+		J2Tap(Drawn("Shop_Btn_Character_no"));
+		J2Await(() => Drawn("Johnson_s") != null && Drawn("Btn_Employ_no") != null);
+		J2Tap(Drawn("Johnson_s"));
+		J2Await(() => gi.curChar.charName == "Johnson");
+		J2Tap(Drawn("Btn_Employ_no"));
+		// A second one of a kind the player has is asked about first.
+		Func<bool> again = () => GUI.draws.Any(d => d.text != null && d.text.Contains(gi.GetText(gi.TXT_BUY_CHAR_SAME_AGAIN)));
+		J2Await(() => again() || Drawn("Btn_Buy_no") != null);
+		if (again())
+			J2Tap(Drawn("gui/Btn_Ok_no"));
+		J2BuyAndAwaitNotice(gi, "Btn_Buy_no", gi.TXT_CHAR_BUY_SUCCESS);
+		Assert.Equal(characters + 1, gi.slots.Count(c => gi.IsValidSlot(c)));
+		Assert.Equal(characters + 1, J2Account(name, (game, a) => ((IDictionary)J2Field(a, "slots")).Values.Cast<object>().Count(c => c != null)));
+
+		J2BackToMain(gi);
+	}
+
 	// Job 8: with too little money the purchase stops at the game's question whether to buy tokens; declined, nothing is bought.
 	[Fact]
 	public void ShopWithTooLittleMoneyAsksToBuyTokens()
@@ -109,6 +179,34 @@ public partial class HostTests
 		J2BackToMain(gi);
 	}
 
+	// Job 8: tokens bought in the app reach the billing store, which answers unpaid: the purchase is cancelled, nothing granted.
+	[Fact]
+	public void ShopTokensInAppPurchaseIsAnsweredUnpaid()
+	{
+		game_info gi = J2AtMain();
+		J2EnterShop(gi);
+		uint money = J2Account(gi.curUser.name, (game, a) => (uint)J2Field(a, "money"));
+		string asked = null;
+		Func<string, string> unpaid = BillingStore.answerFor;
+		BillingStore.answerFor = product => { asked = product; return unpaid(product); };
+		try
+		{
+			J2Tap(Drawn("Shop_Btn_SpecialPitch_no"));
+			J2Await(() => GUI.draws.Any(d => d.text == "1,000 tokens"));
+			J2Tap(Drawn("List_di"));
+			J2BuyAndAwaitNotice(gi, "Btn_Buy_no", gi.TXT_CANCEL_PAY);
+		}
+		finally
+		{
+			BillingStore.answerFor = unpaid;
+		}
+		Assert.Equal("token_1000", asked);
+		Assert.Equal((int)money, gi.curUser.GetGold());
+		Assert.Equal(money, J2Account(gi.curUser.name, (game, a) => (uint)J2Field(a, "money")));
+
+		J2BackToMain(gi);
+	}
+
 	static game_info J2AtMain()
 	{
 		bool opens = Application.loadedLevelName != "main";
@@ -118,10 +216,12 @@ public partial class HostTests
 	}
 
 	// Main's offers on entry declined: the tutorial (on each entry until it is played) and the guest's notice (once a day).
+	// A main already open may have been opened just before (by the test before): its tutorial offer is awaited a little.
 	static void J2MainIdle(game_info gi, bool opened)
 	{
-		if (opened && gi.storyClearFlags[0] <= 0)
-			J2Decline(gi, () => GUI.draws.LastOrDefault(d => d.text == "No, Thanks"));
+		Func<GUIDrawRecord> tutorial = () => GUI.draws.LastOrDefault(d => d.text == "No, Thanks");
+		if (gi.storyClearFlags[0] <= 0 && GameHost.RunUntil(() => tutorial() != null, opened ? 30 : 3))
+			J2Decline(gi, tutorial);
 		if (opened && gi.curUser.idType == game_info.ID_TYPE_GUEST && !gi.isTodayGuestNoticed)
 			J2Decline(gi, () => Drawn("gui/Btn_No_no"));
 		J2Until(() => gi.isInputAvail);
@@ -132,7 +232,7 @@ public partial class HostTests
 		J2Until(() => button() != null);
 		GameHost.RunUntil(() => false, 0.5);
 		Click(button());
-		J2Until(() => gi.isInputAvail);
+		J2Until(() => gi.isInputAvail && button() == null);
 	}
 
 	// From main: quit (which logs out), the login screen again and the saved guest logged in: a fresh login reads the server's state.
@@ -168,6 +268,7 @@ public partial class HostTests
 	{
 		for (int i = 0; i < 10 && Drawn(button + "_pr") == null && Application.loadedLevelName == "main"; i++)
 		{
+			J2Until(() => Drawn(button + "_no") != null);
 			Click(Drawn(button + "_no"));
 			GameHost.RunUntil(() => Drawn(button + "_pr") != null, 1);
 		}

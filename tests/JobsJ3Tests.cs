@@ -9,6 +9,34 @@ using Xunit;
 // Jobs 9, 10 and 17: the ranking lists, the rival list, the options. Each test leaves the guest logged in, in main.
 public partial class HostTests
 {
+	// Job 9: the rank scene's world list from the ranking server ranks the players by their DP, each row showing it; an arcade
+	// result sent (as an arcade game's end sends it) puts the player on the arcade list.
+	[Fact]
+	public void RankingListsThePlayersByDpAndByArcadeScore()
+	{
+		game_info gi = J2AtMain();
+		string me = gi.curUser.name;
+		NetAdaptor net = GameObject.Find("Network").GetComponent<NetAdaptor>();
+		GameState gs = new GameState();
+		gs.Reset();
+		gs.SetScore(99);
+		J3Run(net, net.SendArcadeResult(gs));
+
+		J2FromMain("Main_Btn_Rank", "rank");
+		Await(() => rank_controller.rankState == rank_controller.RANK_STATE_WORLD && GUI.draws.Any(d => d.text == me));
+		// the player's row (or the top one's head) shows the DP beside the name
+		string dp = "DP " + game_info.Num2Comma3(gi.curUser.dp);
+		Assert.Contains(GUI.draws, n => n.text == me && GUI.draws.Any(d => d.text == dp && Math.Abs(d.rect.y - n.rect.y) < 10));
+		Assert.Equal(gi.listRanking.Select(r => r.dp).OrderByDescending(p => p), gi.listRanking.Select(r => r.dp));
+
+		Click(Drawn("Rank_Menu_Arcade_no"));
+		Await(() => rank_controller.rankState == rank_controller.RANK_STATE_ARCADE && gi.listRanking.Any(r => r.name == me && r.dp >= 99)
+			&& GUI.draws.Any(d => d.text == me));
+		Click(Drawn("Rank_Btn_Back_no"));
+		J2Until(() => Application.loadedLevelName == "main");
+		J2MainIdle(gi, true);
+	}
+
 	// Job 10: a rival added by nickname (the request the VS match's rival button sends) is listed in the rival scene and deleted there.
 	[Fact]
 	public void RivalAddedByNicknameIsListedAndDeleted()

@@ -202,10 +202,12 @@ public partial class HostTests
 		}
 
 		// The ranking connection is one a process (LhotseProxyServer.Instance): this player's login took its handler and Uninitialize
-		// closes it, so it is opened again for the game, as the game's login opens it.
+		// closes it, so it is opened again for the game, as the game's login opens it. The item shop is one a process too: this
+		// player's Initialize took it, so it is given back to the game's server.
 		public void Dispose()
 		{
 			server.Uninitialize();
+			ItemShop.Instance.SetServer(DraririaProxyServer.Instance);
 			GameObject net = GameObject.Find("Network");
 			LhotseProxyServer.Instance.Initialize(BitConverter.ToUInt32(IPAddress.Loopback.GetAddressBytes(), 0), m_rankingPort, net.GetComponent<NetAdaptor>().timeOut, 60 * 1000);
 			LhotseProxyServer.Instance.NotifyHandler = net.GetComponent<NetCore>().NotifyEvent;

@@ -71,13 +71,13 @@ namespace Servers
 		{
 			switch (code)
 			{
-				case 0x48:	// GET_MATCHUP_RANKING: by match-up wins
+				case 0x48:	// GET_MATCHUP_RANKING: by DP (the client shows the score as the player's DP)
 				case 0x5F:	// GET_ARCADE_RANKING: by best arcade score
 					{
 						uint sn = i.Decode4();
 						bool arcade = code == 0x5F;
-						uint at = arcade ? Account.BEST_ARCADE : Account.WIN;
-						List<Account> all = game.accounts.OrderByDescending(a => a.record[at]).ToList();
+						Func<Account, uint> score = a => arcade ? a.record[Account.BEST_ARCADE] : a.dp;
+						List<Account> all = game.accounts.OrderByDescending(score).ToList();
 						List<Account> top = all.Take(MAX_LIST).ToList();
 						Frame.Send(socket, (uint)code, o =>
 						{
@@ -91,7 +91,7 @@ namespace Servers
 								o.Encode2(a.countryCode);
 								o.Encode4(0);		// honors
 								o.Encode1(0);		// title
-								o.Encode4(a.record[at]);
+								o.Encode4(score(a));
 								if (arcade)
 								{
 									o.Encode1(a.arcadeCT);
