@@ -203,12 +203,8 @@ public partial class HostTests
 
 	static void J7MainIdle(game_info gi, bool opened)
 	{
-		// (without the offer, main's opening requests are given time to end)
 		if (gi.storyClearFlags[0] > 0 || !GameHost.RunUntil(() => GUI.draws.Any(d => d.text == "No, Thanks"), opened ? 10 : 0))
-		{
-			GameHost.RunUntil(() => false, opened ? 3 : 0);
 			return;
-		}
 		// (one already answered may be fading out)
 		Settle();
 		GUIDrawRecord no = GUI.draws.FirstOrDefault(d => d.text == "No, Thanks");
