@@ -141,6 +141,20 @@ public partial class HostTests : IClassFixture<HostTests.Run>
 			Application.LoadLevel("login");
 			Await(() => Drawn("Login_Btn_guest_no") != null);
 		}
+		SignUpToCreative(gi, nickname);
+		Await(() => Drawn("Btn_Employ_no") != null);
+		Click(Drawn("Btn_Employ_no"));
+		Await(() => Drawn("gui/Btn_Yes_no") != null);
+		Click(Drawn("gui/Btn_Yes_no"));
+
+		Assert.True(GameHost.RunUntil(() => Application.loadedLevelName == "main", 30));
+		Settle();
+	}
+
+	// The login screen's guest button on a device without a saved guest: a nickname (checked on the server) and the country; registered and
+	// logged in, in the creative scene.
+	static void SignUpToCreative(game_info gi, string nickname)
+	{
 		Click(Drawn("Login_Btn_guest_no"));
 		Await(() => Application.loadedLevelName == "creative" && gi.dlgNotify.IsShow());
 		Click(Drawn("gui/Popup_Bg"));
@@ -158,12 +172,5 @@ public partial class HostTests : IClassFixture<HostTests.Run>
 		// Registered and logged in: the notice to pick the first character.
 		Await(() => gi.isOnline && gi.dlgNotify.IsShow());
 		Click(Drawn("gui/Popup_Bg"));
-		Await(() => Drawn("Btn_Employ_no") != null);
-		Click(Drawn("Btn_Employ_no"));
-		Await(() => Drawn("gui/Btn_Yes_no") != null);
-		Click(Drawn("gui/Btn_Yes_no"));
-
-		Assert.True(GameHost.RunUntil(() => Application.loadedLevelName == "main", 30));
-		Settle();
 	}
 }

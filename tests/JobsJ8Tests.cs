@@ -33,19 +33,7 @@ public partial class HostTests
 		File.Move(saved, saved + ".j8", true);
 		try
 		{
-			Click(Drawn("Login_Btn_guest_no"));
-			Await(() => Application.loadedLevelName == "creative" && gi.dlgNotify.IsShow());
-			Click(Drawn("gui/Popup_Bg"));
-			Await(() => GUI.draws.Any(d => d.kind == "textfield"));
-			Click(GUI.draws.First(d => d.kind == "textfield"));
-			GameHost.Command("type J8Dragger");
-			GameHost.RunUntil(() => false, 0.2);
-			Click(Drawn("gui/Btn_Ok_no"));
-			Await(() => Drawn("flag/5") != null);
-			Click(Drawn("flag/5"));
-			Click(Drawn("gui/Btn_Ok_no"));
-			Await(() => gi.isOnline && gi.dlgNotify.IsShow());
-			Click(Drawn("gui/Popup_Bg"));
+			SignUpToCreative(gi, "J8Dragger");
 
 			// three faces in view; from beside the third, two faces' width to the left
 			Await(() => Drawn("Willis_s") != null && gi.isInputAvail);
