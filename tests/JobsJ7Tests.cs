@@ -127,8 +127,9 @@ public partial class HostTests
 	public void BrokenConnectionIsLoggedInAgainUnseen()
 	{
 		game_info gi = J7AtMain();
-		FieldInfo socket = typeof(DraririaProxyServer).GetField("m_socket", BindingFlags.NonPublic | BindingFlags.Instance);
-		((BasicSocket)socket.GetValue(DraririaProxyServer.Instance)).Close();
+		// the game's socket reports a failed read, as it does when the network drops under it
+		object socket = typeof(DraririaProxyServer).GetField("m_socket", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(DraririaProxyServer.Instance);
+		((Delegate)socket.GetType().GetField("m_errHandler", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(socket)).DynamicInvoke(ERR_CODE.ERR_NETWORK_IO_READ);
 
 		J7Record(gi, true);
 		Assert.True(gi.isOnline);
