@@ -21,6 +21,7 @@ public class ServerTests : IDisposable
 		public void SetErrCode(uint err) { }
 		public void RetGetItemListHashFromServer(uint hash) { events.Add("Hash " + hash); }
 		public void OnRequestedMatchup() { events.Add("OnRequestedMatchup"); }
+		public void OnUserExitRoom(uint err) { events.Add("OnUserExitRoom"); }
 		public void OnDisconnect(uint err) { events.Add("OnDisconnect " + err); }
 	}
 
@@ -111,7 +112,7 @@ public class ServerTests : IDisposable
 	}
 
 	[Fact]
-	public void MatchUpRequestReachesTheOtherClient()
+	public void MatchUpRequestAndItsCancelReachTheOtherClient()
 	{
 		RegisterAndLogin("fourth@test", "Fourth");
 		m_net.EnterChannel(CHANNEL_TYPE.SINGLE_A);
@@ -134,6 +135,10 @@ public class ServerTests : IDisposable
 			other.Me.RequestMatchUp(m_net.server.Me.UserSN);
 			Expect("OnRequestedMatchup");
 			Assert.Equal("Fifth", m_net.server.Me.Opponent.Nickname);
+
+			// the asker cancels: the player asked hears of it (the game closes its question)
+			other.Me.ExitMatchUpRoom();
+			Expect("OnUserExitRoom");
 		}
 		finally
 		{

@@ -534,8 +534,10 @@ namespace Servers
 				case 0x1E:	// GET_MATCHUP_USER_LIST
 					{
 						byte kind = i.Decode1(), count = i.Decode1();
-						List<Account> users = accounts.Where(x => x != a && x.socket != null && x.channel == a.channel && x.opponent == null
-							&& ((MATCHUP_USER_LIST_TYPE)kind != MATCHUP_USER_LIST_TYPE.RIVAL || a.rivals.ContainsKey(x.sn))).Take(count).ToList();
+						// The rival list gives every rival in its state (off, logged in, in a channel, in a room): the lobby shows it and asks
+						// for a match only in a channel.
+						List<Account> users = ((MATCHUP_USER_LIST_TYPE)kind == MATCHUP_USER_LIST_TYPE.RIVAL ? a.rivals.Keys.Select(sn => Find(sn))
+							: accounts.Where(x => x != a && x.socket != null && x.channel == a.channel && x.opponent == null)).Take(count).ToList();
 						Push(a, code, o => { o.Encode4(0); o.Encode1(kind); o.Encode1(count); o.Encode1((byte)users.Count); o.EncodeBuffer(UserBytes(users)); });
 					}
 					break;
@@ -843,8 +845,14 @@ namespace Servers
 
 		// Leaves the room; the opponent hears of it. Leaving before a match of the room is over is a forfeit, as the game warns
 		// (TXT_VSUSER_GAME_PENALTY) and tells the opponent (TXT_VSUSER_GAME_ADVANTAGE): the channel's DP from the leaver to the opponent.
+		// A player still asked for a match by the leaver hears of it too (the game's TXT_CANCEL_REQUESTED).
 		void ExitRoom(Account a)
 		{
+			foreach (Account x in accounts.Where(x => x.invitedBy == a).ToList())
+			{
+				x.invitedBy = null;
+				Push(x, 0x15, o => o.Encode4(x.dp));
+			}
 			Account opp = a.opponent;
 			a.opponent = null;
 			a.ready = false;

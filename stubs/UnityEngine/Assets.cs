@@ -1,4 +1,5 @@
 // Stand-in of Unity's asset loading: Resources, AssetBundle and WWW. Assets are blank placeholders named by their path; WWW reads local files.
+// A bundle's listing line may give an asset's size after its name (NAME WIDTH HEIGHT): that placeholder texture has that size.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -30,14 +31,17 @@ namespace UnityEngine
 	public sealed class AssetBundle : Object
 	{
 		readonly List<string> m_names = new List<string>();
+		readonly Dictionary<string, int[]> m_sizes = new Dictionary<string, int[]>();
 		readonly Dictionary<string, Object> m_loaded = new Dictionary<string, Object>();
 
 		internal AssetBundle(byte[] bytes)
 		{
 			foreach (string line in new StreamReader(new MemoryStream(bytes)).ReadToEnd().Split('\n'))
 			{
-				string n = line.Trim('\0', ' ', '\t', '\r');
-				if (n.Length > 0) m_names.Add(n);
+				string[] f = line.Trim('\0', ' ', '\t', '\r').Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+				if (f.Length == 0) continue;
+				m_names.Add(f[0]);
+				if (f.Length == 3) m_sizes[f[0]] = new[] { int.Parse(f[1]), int.Parse(f[2]) };
 			}
 		}
 
@@ -46,7 +50,11 @@ namespace UnityEngine
 		public Object Load(string name, Type type)
 		{
 			string key = type.FullName + ":" + name;
-			if (!m_loaded.TryGetValue(key, out Object o)) m_loaded[key] = o = Resources.Placeholder(type, name);
+			if (!m_loaded.TryGetValue(key, out Object o))
+			{
+				m_loaded[key] = o = Resources.Placeholder(type, name);
+				if (o is Texture t && m_sizes.TryGetValue(name, out int[] size)) { t.width = size[0]; t.height = size[1]; }
+			}
 			return o;
 		}
 		public Object[] LoadAll(Type type) { return m_names.ConvertAll(n => Load(n, type)).ToArray(); }
