@@ -393,7 +393,7 @@ namespace BrateBex.Foundation.Network.NWI
 		public byte[] DecodeBuffer(int size)
 		{
 			// check boundary
-			if (Offset + size > IOBuffer.MAX_BUFFER_SIZE)
+			if (Offset + size > m_size)
 			{
 				throw new System.OverflowException("buffer overflow in DecodeBuffer(int)");
 			}
