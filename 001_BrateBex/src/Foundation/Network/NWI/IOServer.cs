@@ -55,8 +55,16 @@ namespace BrateBex.Foundation.Network.NWI
                 // Dispose takes the same lock and nulls the listener, so this check stops a
                 // callback raised by closing the socket from using it.
                 if (!m_disposed ) {
-                    TcpClient socket = m_listener.EndAcceptTcpClient( ar );
-                    OnAccepted(socket);
+                    TcpClient socket = null;
+                    try {
+                        socket = m_listener.EndAcceptTcpClient( ar );
+                        OnAccepted(socket);
+                    } catch (Exception) {
+                        // A failed accept or handler drops this client only; accepting goes on.
+                        if ( socket != null ) {
+                            socket.Close();
+                        }
+                    }
                     // Only one accept is pending at a time. The next is queued after OnAccepted
                     // returns, and OnAccepted runs under the lock.
                     BeginAcceptSocket();                    
