@@ -18,7 +18,7 @@ namespace BrateBex.Foundation.Network.NWI
 				
 				foreach (NwiWaitHandle waitHandle in waitHandles)
 				{
-					if (waitHandle.WaitOne(0) == false)
+					if (Interlocked.CompareExchange(ref waitHandle.m_state, 1, 1) == 0)
 					{
 						cont = false;
 						break;
@@ -27,6 +27,10 @@ namespace BrateBex.Foundation.Network.NWI
 				
 				if (cont == true)
 				{
+					foreach (NwiWaitHandle waitHandle in waitHandles)
+					{
+						waitHandle.WaitOne(0);
+					}
 					break;
 				}
 				
@@ -48,7 +52,7 @@ namespace BrateBex.Foundation.Network.NWI
 				
 				foreach (NwiWaitHandle waitHandle in waitHandles)
 				{
-					if (waitHandle.WaitOne(0) == false)
+					if (Interlocked.CompareExchange(ref waitHandle.m_state, 1, 1) == 0)
 					{
 						cont = false;
 						break;
@@ -57,6 +61,10 @@ namespace BrateBex.Foundation.Network.NWI
 				
 				if (cont == true)
 				{
+					foreach (NwiWaitHandle waitHandle in waitHandles)
+					{
+						waitHandle.WaitOne(0);
+					}
 					break;
 				}
 
