@@ -2540,12 +2540,15 @@ namespace BrateBex.Game.Drariria.CommGame2Drariria
 
             try
             {
-                ERR_CODE errCode = m_socket.TriggerReading();
+                // ConnectThread holds m_lockSocket while it waits for the Hello reply this thread
+                // reads, so the socket is taken once without the lock.
+                DraririaSocket socket = m_socket;
+                ERR_CODE errCode = socket.TriggerReading();
                 if (errCode == 0)
                 {
                     while (true)
                     {
-                        errCode = m_socket.OnReadCompleted(m_socket.ReadByte);
+                        errCode = socket.OnReadCompleted(socket.ReadByte);
                         if (errCode != 0)
                             break;
                     }

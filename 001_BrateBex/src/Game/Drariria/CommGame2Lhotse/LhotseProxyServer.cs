@@ -323,14 +323,26 @@ namespace BrateBex.Game.Drariria.CommGame2Lhotse
         {
             // Runs on its own thread, one per connection. The loop ends when a read reports
             // anything other than success, or when CloseSocket clears m_socket.
-            if (m_socket != null)
+            LhotseSocket socket;
+            lock (m_lockSocket)
             {
-                ERR_CODE result = m_socket.TriggerReading();
+                socket = m_socket;
+            }
+            if (socket != null)
+            {
+                ERR_CODE result = socket.TriggerReading();
                 if (result == ERR_CODE.ERR_SUCCESS)
                 {
-                    while (m_socket != null)
+                    while (true)
                     {
-                        result = m_socket.OnReadCompleted(m_socket.ReadByte);
+                        lock (m_lockSocket)
+                        {
+                            if (m_socket != socket)
+                            {
+                                break;
+                            }
+                        }
+                        result = socket.OnReadCompleted(socket.ReadByte);
                         if (result != ERR_CODE.ERR_SUCCESS)
                         {
                             break;
