@@ -560,6 +560,13 @@ public class CostumeMap
 				unuseTex.Add(r.material.mainTexture);
 		}
 			
+		RemoveHidden(shoes);
+		RemoveHidden(helmet);
+		RemoveHidden(uniform);
+		RemoveHidden(gloveL);
+		RemoveHidden(gloveR);
+		RemoveHidden(bat);
+			
 		// The pitcher glove is kept even when hidden, so its texture counts as in use.
 		if (pitcherGlove)
 			unuseTex.Add(pitcherGlove.material.mainTexture);
@@ -602,5 +609,15 @@ public class CostumeMap
 
 		foreach (Texture t in texs)
 			textures.Add(t);
+	}
+	
+	private static void RemoveHidden(Array list)
+	{
+		for (int i = list.length - 1; i >= 0; --i)
+		{
+			Renderer r = (Renderer)list[i];
+			if (r.enabled == false)
+				list.RemoveAt(i);
+		}
 	}
 }
