@@ -95,10 +95,13 @@ public partial class NetAdaptor : UnityEngine.MonoBehaviour
 				self.gi.ReleaseOpponent();
 				self.gi.oppSlots = self.CreateCharacterSlots(self.netCore.server.Me.Opponent);
 				self.SetupItemInfo(self.netCore.server.Me.Opponent, self.gi.oppSlots);
-				// LastPlayedSlotID is 1-based, so slot 1 maps to index 0. Unlike the local
-				// player's slot, no lower clamp is applied here, so a value of 0 gives index -1
-				// and the next line's array access throws.
+				// LastPlayedSlotID is 1-based, so slot 1 maps to index 0. A value outside the
+				// opponent's slots selects the first slot instead.
 				self.gi.oppSelSlot = checked(self.netCore.server.Me.Opponent.LastPlayedSlotID - 1);
+				if (self.gi.oppSelSlot < 0 || self.gi.oppSelSlot >= self.gi.oppSlots.Length)
+				{
+					self.gi.oppSelSlot = 0;
+				}
 				// Works on a clone so that equipping and trimming the costume for loading never
 				// changes the stored slot in oppSlots.
 				self.gi.pitcherInfo = self.gi.oppSlots[self.gi.oppSelSlot].Clone();
