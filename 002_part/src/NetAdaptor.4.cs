@@ -387,6 +387,8 @@ public partial class NetAdaptor : MonoBehaviour
 
         // set new opponent pitcher
         gi.oppSelSlot = netCore.server.Me.Opponent.LastPlayedSlotID - 1;
+        if (gi.oppSelSlot < 0 || gi.oppSelSlot >= gi.oppSlots.Length)
+            gi.oppSelSlot = 0;
         gi.pitcherInfo = gi.oppSlots[ gi.oppSelSlot ].Clone();
         gi.pitcherName = gi.pitcherInfo.charName;
 
@@ -558,6 +560,8 @@ public partial class NetAdaptor : MonoBehaviour
     public virtual IEnumerator OnOppSelectCharacter(byte slotID)
     {
         gi.oppSelSlot = slotID - 1;
+        if (gi.oppSelSlot < 0 || gi.oppSelSlot >= gi.oppSlots.Length)
+            gi.oppSelSlot = 0;
         gi.pitcherInfo = gi.oppSlots[ gi.oppSelSlot ].Clone();
         yield return gi.StartCoroutine_Auto (gi.LoadChar(gi.pitcherInfo));
         gi.pitcherInfo.EquipAllBySelected();
