@@ -23,7 +23,7 @@ public partial class NetAdaptor : UnityEngine.MonoBehaviour
 		if (0 == result)
 		{
 			string password = gi.PasswordStr(gi.curUser.email);
-			netCore.RegisterUser((byte)gi.curUser.idType, (ushort)gi.curUser.nation, gi.curUser.email, password, gi.curUser.name);
+			netCore.RegisterUser((byte)gi.curUser.idType, (ushort)(gi.curUser.nation + 1), gi.curUser.email, password, gi.curUser.name);
 			yield return base.StartCoroutine(WaitRecv("유저 정보 기록 중"));
 			if (errCode != 0)
 			{

@@ -391,9 +391,9 @@ public partial class NetAdaptor : MonoBehaviour
 			string pass = gi.PasswordStr(gi.curUser.email);
 			checked
 			{
-				// Unlike the other sign-up paths, nation is sent as stored, without the +1 shift.
+				// As in the other sign-up paths, nation is sent with the +1 shift.
 				// The checked block throws OverflowException if it falls outside 0 to 65535.
-				netCore.RegisterUser((byte)gi.curUser.idType, (ushort)gi.curUser.nation, gi.curUser.email, pass, gi.curUser.name);
+				netCore.RegisterUser((byte)gi.curUser.idType, (ushort)(gi.curUser.nation + 1), gi.curUser.email, pass, gi.curUser.name);
 			}
 			yield return StartCoroutine_Auto(WaitRecv("유저 정보 기록 중"));
 			if( errCode != 0 )
@@ -594,8 +594,9 @@ public partial class NetAdaptor : MonoBehaviour
 		dst.SetPlusPow((int)src.EffectPower);
 		dst.SetPlusCon((int)src.EffectContact);
 		dst.SetPlusHP((int)src.EffectHealth);
-		// Missions are appended without clearing dst.missions, so calling this twice for the same
-		// user duplicates entries.
+		// dst.missions is cleared first, so calling this again for the same user replaces the
+		// entries.
+		dst.missions.Clear();
 		ArrayList missions = netCore.GetUserMissions(src);
 		UserMission um;
 		MissionInfo mi;
