@@ -405,8 +405,8 @@ for (int i = 0; i < swingRange.Length; accuBallDist += swingRange[i], i++) {
 if (isTutorial) {
   // Tutorial hints: too early, too late, or timing fine but off the bat center. They are checked
   // in that order and only the first match is shown.
-  if (swingIdx == 0 || ballDist < accuBallDist2) mainCameraObj.SendMessage("ShowBottomText", "스윙 타이밍이 너무 빠릅니다.\n스윙 버튼을 조금만 늦게 눌러보세요.");
-  else if (swingIdx == 6 || ballDist >= accuBallDist3) mainCameraObj.SendMessage("ShowBottomText", "스윙 타이밍이 너무 느립니다.\n스윙 버튼을 조금만 빨리 눌러보세요.");
+  if ((isLeftHitter ? swingIdx == 6 : swingIdx == 0) || ballDist < accuBallDist2) mainCameraObj.SendMessage("ShowBottomText", "스윙 타이밍이 너무 빠릅니다.\n스윙 버튼을 조금만 늦게 눌러보세요.");
+  else if ((isLeftHitter ? swingIdx == 0 : swingIdx == 6) || ballDist >= accuBallDist3) mainCameraObj.SendMessage("ShowBottomText", "스윙 타이밍이 너무 느립니다.\n스윙 버튼을 조금만 빨리 눌러보세요.");
   else if (posPowerIdx <= 0 || posPowerIdx == 4 || posHeightIdx <= 0 || posHeightIdx == 4) mainCameraObj.SendMessage("ShowBottomText", "공을 배트 중심에 맞추세요. 타이밍은 좋습니다.");
   else if (posPowerIdx == -1 || posHeightIdx == -1) {
     if (swingIdx == 0 || ballDist < accuBallDist2) {
