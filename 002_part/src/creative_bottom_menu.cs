@@ -81,6 +81,7 @@ public class creative_bottom_menu : MonoBehaviour {
 	public virtual void ShowShopBottomMenu() {
 		startTime	= Time.time;
 		isSlideIn	= true;
+		isSlideOut	= false;
 		isShow		= true;
 		activeBt	= ACTIVE_NONE;
 		effectBt	= ACTIVE_NONE;

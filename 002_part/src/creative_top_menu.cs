@@ -64,6 +64,7 @@ public class creative_top_menu : MonoBehaviour
 		startTime = Time.time;
 
 		isSlideIn = true;
+		isSlideOut = false;
 		isShow = true;
 		
 		activeBt = ACTIVE_NONE;
