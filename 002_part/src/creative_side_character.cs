@@ -405,7 +405,7 @@ public class creative_side_character : MonoBehaviour
 	{
 		GUI.DrawTexture(new Rect(rcPop.x, rcPop.y, rcPop.width, rcPop.height), btPopup);
 		
-		bool isEmpty = true;
+		bool isEmpty = false;
 		for (int i=0; i<gi.slots.Length; i++){
 			if (gi.slots[i] == null || string.IsNullOrEmpty(gi.slots[i].charName) || gi.slots[i].charName.Length <1){
 				isEmpty = true;
