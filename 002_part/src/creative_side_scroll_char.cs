@@ -271,7 +271,7 @@ public class creative_side_scroll_char : MonoBehaviour
         else if (Input.GetMouseButton(0))
         {
         	if(!isScrollDragFlag)
-        		if(DownPosX-10 >Input.mousePosition.y  ||  DownPosX+10<Input.mousePosition.y)
+        		if(DownPosX-10 >gi.GetMousePos().x  ||  DownPosX+10<gi.GetMousePos().x)
 					if(gi.GetMousePos().x >= cursorPosition.x)
 						if(gi.GetMousePos().x < cursorPosition.x+cursorPosition.width)
 							if(gi.GetMousePos().y > cursorPosition.y)
@@ -459,11 +459,11 @@ public class creative_side_scroll_char : MonoBehaviour
 		
 		for(int i=0; i<slots.Length && i< faces.Length;i++)
 		{
-			// An empty slot reads as character 0, and an index beyond the slot count is cut to the
-			// last slot. Empty or unnamed slots show noneFace and cannot be clicked.
+			// An empty slot reads as character 0, and an index beyond the face count is cut to the
+			// last face. Empty or unnamed slots show noneFace and cannot be clicked.
 			byte charIdx = slots[i] == null ? (byte)0 : slots[i].originCharIdx;
-			if(charIdx >= slots.Length)
-				charIdx = (byte) (slots.Length-1);
+			if(charIdx >= faces.Length)
+				charIdx = (byte) (faces.Length-1);
 
 			Texture2D charFace;
 			if(slots[i] == null || slots[i].charName == null)
