@@ -136,10 +136,10 @@ public class creative_top_menu : MonoBehaviour
 		}
 		else if(isSlideOut)
 		{
-			// The int cast compared with the float -rcBG.height only matches when the height is a
-			// whole number; otherwise isShow stays true.
+			// The int slideY is compared with -rcBG.height cast to int, so it also matches when the
+			// height is not a whole number.
 			slideY = (int)Mathf.Lerp(slideY, -rcBG.height, (Time.time - startTime) * 3);
-			if(slideY == -rcBG.height)
+			if(slideY == (int)(-rcBG.height))
 			{
 				isSlideOut = false;
 				isShow = false;
