@@ -352,7 +352,7 @@ public virtual void DrawCountryList()
 	{
 		elem = countrys[i];
 		
-		int hCnt = i / 3;
+		int hCnt = i / wCount;
 		
 		
 		// Rows more than six steps below or half a step above the scroll offset are skipped, so
