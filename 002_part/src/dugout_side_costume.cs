@@ -168,7 +168,7 @@ public class dugout_side_costume : MonoBehaviour
 		
 		
 		// This must run before rcIcon is computed below, because rcIcon is sized from the first
-		// helmet texture.
+		// loaded item texture.
 		LoadCharInventory(ab);
 		
 		btBackSlot = (Texture2D)ab.Load("List_di", typeof(Texture2D)); 
@@ -211,11 +211,11 @@ public class dugout_side_costume : MonoBehaviour
 		rcIcon_Glove = new Rect( rcBG.x, rcBG.y + btIcon[0].height * scale * 2.15f , btIcon[0].width * scale, btIcon[0].height * scale);
 		rcIcon_Shoes = new Rect( rcBG.x, rcBG.y + btIcon[0].height * scale * 3.15f , btIcon[0].width * scale, btIcon[0].height * scale);
 		rcIcon_Helmet = new Rect( rcBG.x, rcBG.y + btIcon[0].height * scale * 4.15f , btIcon[0].width * scale, btIcon[0].height * scale);
-		// rcIcon sets where each row's item picture sits for every tab, yet it is measured only
-		// from helmets. With no helmets it stays an all-zero rect, and item pictures on the other
-		// tabs are drawn with zero size.
-		if (btHelmet != null)
-			rcIcon = new Rect(btHelmet[0].width  * scale * 0.1f , btHelmet[0].height * scale * 0.14f  , btHelmet[0].width * scale, btHelmet[0].height * scale);
+		// rcIcon sets where each row's item picture sits for every tab. It is measured from the
+		// first helmet, or from the first item of another category when there are no helmets.
+		Texture2D iconRef = (btHelmet != null) ? btHelmet[0] : (btUniform != null) ? btUniform[0] : (btBat != null) ? btBat[0] : (btGlove != null) ? btGlove[0] : (btShoes != null) ? btShoes[0] : null;
+		if (iconRef != null)
+			rcIcon = new Rect(iconRef.width  * scale * 0.1f , iconRef.height * scale * 0.14f  , iconRef.width * scale, iconRef.height * scale);
 		
 		
 		CurrentTap = 0;
