@@ -124,7 +124,7 @@ public virtual IEnumerator LoadRes() {
 	st.padding = new RectOffset(0,0,0,0);
 	st.fixedWidth = 0;
 	st.fixedHeight = 0;
-	st.normal.background = faces[gi.selectedSlot];
+	st.normal.background = (gi.slots[gi.selectedSlot] != null && gi.slots[gi.selectedSlot].charName != null) ? faces[(int)gi.slots[gi.selectedSlot].originCharIdx] : noneFace;
 }
 	
 
@@ -219,7 +219,7 @@ public virtual void UpdateSlide(){
 		isScrollClickButton = true;
 	}else if(Input.GetMouseButton(0)) {		
 		if(!isScrollDragFlag) {
-			if(DownPosX - 10> Input.mousePosition.y || DownPosX + 10 < Input.mousePosition.y) {
+			if(DownPosX - 10> gi.GetMousePos().x || DownPosX + 10 < gi.GetMousePos().x) {
 				if(gi.GetMousePos().x >= cursorPosition.x && gi.GetMousePos().x < cursorPosition.x + cursorPosition.width) {
 					if(gi.GetMousePos().y > cursorPosition.y && gi.GetMousePos().y <= cursorPosition.y + cursorPosition.height) {
 						if(scrollTotal_Length <= scrollView_Length) {
