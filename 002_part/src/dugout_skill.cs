@@ -134,10 +134,9 @@ public class dugout_skill : MonoBehaviour {
 		// two power raises give putPower 6, and 6/3 = 2.
 		yield return net.StartCoroutine(net.ChangeSkillValue(checked((byte)gi.selectedSlot),   putHealth/gi.curChar.spPerHealth,   putPower/gi.curChar.spPerPower , putContact/gi.curChar.spPerContact ));
 		
-		if(net.errCode==0)
 		{
-			// Once the server accepts, the local raises are undone and their points handed back
-			// before CopyCurCharDynamicAttr runs. The put fields are cleared here so a later
+			// Whatever the server answers, the local raises are undone and their points handed
+			// back; on success CopyCurCharDynamicAttr then runs. The put fields are cleared here so a later
 			// cancel or save does not apply them twice.
 			int add = checked(putPower+putContact+putHealth);
 			if( add>0)
@@ -150,7 +149,7 @@ public class dugout_skill : MonoBehaviour {
 				gi.curChar.SetContact(checked((byte)(gi.curChar.GetRawContact()-putContact/gi.curChar.spPerContact)));
 			}
 			putHealth = putContact = putPower = 0;
-			net.CopyCurCharDynamicAttr();
+			if(net.errCode==0) net.CopyCurCharDynamicAttr();
 		}
 	}
 
