@@ -72,6 +72,7 @@ public class dugout_top_menu : MonoBehaviour
 		this.con = (dugout_controller) this.GetComponent(typeof(dugout_controller));
 		this.startTime = Time.time;
 		this.isSlideIn = true;
+		this.isSlideOut = false;
 		this.isShow = true;
 		this.activeBt = ACTIVE_NONE;
 		this.effectBt = ACTIVE_NONE;
@@ -212,9 +213,9 @@ public class dugout_top_menu : MonoBehaviour
 		else if (this.isSlideOut)
 		{
 			this.slideY = (int) Mathf.Lerp((float) this.slideY, -this.rcBG.height, (Time.time - this.startTime) * 3);
-			// rcBG.height is a float; the slide-out only ends if that height is a whole number,
-			// since slideY is an int.
-			if (this.slideY == -this.rcBG.height)
+			// rcBG.height is a float; it is truncated the same way as slideY, an int, so the
+			// slide-out ends.
+			if (this.slideY == (int) (-this.rcBG.height))
 			{
 				this.isSlideOut = false;
 				this.isShow = false;

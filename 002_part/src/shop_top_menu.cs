@@ -77,6 +77,7 @@ public class shop_top_menu : MonoBehaviour {
 	public void ShowShopTopMenu () {
 		startTime = Time.time;
 		isSlideIn = true;
+		isSlideOut = false;
 		isShow = true;
 		activeBt = ACTIVE_NONE;
 		effectBt = ACTIVE_NONE;
@@ -194,7 +195,7 @@ public class shop_top_menu : MonoBehaviour {
 			// Slide-out uses a factor of 3, so t reaches 1 after about 0.33 s.
 			slideY = (int)Mathf.Lerp(slideY, -rcBG.height,
 				(Time.time - startTime) * 3);
-			if (slideY == -rcBG.height) {
+			if (slideY == (int)-rcBG.height) {
 				isSlideOut = false;
 				isShow = false;
 			}
