@@ -14,6 +14,10 @@ public class dynamic_lookat : UnityEngine.MonoBehaviour
 	
 	private float y;
 	
+	private float homeY;
+	
+	private bool hasHomeY;
+	
 	private UnityEngine.Quaternion rotation;
 	
 	public dynamic_lookat()
@@ -60,15 +64,18 @@ public class dynamic_lookat : UnityEngine.MonoBehaviour
 			target = obj.transform;
 		startTime = UnityEngine.Time.time;
 		realDamping = 1f;
-		// This keeps the starting height so that ClearTargetObj can put the camera back there.
+		// This keeps the height the tracking climbs from, and the first one is kept for ClearTargetObj.
 		y = transform.position.y;
+		if (!hasHomeY) { homeY = y; hasHomeY = true; }
 	}
 	
 	public virtual void ClearTargetObj()
 	{
 		target = null;
+		if (!hasHomeY) return;
+		hasHomeY = false;
 		// Only the height is restored; the rotation stays where the tracking left it.
-		float z = y;
+		float z = homeY;
 		UnityEngine.Vector3 pos = transform.position;
 		pos.y = z;
 		transform.position = pos;
