@@ -472,6 +472,7 @@ public class event_scene : MonoBehaviour {
 			rect.width = w;
 			camera.rect = rect;
 			cameraChase.enabled = false;
+			focusShow = false;
 		}
 		// The state is reset last, so every branch above still sees which view was active.
 		nowEvent = ES_NONE;
