@@ -29,7 +29,7 @@ public partial class game_info : MonoBehaviour
 				isInputAvail = true;	
 				return false;
 			}
-			Debug.Log("readStr=" + readStr);
+			Debug.Log("readStr fields=" + strs.length);
 			
 			int c=0;
 			var str = strs[c++] as string; 
