@@ -421,10 +421,34 @@ public partial class game_info : MonoBehaviour
         for(int i =0;i < ci.magic.length;++i){
             ci.magicBalls[i] = new Pitching() ;
             InvenItemInfo iii = (InvenItemInfo)ci.magic[i];
-            // Each ball is named through ConvItemCodeToPitchName, so its settings come from
+            // Each ball is named through ConvItemCodeToMagicBallName, so its settings come from
             // whatever name that returns for the item code.
-            DUMMY_SetMagicBall(ci.magicBalls[i],ConvItemCodeToPitchName(iii.itemCode)) ;
+            DUMMY_SetMagicBall(ci.magicBalls[i],ConvItemCodeToMagicBallName(iii.itemCode)) ;
         }
+    }
+
+    private string ConvItemCodeToMagicBallName(ushort itemCode){
+        switch(itemCode){
+        case 401:
+            return "VV Fast" ;
+        case 402:
+            return "Hurricane" ;
+        case 403:
+            return "Snake" ;
+        case 404:
+            return "Ghost" ;
+        case 405:
+            return "Golden Hawk" ;
+        case 406:
+            return "Wild & Fast" ;
+        case 407:
+            return "Tornado" ;
+        case 408:
+            return "Skipping Stone" ;
+        default:
+            break ;
+        }
+        return string.Empty ;
     }
 
     /// <summary>
