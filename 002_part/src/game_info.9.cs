@@ -165,6 +165,12 @@ public partial class game_info : MonoBehaviour
 					break;
 				case 2:
 					owner.slots[slotIndex].ab = owner.abm.GetAssetObj(assetPath);
+					if (!owner.slots[slotIndex].ab)
+					{
+						Camera.main.SendMessage("OnSlotLoadComplete", slotIndex);
+						slotIndex = checked(slotIndex + 1);
+						break;
+					}
 					owner.slots[slotIndex].obj = (GameObject)owner.slots[slotIndex].ab.Load(owner.GetCharObjectName(owner.slots[slotIndex]), typeof(GameObject));
 					owner.slots[slotIndex].obj.transform.position = new Vector3(0f, 0f, 0f);
 					owner.slots[slotIndex].obj.SetActiveRecursively(true);
