@@ -100,6 +100,9 @@ public class guest2join_info : MonoBehaviour {
 		isPop = false;
 		isShow = true;
 		phoneNumber = string.Empty;
+		eMail = string.Empty;
+		passWord = string.Empty;
+		nickName = string.Empty;
 	}
 	
 	/// <summary>
