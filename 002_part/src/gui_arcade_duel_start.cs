@@ -96,6 +96,7 @@ public class gui_arcade_duel_start : MonoBehaviour {
 	public void ShowDuelStart() {
         isShow = true;
         isFadeIn = true;
+        isFadeOut = false;
         isActive = false;
         startTime = Time.time;
         effStartTime = -1;

@@ -147,6 +147,7 @@ public class gui_vs_duel_start : MonoBehaviour
     {
         this.isShow = true;
         this.isFadeIn = true;
+        this.isFadeOut = false;
         this.isActive = false;
         this.startTime = Time.time;
         // -1 marks "no click effect", and Update checks it before accepting a click.
