@@ -66,6 +66,7 @@ public class gui_bottom_menu : MonoBehaviour {
 		
 		// Stats are refreshed on every call, even while already shown; only the fade-in start is
 		// skipped so a visible bar does not restart its fade.
+		isFadeOut=false;
 		if(isShow) return;
 		
 		startTime=Time.time;

@@ -79,6 +79,7 @@ public class gui_top_menu : MonoBehaviour
     {
         startTime   =Time.time;
         isFadeIn      =true;
+        isFadeOut     =false;
         isShow        =true;
         effStartTime  =-1;
         selBig        =-1;
