@@ -77,6 +77,7 @@ public class gui_channel_profile : MonoBehaviour {
 	public virtual void ShowChannelProfile() {
 		isShow = true;
 		isFadeIn = true;
+		isFadeOut = false;
 		// Fade timing starts from this call, so calling again restarts the fade-in.
 		startTime = Time.time;
 		
