@@ -215,6 +215,7 @@ public class gui_gyro_abs : MonoBehaviour
 			}
 			if (autoCount < 1)
 			{
+				isBlingAuto = false;
 				ClickAutoTargetButton();
 			}
 		}
