@@ -252,6 +252,7 @@ public class gui_jog_abs : MonoBehaviour {
 				this.net.StartCoroutine(this.net.SendUseSkillAutoTarget(1));
 			}
 			if(this.autoCount < 1){
+				this.isBlingAuto = false;
 				this.ClickAutoTargetButton();
 			}
 		}
