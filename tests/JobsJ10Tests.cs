@@ -46,8 +46,7 @@ public partial class HostTests
 			Click(Drawn("gui/Btn_Ok_no"));
 			Await(() => gi.isInputAvail && Drawn("Sub_Lobby_Btn_RivalList_se") != null && J4Label("J10Rival") == null);
 
-			J4ClickMiddle(Drawn("Btn_Back_no"));
-			Await(() => Application.loadedLevelName == "main");
+			J4LeaveLobby(gi);
 		}
 	}
 }

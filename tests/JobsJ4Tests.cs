@@ -118,13 +118,22 @@ public partial class HostTests
 		Assert.Equal(0, gi.channelType);
 	}
 
-	// The VS room's back button (asked and answered yes) to the lobby, then the lobby's back button out of the channel to main.
+	// The VS room's back button (asked and answered yes) to the lobby, then out of the channel to main.
 	static void J4LeaveRoomAndChannel(game_info gi)
 	{
 		Click(Drawn("gui/Btn_Back_no"));
 		Await(() => Drawn("gui/Btn_Ok_no") != null);
 		Click(Drawn("gui/Btn_Ok_no"));
 		Await(() => Application.loadedLevelName == "lobby" && Drawn("Sub_Title_Lobby") != null && gi.isInputAvail);
+		J4LeaveLobby(gi);
+	}
+
+	// The lobby's back button out of the channel to the channel list, then the channel list's back button to main.
+	static void J4LeaveLobby(game_info gi)
+	{
+		J4ClickMiddle(Drawn("Btn_Back_no"));
+		Await(() => Drawn("Sub_Title_Channel") != null && GUI.draws.Count(d => d.texture == "Sub_Channel_btn_no") == 5 && gi.isInputAvail);
+		GameHost.RunUntil(() => false, 0.5);
 		J4ClickMiddle(Drawn("Btn_Back_no"));
 		Await(() => Application.loadedLevelName == "main");
 	}

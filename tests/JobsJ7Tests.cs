@@ -188,8 +188,7 @@ public partial class HostTests
 			Await(() => Application.loadedLevelName == "lobby" && GUI.draws.Any(d => d.text == advantage));
 			J7CloseNotice();
 			Await(() => gi.isInputAvail && Drawn("Sub_Title_Lobby") != null);
-			J4ClickMiddle(Drawn("Btn_Back_no"));
-			Await(() => Application.loadedLevelName == "main");
+			J4LeaveLobby(gi);
 		}
 		J7MainIdle(gi, true);
 	}

@@ -37,8 +37,7 @@ public partial class HostTests
 			Await(() => Application.loadedLevelName == "lobby" && Drawn("Sub_Title_Lobby") != null && gi.isInputAvail);
 			Assert.NotNull(J4Label("DP  " + game_info.Num2Comma3(mine - int.Parse(gi.DpsLose(gi.channelType)))));
 			J3Run(net, net.SendDeleteRival(other.server.Me.UserSN));
-			J4ClickMiddle(Drawn("Btn_Back_no"));
-			Await(() => Application.loadedLevelName == "main");
+			J4LeaveLobby(gi);
 		}
 	}
 }

@@ -710,7 +710,7 @@ public partial class NetAdaptor : MonoBehaviour
 				continue;
 			}
 			CopyCharDynamicAttrTo(ch, gi.slots[i]);
-			if( gi.selectedSlot == i )
+			if( gi.selectedSlot == i && gi.IsValidSlot(gi.curChar) )
 			{
 				CopyCharDynamicAttrTo(ch, gi.curChar);
 			}

@@ -144,7 +144,7 @@ public class gui_lobby_top : MonoBehaviour
         if (refTitle_ == titleChannel_)
             gameObject.SendMessage("OnClickedExit", "channel");
         else
-            gameObject.SendMessage("OnClickedExit", "channel");
+            gameObject.SendMessage("OnClickedExit", "lobby");
     }
 
     public virtual void Update()
@@ -171,8 +171,8 @@ public class gui_lobby_top : MonoBehaviour
             return;
         if(titleSlideIn)
         {
-            // Factor 3 slides the bar down in a third of a second; Lerp clamps at 1, so refY
-            // reaches rcTitle.y exactly and ends the slide.
+            // Factor 3 slides the bar down in a third of a second; the slide ends once the
+            // interpolation factor reaches 1.
             var refY = Mathf.Lerp(-rcTitle.height, rcTitle.y, (Time.time - titleTime) * 3);
             // Every element is lifted by the same offset so the whole bar moves as one piece.
             var subY = rcTitle.y - refY;
@@ -186,7 +186,7 @@ public class gui_lobby_top : MonoBehaviour
                 GUI.DrawTexture(new Rect(rcExit.x, rcExit.y - subY, rcExit.width, rcExit.height), btBack_[1]);
             else
                 GUI.DrawTexture(new Rect(rcExit.x, rcExit.y - subY, rcExit.width, rcExit.height), btBack_[0]);
-            if (refY == rcTitle.y)
+            if ((Time.time - titleTime) * 3 >= 1)
                 titleSlideIn = false;
         }
         else if(titleSlideOut)
@@ -205,7 +205,7 @@ public class gui_lobby_top : MonoBehaviour
                 GUI.DrawTexture(new Rect(rcExit.x, rcExit.y - subY, rcExit.width, rcExit.height), btBack_[1]);
             else
                 GUI.DrawTexture(new Rect(rcExit.x, rcExit.y - subY, rcExit.width, rcExit.height), btBack_[0]);
-            if (refY == -rcTitle.height)
+            if ((Time.time - titleTime) * 5 >= 1)
             {
                 titleSlideOut = false;
                 // Hiding happens here, at the end of the slide-out, not in HideTop.
