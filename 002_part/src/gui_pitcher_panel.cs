@@ -82,7 +82,7 @@ public class gui_pitcher_panel : MonoBehaviour
 
 	public virtual float GetWidth()
 	{
-		return ((Texture)faces[0]).width * sc * (float)gap * 3f;
+		return ((Texture)faces[0]).width * sc * 3f + (float)gap * 2f;
 	}
 
 	public virtual void ShowPitcherPanel(int posX, int posY, int defaultSel)
@@ -124,7 +124,7 @@ public class gui_pitcher_panel : MonoBehaviour
 	{
 		if (selIdx == 0)
 		{
-			gi.pitcherName = gi.originChars[UnityEngine.Random.Range(0, checked(Extensions.get_length(gi.originChars) - 1))].charName;
+			gi.pitcherName = gi.originChars[UnityEngine.Random.Range(0, Extensions.get_length(gi.originChars))].charName;
 		}
 		else if (selIdx < 6)
 		{
