@@ -37,6 +37,10 @@ public class gui_result : MonoBehaviour
 	/// Exit btn action
 	/// </summary>
 	private bool exitActive;
+	/// <summary>
+	/// Set once a result button has been taken
+	/// </summary>
+	private bool btnTaken;
 	
 	private bool adventGUI;
 	private float guiTime;
@@ -204,17 +208,19 @@ public class gui_result : MonoBehaviour
 		
 		var mPos = (Vector3)(gi.GetMousePos ());
 		
-		if (Input.GetMouseButtonDown (0) && gi.isInputAvail ) {
+		if (Input.GetMouseButtonDown (0) && gi.isInputAvail && !btnTaken ) {
 			
 			if( reRc.Contains(mPos) ) {
 				// In daily mode the rematch button is not drawn, so a press on its area does
 				// nothing. This return also skips the input reset below.
 				if(gi.gameMode == game_info.GAMEMODE_DAILY) return;
 				sfx.PlayDouble( play_sound.SFX_CRASH_02 );
+				btnTaken = true;
 				SendMessage("ChangeRematch");
 			}
 			if(  exitRc.Contains(mPos)) {
 				sfx.PlayDouble( play_sound.SFX_TOUCH );
+				btnTaken = true;
 				SendMessage("ChangeExit");
 			}
 			// This clears the press so other components do not also react to the same click.
@@ -237,6 +243,7 @@ public class gui_result : MonoBehaviour
 		
 		reActive = false;
 		exitActive = false;
+		btnTaken = false;
 		
 		guiTime = Time.time;
 		
