@@ -123,6 +123,7 @@ public class gui_stadium_slider : MonoBehaviour
 			abm.UnloadAsset(abObj);
 			abObj = null;
 			abm = null;
+			isLoaded = false;
 		}
 	}
 
