@@ -241,7 +241,7 @@ public class gui_vs_top : MonoBehaviour{
 		// Any refill still running is applied at once, so it does not mix with the new hit.
 		if (infos[slot].refillTime > 0)
 		{
-			AddHP(slot,infos[slot].refillHP);			
+			infos[slot].waitDamage = Mathf.Max(0, infos[slot].waitDamage - infos[slot].refillHP);
 			infos[slot].refillHP = 0;
 			infos[slot].refillTime = -1;
 		}
@@ -363,6 +363,7 @@ public class gui_vs_top : MonoBehaviour{
 				else
 					lwdw[i] = (int)(hpW*((float)(infos[0].waitDamage) / (float)maxLayerHP));	
 			}					
+			lwdw[i] = Mathf.Min(lwdw[i], lw[i]);
 			// Solid part sits right of rcBarL.x with a negative width. The flash rectangle starts
 			// where the solid part ends.
 			lrc[i] = new Rect(rcBarL.x,rcBarL.y+rcBG.y,-(lw[i]-lwdw[i]),rcBarL.height);			
@@ -445,6 +446,7 @@ public class gui_vs_top : MonoBehaviour{
 				else
 					rwdw[i] = (int)(hpW*((float)(infos[1].waitDamage) / (float)maxLayerHP));
 			}					
+			rwdw[i] = Mathf.Min(rwdw[i], rw[i]);
 			rrc[i] = new Rect(rcBarR.x,rcBarR.y+rcBG.y,rw[i]-rwdw[i],rcBarR.height);			
 			if (rwdw[i] > 0)
 			{			
