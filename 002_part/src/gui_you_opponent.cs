@@ -54,11 +54,11 @@ public class gui_you_opponent : MonoBehaviour
 		
 		if( isSlideOut ) {
 			// The blend factor grows with elapsed time, so the banner reaches the top edge within
-			// about a third of a second. Slide-out ends only when the truncated int equals -height
-			// exactly.
+			// about a third of a second. Slide-out ends when the truncated int equals the truncated
+			// -height.
 			slideY = (int)Mathf.Lerp(slideY, -rcYou.height, (Time.time-startTime)*3);
 			
-			if( slideY == -rcYou.height ) {
+			if( slideY == (int)(-rcYou.height) ) {
 				isSlideOut = false;
 				isShow = false;
 			}

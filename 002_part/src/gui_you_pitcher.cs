@@ -96,7 +96,7 @@ public class gui_you_pitcher : MonoBehaviour
 		{
 			slideY = (int)Mathf.Lerp(slideY, 0f - rcYou.height, Time.time - startTime);
 			slideY2 = (int)Mathf.Lerp(slideY2, gi.height, Time.time - startTime);
-			if (slideY == 0.0 - (double)rcYou.height)
+			if (slideY == (int)(0f - rcYou.height))
 			{
 				isSlideOut = false;
 				isShow = false;
