@@ -246,6 +246,13 @@ public class CharInfo
 	{
 		goodsInfo = new GoodsInfo ();
 		costume = new CostumeMap ();
+
+		SetHPEff (0);
+		SetPowerEff (0);
+		SetContactEff (0);
+		SetHPHomeEff (0);
+		SetPowerHomeEff (0);
+		SetContactHomeEff (0);
 	}
 	
 	/// <summary>
