@@ -445,6 +445,7 @@ public class login_facebook : MonoBehaviour
 		
 		if(gi.dlgChoiceNum == 0)
 		{
+			isKeyBlock = false;
 			isFacebookIDCheck = false;
 			SendMessage("LogoutFacebook");
 			yield break;
@@ -598,7 +599,7 @@ public class login_facebook : MonoBehaviour
 				effectStartTime = Time.time;
 				sfx.Play(play_sound.SFX_TOUCH);
 				yield return new WaitForSeconds(0.2f);
-				StartCoroutine(RegisterFacebookCheckMove());
+				StartCoroutine(PopFacebookJoinNickname());
 			}
 
 			else if (rcPopCheckClick.Contains(mp) && !isPop && isProvision)
@@ -793,6 +794,8 @@ public class login_facebook : MonoBehaviour
 				// under 100 and a slow drag still gives some fling.
 				if (moveTime > 1)
 					moveTime = 0.9F;
+				else if (moveTime <= 0)
+					moveTime = Time.deltaTime;
 				
 				// Out-of-line release: velocity is drag distance / (duration × 100), e.g. 300 px
 				// over 0.5 s gives 6 per frame. In the other case the whole position is used as
