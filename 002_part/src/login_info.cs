@@ -174,6 +174,9 @@ public class login_info : MonoBehaviour {
 		// 회원정보
 		//-----------
 		phoneNumber = string.Empty;
+		eMail = string.Empty;
+		passWord = string.Empty;
+		nickName = string.Empty;
 	}
 	
 	//--------------------------------------------
