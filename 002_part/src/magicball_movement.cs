@@ -129,8 +129,9 @@ public void Update()
 		{
 			
 			//보정
-			if(isPIP) thisMovement[idx].y += 100000;
-			transform.position = thisMovement[idx];
+			Vector3 curPos = thisMovement[idx];
+			if(isPIP) curPos.y += 100000;
+			transform.position = curPos;
 			// Position and pitch info are sent once, on the first frame the ball reaches the
 			// strike point.
 			if(isBallPosSended == false && idx >= strikeIdx )			
@@ -255,8 +256,8 @@ public void SendBallInfo()
 /// </summary>
 public void Hit()
 {
-	isMoving = false;
 	SendBallInfo();
+	isMoving = false;
 }
 
 public void ClearPitchMoving()

@@ -198,8 +198,8 @@ public class pitch_movement : MonoBehaviour
 
     public virtual void Hit()
     {
-        isMoving = false;
         SendBallInfo();
+        isMoving = false;
     }
 
     public virtual void ClearPitchMoving()
