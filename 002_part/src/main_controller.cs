@@ -129,7 +129,7 @@ public class main_controller : MonoBehaviour
 
 		yield return StartCoroutine(LoadHitter());
 		LoadTextHelp();
-		LoadTextHonor();
+		yield return StartCoroutine(LoadTextHonorWWW());
 		isLoaded = true;
 		charIdleTime = Time.time + UnityEngine.Random.Range(3.0f, 10.0f);
 		
@@ -427,7 +427,13 @@ public class main_controller : MonoBehaviour
 
 	public virtual void LoadTextHonor ()
 	{
+		StartCoroutine(LoadTextHonorWWW());
+	}
+
+	private IEnumerator LoadTextHonorWWW ()
+	{
 		WWW www = new WWW(gi.GetAssetBundlePath() + "honor_0.txt");
+		yield return www;
 		string str = Encoding.UTF8.GetString(www.bytes);
 		UnityScript.Lang.Array dstArray = gi.StringParser(str, "^");
 
