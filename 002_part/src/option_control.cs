@@ -924,7 +924,7 @@ public class option_control : MonoBehaviour {
 		// Guests get the Yes/No sprites in slots 3 and 4. Other users get OK/Cancel in slots 0 and
 		// 1.
 		GUI.DrawTexture( new Rect(rcBackSlot.width*page+rcPopOk.x+rcPopOk.width*rate/2, rcPopOk.y-yy/2, rcPopOk.width, rcPopOk.height-rcPopOk.height*rate),  btPopOk[ (gi.curUser.idType==3 ? 3+idx : idx) ]);
-		if( GUI.Button(new Rect(rcBackSlot.width*page+rcPopOk.x+rcPopOk.width*rate/2, rcPopOk.y-yy/2, rcPopOk.width, rcPopOk.height-rcPopOk.height*rate), "",GUIStyle.none) == isClick && isPop)	{
+		if( GUI.Button(new Rect(rcBackSlot.width*page+rcPopOk.x+rcPopOk.width*rate/2, rcPopOk.y-yy/2, rcPopOk.width, rcPopOk.height-rcPopOk.height*rate), "",GUIStyle.none) == isClick && isPop && !isPopKeyBlock)	{
 			activeBt = ACTIVE_POP_OK;
 			effectBt = ACTIVE_POP_OK;
 			effectStartTime = Time.time;
