@@ -237,6 +237,16 @@ public class patcher : MonoBehaviour
 			WWW _www = new WWW(gi.GetWWWAssetPath() + files[i].name);
 			yield return StartCoroutine(WaitRecv(_www, true, files[i].size));
 			
+			if(!_www.isDone){
+				_www.Dispose();
+				yield break;
+			}
+			if(!string.IsNullOrEmpty(_www.error) || _www.bytes.Length != files[i].size){
+				_www.Dispose();
+				yield return StartCoroutine(AskSkipPatch());
+				yield break;
+			}
+			
 			try{
 				FileStream fs = new FileStream(gi.GetAssetBundleRawPath()+"/"+files[i].name, FileMode.Create);
 				fs.Write(_www.bytes, 0, _www.bytes.Length);
