@@ -197,6 +197,7 @@ public virtual void ShowPIP(){
     lastExecOppTime = 0;
     isBoomHomerun = false;
     isOutsideHomerun = false;
+    state = STATE_WAIT;
     SetRandomCamera();
     if (gi.pipAI)
     {
@@ -729,7 +730,7 @@ public virtual System.Collections.IEnumerator ReloadPIPForPause(){
         }
         // The stage sky is replaced from the same bundle before it is unloaded.
         UnityEngine.Skybox sb = (UnityEngine.Skybox ) gameObject.GetComponent( typeof( UnityEngine.Skybox ) ) ;
-        sb.material = (UnityEngine.Material ) UnityEngine.Object.Instantiate( ( UnityEngine.Material ) tempAB.Load( Boo.Lang.Runtime.RuntimeServices.op_Addition( "skybox_" , gi.defaultStageName ) ,typeof( UnityEngine.Material )) );
+        if ((bool) sb) sb.material = (UnityEngine.Material ) UnityEngine.Object.Instantiate( ( UnityEngine.Material ) tempAB.Load( Boo.Lang.Runtime.RuntimeServices.op_Addition( "skybox_" , gi.defaultStageName ) ,typeof( UnityEngine.Material )) );
         abm.UnloadAsset( tempAB , false );
     }
 }
@@ -878,8 +879,8 @@ public virtual void PlayPIP(){
         object     calledData = p;
         if (!( calledData is VSCalledInfo )) calledData = Boo.Lang.Runtime.RuntimeServices.Coerce( calledData , typeof( VSCalledInfo ) ) ;
         VSCalledInfo vsci = (VSCalledInfo ) calledData ;
-        // state starts at STATE_NONE and only OnResult sets STATE_WAIT. Until a first result has
-        // finished, a called-direction event stays at the head of the queue.
+        // ShowPIP and OnResult set STATE_WAIT. While a result is being held, a called-direction
+        // event stays at the head of the queue.
         if (state != STATE_WAIT )
         {
             // A called-direction event is put back at the head of the queue until OnResult has
