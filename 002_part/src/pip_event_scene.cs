@@ -480,6 +480,7 @@ public class pip_event_scene : MonoBehaviour
 		case 100:
 			(camera).enabled = true;
 			(cameraChase.camera).enabled = false;
+			focusShow = false;
 			break;
 		}
 		// Resetting this lets RestoreCamera tell that no event is still active, so it does not end
