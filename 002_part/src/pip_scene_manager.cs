@@ -67,7 +67,7 @@ public class pip_scene_manager : MonoBehaviour
         cameraDynamic = GameObject.Find("/PIP/PIPCameraDynamicCamera");
         cameraCloseUp = GameObject.Find("/PIP/PIPCameraCloseUp");
 
-        Start_PreludeMagicBall();
+        if ((bool)magic_a) Start_PreludeMagicBall();
 
         // The clips load asynchronously. A spinning or zooming shot started before this finishes
         // finds no clip to play.
@@ -177,8 +177,9 @@ public class pip_scene_manager : MonoBehaviour
         cm.camera.enabled = true;
         cm.camera.fov = 37;
 
-        // A pitcher not listed here keeps the close-up camera's last position, which is still
-        // raised by pipY below.
+        // A pitcher not listed here keeps the close-up camera's last position, which is not
+        // raised by pipY again below.
+        bool listed = true;
         switch (sc.charName)
         {
             case "Anderson":
@@ -195,13 +196,16 @@ public class pip_scene_manager : MonoBehaviour
                 cm.transform.position = new Vector3(-98.0799f, 89.39728f, -123.3841f);
                 cm.transform.eulerAngles = new Vector3(361.2518f, 47.79519f, 359.9883f);
                 break;
+            default:
+                listed = false;
+                break;
         }
         // pipY is added after the per-pitcher position, so the listed values are ground-level
         // coordinates.
-        cm.transform.position = new Vector3(cm.transform.position.x, cm.transform.position.y + pipY, cm.transform.position.z);
+        if (listed) cm.transform.position = new Vector3(cm.transform.position.x, cm.transform.position.y + pipY, cm.transform.position.z);
         // Left-handed batters get a mirror image. Negating x and the yaw reflects the shot across
         // x = 0.
-        if (cc.isLeftHitter)
+        if (listed && cc.isLeftHitter)
         {
             cm.transform.position = new Vector3(cm.transform.position.x * -1, cm.transform.position.y, cm.transform.position.z);
             cm.transform.eulerAngles = new Vector3(cm.transform.eulerAngles.x, cm.transform.eulerAngles.y * -1, cm.transform.eulerAngles.z);
@@ -255,8 +259,8 @@ public class pip_scene_manager : MonoBehaviour
                 }
                 // The reverse angle uses the same pipY offset and left-hand mirroring as the
                 // opening angle.
-                cm.transform.position = new Vector3(cm.transform.position.x, cm.transform.position.y + pipY, cm.transform.position.z);
-                if (cc.isLeftHitter)
+                if (listed) cm.transform.position = new Vector3(cm.transform.position.x, cm.transform.position.y + pipY, cm.transform.position.z);
+                if (listed && cc.isLeftHitter)
                 {
                     cm.transform.position = new Vector3(cm.transform.position.x * -1, cm.transform.position.y, cm.transform.position.z);
                     cm.transform.eulerAngles = new Vector3(cm.transform.eulerAngles.x, cm.transform.eulerAngles.y * -1, cm.transform.eulerAngles.z);
@@ -504,13 +508,13 @@ public class pip_scene_manager : MonoBehaviour
         pc.SendMessage("PlaySwingMotion");
         // Waits one swing length so the second effect plays at contact.
         yield return new WaitForSeconds(pip_char_controller.SWING_TIME);
-        // The player can be gone after the wait, so it is checked here. The later SendMessage
-        // calls are not checked.
+        // The player can be gone after the wait, so it is checked here and before its completion
+        // message.
         if ((bool)pc) pc.SendMessage("ShowHitEffectStrong", new Vector3(0, pipY + 81.66583f, -52.34409f));
         yield return new WaitForSeconds(0.5f);
         cm.camera.enabled = false;
         camera.enabled = true;
-        pc.SendMessage("OnCutSceneComplete");
+        if ((bool)pc) pc.SendMessage("OnCutSceneComplete");
         SendMessage("BeginEventStrong", ballForce);
     }
 

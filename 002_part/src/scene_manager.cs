@@ -625,7 +625,8 @@ public class scene_manager : MonoBehaviour
 		cm.camera.fov = 37f;
 		gi.curStage.SendMessage("SpectatorPlanMode", true);
 		// Camera placements are set per character. Any name not listed keeps the CloseUp camera's
-		// previous transform.
+		// previous transform, which is not mirrored again below.
+		bool listed = true;
 		switch (ci.charName)
 		{
 		case "Anderson":
@@ -648,8 +649,11 @@ public class scene_manager : MonoBehaviour
 			cm.transform.position = new Vector3(-98.0799f, 89.39728f, -123.3841f);
 			cm.transform.eulerAngles = new Vector3(361.2518f, 47.79519f, 359.9883f);
 			break;
+		default:
+			listed = false;
+			break;
 		}
-		if (hitterSC.isLeftHitter)
+		if (listed && hitterSC.isLeftHitter)
 		{
 			// Left-handed hitters get a mirrored shot. X is negated and the Y angle is negated,
 			// which reflects the right-hander's camera across the X=0 plane.
@@ -731,7 +735,7 @@ public class scene_manager : MonoBehaviour
 					cm.transform.eulerAngles = new Vector3(-15.14673f, 180.3642f, -0.002517f);
 					break;
 				}
-				if (hitterSC.isLeftHitter)
+				if (listed && hitterSC.isLeftHitter)
 				{
 					// The same mirroring as above is applied to the second shot, because it is set
 					// from right-hander values.
