@@ -500,8 +500,8 @@ public class rank_list_arcade: MonoBehaviour {
 			else return;
 		}
 		
-		// With no ranking, a fading empty-ranking label loops every two seconds. The drawing after
-		// this still reads row 0.
+		// With no ranking, a fading empty-ranking label loops every two seconds. Nothing else is
+		// drawn in that case.
 		if( gi.listRanking==null || gi.listRanking[0]==null ){   // Section(섹션)이 없을때
 			// After two seconds the Lerp saturates at 1.5, which restarts the loop.
 			float  loading	 = Mathf.Lerp( 0.0f, 1.5f, (Time.time - loopStartTime) * 0.5f );
@@ -516,6 +516,7 @@ public class rank_list_arcade: MonoBehaviour {
 			GUI.color = d;
 			
 			if( loading == 1.5f ) loopStartTime = Time.time;
+			return;
 		}
 		DrawContencView();		
 		DrawScrollView(slideX + rcBackSlot.x, rcBackSlot.y, rcBackSlot.width, rcBackSlot.height*scrollView_Length);
