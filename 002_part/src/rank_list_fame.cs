@@ -330,6 +330,8 @@ public class rank_list_fame : MonoBehaviour
 			yield return new WaitForSeconds(0.1f);
 		}
 
+		isShow = true;
+
 		UpdateWeekStr();
 
 		isKeyBlock = false;
