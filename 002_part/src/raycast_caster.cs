@@ -53,6 +53,8 @@ public class raycast_caster : MonoBehaviour {
 				// counts as a hit.
 				if(objs[i].transform.position == rh_t.transform.position) {
 					if(Input.GetMouseButtonDown(0)) {
+						if(lastOver && lastOverObj != objs[i])
+							lastOverObj.SendMessage("OnRayMouseOut");
 						objs[i].SendMessage("OnRayMouseDown");
 						pushed = true;
 						pushedObj = objs[i];
