@@ -638,8 +638,8 @@ public class rivals_side_menu : MonoBehaviour
 		if (idx >= gi.listRivals.name.Count || !RuntimeServices.ToBool(gi.listRivals.name[(int)idx])) return;
 		float _x = rcBG.width * 0.02f;
 		GUI.DrawTexture(new Rect(_x, height, btList.width * scale, rcBackSlot.height), btList);
-		// The rank shown is the zero-based row index.
-		GUI.Label(new Rect(_x, (float)gi.height * 0.02f + height, rcBG.width * 0.054f, (float)gi.height * 0.045f), string.Empty + idx, numSt);
+		// The rank shown is the one-based row index.
+		GUI.Label(new Rect(_x, (float)gi.height * 0.02f + height, rcBG.width * 0.054f, (float)gi.height * 0.045f), string.Empty + (idx + 1), numSt);
 		DrawHonor(height, (int)idx);
 		// Text styles are shared across rows. Each color change is undone after its label so the
 		// next row starts from the default colors.
