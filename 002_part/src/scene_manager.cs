@@ -64,6 +64,7 @@ public class scene_manager : MonoBehaviour
 		hit_sc_effect01 = (GameObject)UnityEngine.Object.Instantiate(hit_sc_effect01, new Vector3(0f, -50000f, 0f), Quaternion.identity);
 		hit_sc_effect02 = (GameObject)Resources.Load(text + "hit_sc_effect02", typeof(GameObject));
 		hit_sc_effect02 = (GameObject)UnityEngine.Object.Instantiate(hit_sc_effect02, new Vector3(0f, -50000f, 0f), Quaternion.identity);
+		Start_PreludeMagicBall();
 		// SetupDynamicCamera is a coroutine. Sending it by message lets Unity start it, which a
 		// plain call would not do.
 		SendMessage("SetupDynamicCamera");
@@ -805,6 +806,9 @@ public class scene_manager : MonoBehaviour
 			}
 			yield return new WaitForSeconds(0.01f);
 		}
+		Vector3 tempPos3 = hit_sc_effect.transform.position;
+		tempPos3.y = -50000f;
+		hit_sc_effect.transform.position = tempPos3;
 		Rect tempRect2 = mainCameraObj.camera.rect;
 		tempRect2.width = 1f;
 		mainCameraObj.camera.rect = tempRect2;
