@@ -86,6 +86,7 @@ public class shop_bottom_menu : MonoBehaviour
 	{
 		startTime = Time.time;
 		isSlideIn = true;
+		isSlideOut = false;
 		isShow = true;
 		activeBt = ACTIVE_NONE;
 		effectBt = ACTIVE_NONE;
