@@ -419,7 +419,7 @@ public class shop_side_character : MonoBehaviour
 
 		// The text shown depends on isNull. When it is false, the not-enough-slot message appears
 		// and the popup closes by itself.
-		bool isNull = true;
+		bool isNull = false;
 		for( int i=0;i<gi.slots.Length;i++ ) {
 			if( gi.slots[i] == null || String.IsNullOrEmpty(gi.slots[i].charName) || gi.slots[i].charName.Length < 1 ) {
 				isNull = true;
