@@ -187,9 +187,11 @@ public class shop_side_costume : MonoBehaviour {
 		rcIcon_Shoes = new Rect( rcBG.x, rcBG.y+(btIcon[0].height*scale*3.15f), (btIcon[0].width*scale), (btIcon[0].height)*scale );
 		rcIcon_Helmet = new Rect( rcBG.x, rcBG.y+(btIcon[0].height*scale*4.15f), (btIcon[0].width*scale), (btIcon[0].height)*scale );
 
-		// rcIcon is sized from the first helmet texture, so this line needs at least one helmet
-		// item returned for the character. With an empty helmet list, indexing btHelmet[0] throws.
-		rcIcon = new Rect( btHelmet[0].width*scale*0.1f, btHelmet[0].height*scale*0.14f, (btHelmet[0].width*scale), (btHelmet[0].height)*scale );
+		// rcIcon is sized from the first helmet texture, or from the first icon of the other lists
+		// when the helmet list is empty. With no icons at all, rcIcon is left as it is.
+		Texture2D iconTex = btHelmet.Concat( btUniform ).Concat( btBat ).Concat( btGlove ).Concat( btShoes ).FirstOrDefault();
+		if( iconTex != null )
+			rcIcon = new Rect( iconTex.width*scale*0.1f, iconTex.height*scale*0.14f, (iconTex.width*scale), (iconTex.height)*scale );
 		
 		CurrentTap = 0;
 	}
