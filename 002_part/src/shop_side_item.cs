@@ -149,9 +149,13 @@ public class shop_side_item : MonoBehaviour
 			rcBG		= new Rect(gi.width * 0.48f, gi.height * 0.18f, bg.width * scale, bg.height * scale);
 			rcBackSlot	= new Rect(rcBG.x + (rcBG.width * 0.05f), rcBG.y + (rcBG.width * 0.05f), btBackSlot.width * scale, btBackSlot.height * scale);
 
-			// The icon rect is sized from btIcon[0]. That slot is null when the first item's code
-			// is 14 to 20, and the array is empty when there are no items at all.
-			rcIcon		 = new Rect(btIcon[0].width * scale*0.15f, btIcon[0].height * scale*0.15f, btIcon[0].width * scale, btIcon[0].height * scale); 
+			// The icon rect is sized from the first loaded icon. It keeps its previous value when
+			// no item has an icon or there are no items at all.
+			Texture2D iconRef = null;
+			for(var k = 0; k < btIcon.Length; k++)
+				if(btIcon[k] != null) { iconRef = btIcon[k]; break; }
+			if(iconRef != null)
+				rcIcon		 = new Rect(iconRef.width * scale*0.15f, iconRef.height * scale*0.15f, iconRef.width * scale, iconRef.height * scale); 
 			rcRock		= new Rect(rcBackSlot.width * 0.8f, (rcBackSlot.height - (btRock.height * scale)) / 2, btRock.width * scale, btRock.height * scale);
 			rcSoldOut	= new Rect(rcBackSlot.width * 0.7f,  (rcBackSlot.height - (btSoldOut.height * scale)) / 2, btSoldOut.width * scale, btSoldOut.height * scale);
 			rcLock		= new Rect(rcBackSlot.width * 0.8f, (rcBackSlot.height - (btLock.height * scale)) / 2, btLock.width * scale, btLock.height * scale);
