@@ -282,7 +282,7 @@ public class shop_side_scroll_char : MonoBehaviour
                 if (DownPosX - 10 > Input.mousePosition.x || DownPosX + 10 < Input.mousePosition.x)
                     if (gi.GetMousePos().x >= cursorPosition.x)
                         if (gi.GetMousePos().x < cursorPosition.x + cursorPosition.width)
-                            if (gi.GetMousePos().y > gi.height - cursorPosition.y)
+                            if (gi.GetMousePos().y >= cursorPosition.y)
                                 if (gi.GetMousePos().y <= cursorPosition.y + cursorPosition.height)
                                 {
                                     // When every slot fits in the view, there is nothing to
