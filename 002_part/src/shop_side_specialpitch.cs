@@ -119,6 +119,7 @@ public class shop_side_specialpitch : MonoBehaviour {
 		
 		btSpecialPitch = new Texture2D[6];
 		goldIndex = new int[6];
+		for (int g = 0; g < goldIndex.Length; g++) goldIndex[g] = -1;
 		// Item codes 14 to 19 fill rows 0 to 5. With duplicates the last match wins, and a missing
 		// code leaves its icon null.
 		for (int i2 = 0; i2 < magic.length; i2++) {
@@ -165,11 +166,13 @@ public class shop_side_specialpitch : MonoBehaviour {
 										, bg.width * scale, bg.height * scale);
 		rcBackSlot			= new Rect(rcBG.x + rcBG.width * 0.05f, rcBG.y + rcBG.width * 0.05f
 										, btBackSlot.width * scale, btBackSlot.height * scale);
-		// Icon size comes from row 0's texture, so item code 14 must be present or this throws.
-		rcIcon				= new Rect(btSpecialPitch[0].width * scale * 0.15f
-										, btSpecialPitch[0].height * scale * 0.15f
-										, btSpecialPitch[0].width * scale
-										, btSpecialPitch[0].height * scale); // change size
+		// Icon size comes from the first row that has a texture; rows without one are not drawn.
+		Texture2D iconTex	= System.Array.Find(btSpecialPitch, t => t != null);
+		if (iconTex != null)
+		rcIcon				= new Rect(iconTex.width * scale * 0.15f
+										, iconTex.height * scale * 0.15f
+										, iconTex.width * scale
+										, iconTex.height * scale); // change size
 
 	}
 
@@ -345,10 +348,10 @@ public class shop_side_specialpitch : MonoBehaviour {
 				cursorStartTime  = Time.time;
 				halfStartTime = Time.time;
 			}else{
-				if(effItemIdx >= 0){
+				if(effItemIdx >= 0 && goldIndex[effItemIdx] >= 0){
 					sfx.Play(play_sound.SFX_TICK_02);
 					// goldIndex maps a row to its position in magic. Rows whose item code never
-					// appeared keep index 0 and so buy the first item in magic.
+					// appeared keep -1 and buy nothing.
 					SendMessage("OnBuyItemClicked", magic[goldIndex[effItemIdx]]);
 				}
 			}
@@ -551,6 +554,7 @@ public class shop_side_specialpitch : MonoBehaviour {
 			// The pressed row is nudged by 3% of the row height as press feedback.
 			if(i == effItemIdx)
 				mag_offset = (int)(rcBackSlot.height * 0.03f);
+			if (goldIndex[i] < 0) continue;
 			InvenItemInfo price = magic[goldIndex[i]] as InvenItemInfo;
 			GUI.DrawTexture(new Rect(mag_offset, mag_offset + rcBackSlot.height * i
 										, rcBackSlot.width, rcBackSlot.height), btSlot[0]);
