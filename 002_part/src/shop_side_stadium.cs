@@ -721,6 +721,7 @@ public class shop_side_stadium : MonoBehaviour
 				// reselecting it. The method returns straight away.
 				if (i == selectStadium) {
 					SendMessage ("OnBuyStadiumClicked", tmpItem);
+					GUI.EndScrollView ();
 					return;
 				}
 
