@@ -26,6 +26,7 @@ public class spectator_controller : MonoBehaviour
 		normRenders = new MeshRenderer[normMt.Length];
 		hideRenders = new MeshRenderer[hideMt.Length];
 		flashEmits 	= new ParticleEmitter[10];
+		planCount = normCount = hideCount = flashCount = 0;
 		
 		// Textures load only once; later calls reuse them.
 		if( !textureA ) 
