@@ -67,7 +67,7 @@ public class story_goal_trip : MonoBehaviour{
     
     public virtual void ShowGoalTip(string txt, int cnt = 0)
     {
-        if(!isShow){
+        if(!isShow || fadeDir == 2){
             isShow = true;
             startTime = Time.time;
 
