@@ -611,7 +611,7 @@ public class story_side_scroll : MonoBehaviour {
 				// A tap only counts if the press did not turn into a drag.
 				if(GUI.Button(new Rect(rcBackSlot.width*i, 0, rcBackSlot.width, rcBackSlot.height), "", GUIStyle.none) == dg && isScrollClickButton) 
 				{
-					if(i == selected) return;
+					if(i == selected) { GUI.EndScrollView(); return; }
 					
 					selected = i;
 					gi.selectedChapter = i;
@@ -627,6 +627,7 @@ public class story_side_scroll : MonoBehaviour {
 					
 					SendMessage("OnClickedScroll");
 					
+					GUI.EndScrollView();
 					return;
 				}
 				
