@@ -18,6 +18,7 @@ public class story_top_menu : MonoBehaviour {
 	private bool titleSlideOut = false;
 	
 	private float effStartTime = -1;
+	private bool isExiting = false;
 
 	//-----------------------------------------------------------------------------------------------------
 	public virtual void LoadRes(AssetBundle ab){
@@ -73,6 +74,9 @@ public class story_top_menu : MonoBehaviour {
 	}
 	//-----------------------------------------------------------------------------------------------------
 	public virtual IEnumerator	OnClickedExit() {
+		if (isExiting)
+			yield break;
+		isExiting = true;
 		SendMessage("HideTop");
 		SendMessage("HideSlideScroll");
 		// Give the slide-out animations time to run before resources are unloaded and the main
@@ -86,9 +90,9 @@ public class story_top_menu : MonoBehaviour {
 	public virtual void UpdateSub() {
 		if (!isShow) 
 			return;
-		// While a press effect is playing, further key and mouse input is ignored, which blocks
-		// double presses during the 0.5 s exit wait.
-		if (effStartTime > 0)
+		// While a press effect is playing or an exit is under way, further key and mouse input
+		// is ignored, which blocks double presses during the 0.5 s exit wait.
+		if (effStartTime > 0 || isExiting)
 			return;
 
 		if (Input.GetKeyDown(KeyCode.Escape)) {
