@@ -87,6 +87,7 @@ public class tutorial_controller : MonoBehaviour {
                     // Switching to the talk state makes OnGUI start drawing the story teller.
                     SetStateStory(ACTIVE_STATE_TALK);
 		}
+		isLoaded = true;
 	}
 	   
 	public void	StartStoryTeller() {
