@@ -49,7 +49,7 @@ public class tutorial_goal_trip : MonoBehaviour
 		if( !isLoaded ) return;
 		
 		// Repeated calls while shown update text and markers without restarting the fade.
-		if( !isShow )
+		if( !isShow || fadeDir == 2 )
 		{
 			isShow = true;
 			startTime = Time.time;
