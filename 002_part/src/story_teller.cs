@@ -976,7 +976,7 @@ public class story_teller : MonoBehaviour
 	public virtual IEnumerator FadeInBGSlow(int idx)
 	{
 		// This waits for any fade-out to finish first, because starting earlier would cut it off.
-		// It returns once the new fade has begun.
+		// It returns once the new fade has ended.
 		while(step == STEP_FADEOUT_BG)
 			yield return null;
 			
@@ -986,9 +986,8 @@ public class story_teller : MonoBehaviour
 		isSlow = true;
 		curName = null;
 		
-		// This exits immediately because step was just set to STEP_OVERLAP_BG. The coroutine does
-		// not wait for the fade to end.
-		while(step != STEP_OVERLAP_BG)
+		// DrawGUI clears STEP_OVERLAP_BG once the two-second fade is done.
+		while(step == STEP_OVERLAP_BG)
 			yield return null;
 	}
 

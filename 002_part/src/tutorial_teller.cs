@@ -833,7 +833,7 @@ public class tutorial_teller : MonoBehaviour
 		isSlow = true;
 		curName = null;		
 		
-		while( step != STEP_OVERLAP_BG ) yield return null;
+		while( step == STEP_OVERLAP_BG ) yield return null;
 	}	
 	
 	public IEnumerator Explain(string msg) {
