@@ -119,6 +119,7 @@ public class vs_single_ai : MonoBehaviour
 		float lv = gi.pitcherInfo.lv;
 		
 		magicBallAttack = false;
+		isMagicball = false;
 		
 		if( scStory ) {
 			string cs = scStory.GetCurScene();
