@@ -170,7 +170,7 @@ public class web_login_intro : MonoBehaviour {
 			// Login
 			if (gi.curUser.email != string.Empty && gi.curUser.passwd != string.Empty)
 			{
-				SendMessage("GoRegister");
+				yield return StartCoroutine(GoRegister());
 			}
 		}
 		else
@@ -194,7 +194,7 @@ public class web_login_intro : MonoBehaviour {
 		
 		if (isExistID != 0)	// 이미 존재하는 아이디라면, 로그인을 시도한다.
 		{
-			SendMessage("GoLogin");
+			yield return StartCoroutine(GoLogin());
 			yield break;
 		}
 		
@@ -319,7 +319,7 @@ public class web_login_intro : MonoBehaviour {
 				yield return null;
 			
 			// A new account logs in through the same path as a returning player.
-			SendMessage("GoLogin");
+			yield return StartCoroutine(GoLogin());
 		}
 	}
 	
