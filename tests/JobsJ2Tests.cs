@@ -207,6 +207,37 @@ public partial class HostTests
 		J2BackToMain(gi);
 	}
 
+	// Job 7: a special pitch the character owns (item 401) comes back at login as its magic ball, with that ball's code, speed and effect.
+	[Fact]
+	public void OwnedSpecialPitchIsSetUpAsItsMagicBall()
+	{
+		game_info gi = J2AtMain();
+		int slot = gi.selectedSlot;
+		Func<bool, bool> own = has => J2Account(gi.curUser.name, (game, a) =>
+		{
+			IDictionary inventory = (IDictionary)J2Field(J2Chr(a, slot), "inventory");
+			if (has)
+				inventory[(ushort)401] = 1u;
+			else
+				inventory.Remove((ushort)401);
+			return true;
+		});
+		own(true);
+		try
+		{
+			J2LogInAgain(gi);
+			Pitching ball = gi.slots[slot].magicBalls[0];
+			Assert.Equal(401, ball.itemCode);
+			Assert.Equal(0.5f, ball.speed);
+			Assert.Equal("magicball_vvf", ball.particleName);
+		}
+		finally
+		{
+			own(false);
+			J2LogInAgain(gi);
+		}
+	}
+
 	static game_info J2AtMain()
 	{
 		bool opens = Application.loadedLevelName != "main";
