@@ -800,7 +800,7 @@ public partial class game_info : MonoBehaviour
         yield return StartCoroutine_Auto(LoadChar(ci,true));
     }
     /// <summary>
-    /// The compiled body bb (game_info.9.cs): curChar becomes a loaded clone of the selected slot,
+    /// The compiled body bb (game_info.LoadCoroutines.cs): curChar becomes a loaded clone of the selected slot,
     /// as the callers expect when they release curChar or copy a slot into it.
     /// </summary>
     public virtual IEnumerator LoadCurChar(){
