@@ -173,13 +173,13 @@ public partial class game_controller : MonoBehaviour
 				// Random.Range(0, 100) returns 0 to 99, so the rate equals the percentage.
 				if ((owner.gi.curChar.charName == "Alvarez"))
 				{
-					owner.specialRate = (int)33;
+					owner.specialRate = 33;
 				}
 				else
 				{
-					owner.specialRate = (int)22;
+					owner.specialRate = 22;
 				}
-				if ((UnityEngine.Random.Range(0, (int)100) < owner.specialRate))
+				if ((UnityEngine.Random.Range(0, 100) < owner.specialRate))
 				{
 					// Scene SCENE_02_05_02 never gets a special ball.
 					if ((!(bool)owner.storyObj || !(owner.scStory.GetCurScene() == "SCENE_02_05_02")))
@@ -357,7 +357,7 @@ public partial class game_controller : MonoBehaviour
 											// A magic ball is only thrown when the pitcher has a
 											// valid one. Otherwise the normal pitch is used
 											// whatever the roll.
-											if ((((int)UnityEngine.Random.Range(0, (int)100) < magicRate) && owner.gi.pitcherInfo.IsValidMagicBall()))
+											if (((UnityEngine.Random.Range(0, 100) < magicRate) && owner.gi.pitcherInfo.IsValidMagicBall()))
 											{
 												owner.pitcherObj.SendMessage("ThrowMagicBallRandom");
 												owner.isMagicBall = true;
@@ -392,7 +392,7 @@ public partial class game_controller : MonoBehaviour
 												{
 													// Scene SCENE_03_04_03 uses a fixed 40% magic
 													// chance.
-													if ((((int)UnityEngine.Random.Range(0, (int)100) < 40) && owner.gi.pitcherInfo.IsValidMagicBall()))
+													if (((UnityEngine.Random.Range(0, 100) < 40) && owner.gi.pitcherInfo.IsValidMagicBall()))
 													{
 														owner.pitcherObj.SendMessage("ThrowMagicBallRandom");
 														owner.isMagicBall = true;
@@ -456,7 +456,7 @@ public partial class game_controller : MonoBehaviour
 																// 40. The cast truncates, so 30000 gives 4.8, which
 																// becomes 4.
 																magicRate = checked((int)((!((scoreRatio <= 10))) ? 40.0f : (scoreRatio * 4.0f)));
-																if ((((int)UnityEngine.Random.Range(0, (int)100) < magicRate) && owner.gi.pitcherInfo.IsValidMagicBall()))
+																if (((UnityEngine.Random.Range(0, 100) < magicRate) && owner.gi.pitcherInfo.IsValidMagicBall()))
 																{
 																	owner.pitcherObj.SendMessage("ThrowMagicBallRandom");
 																	owner.isMagicBall = true;
@@ -508,7 +508,7 @@ public partial class game_controller : MonoBehaviour
 						{
 							scoreRatio = (UnityBuiltins.parseFloat(owner.gameState.GetScore()) / 25000.0f);
 							magicRate = checked((int)((!((scoreRatio <= 10))) ? 40.0f : (scoreRatio * 4.0f)));
-							if ((((int)UnityEngine.Random.Range(0, (int)100) < magicRate) && owner.gi.pitcherInfo.IsValidMagicBall()))
+							if (((UnityEngine.Random.Range(0, 100) < magicRate) && owner.gi.pitcherInfo.IsValidMagicBall()))
 							{
 								owner.pitcherObj.SendMessage("ThrowMagicBallRandom");
 								owner.isMagicBall = true;

@@ -321,13 +321,13 @@ public class shop_side_character : MonoBehaviour
 		if( isSlideInY ) {
 			n = (int)rcPop.height;
 			// The popup slide target is 70 px; with t scaled by 5 it arrives after 0.2 s.
-			slideY = (int)Mathf.Lerp( slideY, (int)70, (Time.time - startTime) * 5 );
+			slideY = (int)Mathf.Lerp( slideY, 70, (Time.time - startTime) * 5 );
 			if( slideY == 70 ) {
 				isSlideInY = false;
 			}
 		}
 		else if( isSlideOutY ) {
-			slideY = (int)Mathf.Lerp( slideY, (int)0, (Time.time - startTime) * 5 );
+			slideY = (int)Mathf.Lerp( slideY, 0, (Time.time - startTime) * 5 );
 			if( slideY == 0 ) {
 				isSlideOutY = false;
 			}
