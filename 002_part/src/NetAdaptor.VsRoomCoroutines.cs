@@ -5,18 +5,18 @@ using Boo.Lang.Runtime;
 
 public partial class NetAdaptor : UnityEngine.MonoBehaviour
 {
-	internal sealed partial class tz : GenericGenerator<UnityEngine.Coroutine>
+	internal sealed partial class JoinedRoomGenerator : GenericGenerator<UnityEngine.Coroutine>
 	{
 		internal NetAdaptor clu;
 
-		public tz(NetAdaptor self_)
+		public JoinedRoomGenerator(NetAdaptor self_)
 		{
 			clu = self_;
 		}
 
 		public override IEnumerator<UnityEngine.Coroutine> GetEnumerator()
 		{
-			return new NetAdaptor.tz.JoinedRoomEnumerator(clu);
+			return new NetAdaptor.JoinedRoomGenerator.JoinedRoomEnumerator(clu);
 		}
 
 		[Serializable]
@@ -203,18 +203,18 @@ public partial class NetAdaptor : UnityEngine.MonoBehaviour
 	}
 
 	[Serializable]
-	internal sealed class ub : GenericGenerator<UnityEngine.Coroutine>
+	internal sealed class ExitMatchUpRoomGenerator : GenericGenerator<UnityEngine.Coroutine>
 	{
 		internal NetAdaptor self;
 
-		public ub(NetAdaptor self_)
+		public ExitMatchUpRoomGenerator(NetAdaptor self_)
 		{
 			self = self_;
 		}
 
 		public override IEnumerator<UnityEngine.Coroutine> GetEnumerator()
 		{
-			return new NetAdaptor.ub.ExitMatchUpRoomEnumerator(self);
+			return new NetAdaptor.ExitMatchUpRoomGenerator.ExitMatchUpRoomEnumerator(self);
 		}
 
 		[Serializable]
@@ -248,18 +248,18 @@ public partial class NetAdaptor : UnityEngine.MonoBehaviour
 	}
 
 	[Serializable]
-	internal sealed class ud : GenericGenerator<UnityEngine.WaitForSeconds>
+	internal sealed class UserExitRoomGenerator : GenericGenerator<UnityEngine.WaitForSeconds>
 	{
 		internal NetAdaptor self;
 
-		public ud(NetAdaptor self_)
+		public UserExitRoomGenerator(NetAdaptor self_)
 		{
 			self = self_;
 		}
 
 		public override IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
 		{
-			return new NetAdaptor.ud.UserExitRoomEnumerator(self);
+			return new NetAdaptor.UserExitRoomGenerator.UserExitRoomEnumerator(self);
 		}
 
 		[Serializable]
@@ -366,13 +366,13 @@ public partial class NetAdaptor : UnityEngine.MonoBehaviour
 	}
 
 	[Serializable]
-	internal sealed class uf : GenericGenerator<object>
+	internal sealed class OppSelectCharacterGenerator : GenericGenerator<object>
 	{
 		internal byte slotID;
 
 		internal NetAdaptor self;
 
-		public uf(byte slotID, NetAdaptor self_)
+		public OppSelectCharacterGenerator(byte slotID, NetAdaptor self_)
 		{
 			this.slotID = slotID;
 			self = self_;
@@ -380,7 +380,7 @@ public partial class NetAdaptor : UnityEngine.MonoBehaviour
 
 		public override IEnumerator<object> GetEnumerator()
 		{
-			return new NetAdaptor.uf.OppSelectCharacterEnumerator(slotID, self);
+			return new NetAdaptor.OppSelectCharacterGenerator.OppSelectCharacterEnumerator(slotID, self);
 		}
 
 		[Serializable]
@@ -437,18 +437,18 @@ public partial class NetAdaptor : UnityEngine.MonoBehaviour
 	}
 
 	[Serializable]
-	internal sealed class uh : GenericGenerator<UnityEngine.Coroutine>
+	internal sealed class SetReadyGenerator : GenericGenerator<UnityEngine.Coroutine>
 	{
 		internal NetAdaptor self;
 
-		public uh(NetAdaptor self_)
+		public SetReadyGenerator(NetAdaptor self_)
 		{
 			self = self_;
 		}
 
 		public override IEnumerator<UnityEngine.Coroutine> GetEnumerator()
 		{
-			return new NetAdaptor.uh.SetReadyEnumerator(self);
+			return new NetAdaptor.SetReadyGenerator.SetReadyEnumerator(self);
 		}
 
 		[Serializable]
@@ -482,13 +482,13 @@ public partial class NetAdaptor : UnityEngine.MonoBehaviour
 	}
 
 	[Serializable]
-	internal sealed class uj : GenericGenerator<UnityEngine.Coroutine>
+	internal sealed class ChatMessageGenerator : GenericGenerator<UnityEngine.Coroutine>
 	{
 		internal string msg;
 
 		internal NetAdaptor self;
 
-		public uj(string msg, NetAdaptor self_)
+		public ChatMessageGenerator(string msg, NetAdaptor self_)
 		{
 			this.msg = msg;
 			self = self_;
@@ -496,7 +496,7 @@ public partial class NetAdaptor : UnityEngine.MonoBehaviour
 
 		public override IEnumerator<UnityEngine.Coroutine> GetEnumerator()
 		{
-			return new NetAdaptor.uj.ChatMessageEnumerator(msg, self);
+			return new NetAdaptor.ChatMessageGenerator.ChatMessageEnumerator(msg, self);
 		}
 
 		[Serializable]
