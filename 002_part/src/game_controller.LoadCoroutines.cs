@@ -281,9 +281,9 @@ public partial class game_controller : UnityEngine.MonoBehaviour {
     }
 
     [System.Serializable]
-    internal sealed class abk : Boo.Lang.GenericGenerator<object> {
+    internal sealed class LoadStageGenerator : Boo.Lang.GenericGenerator<object> {
         internal game_controller owner;
-        public abk(game_controller self_) {
+        public LoadStageGenerator(game_controller self_) {
             owner = self_;
         }
         /// <summary>
@@ -291,12 +291,12 @@ public partial class game_controller : UnityEngine.MonoBehaviour {
         /// are set up from it.
         /// </summary>
         public override System.Collections.Generic.IEnumerator<object> GetEnumerator() {
-            return new game_controller.abk.abl(owner);
+            return new game_controller.LoadStageGenerator.LoadStageEnumerator(owner);
         }
         [System.Serializable]
-        internal sealed class abl : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator {
+        internal sealed class LoadStageEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator {
             internal game_controller owner;
-            public abl(game_controller self_) {
+            public LoadStageEnumerator(game_controller self_) {
                 owner = self_;
             }
             public override bool MoveNext() {
@@ -328,21 +328,21 @@ public partial class game_controller : UnityEngine.MonoBehaviour {
     }
 
     [System.Serializable]
-    internal sealed class abn : Boo.Lang.GenericGenerator<UnityEngine.Coroutine> {
+    internal sealed class LoadHitterGenerator : Boo.Lang.GenericGenerator<UnityEngine.Coroutine> {
         internal game_controller owner;
-        public abn(game_controller self_) {
+        public LoadHitterGenerator(game_controller self_) {
             owner = self_;
         }
         public override System.Collections.Generic.IEnumerator<UnityEngine.Coroutine> GetEnumerator() {
-            return new game_controller.abn.abo(owner);
+            return new game_controller.LoadHitterGenerator.LoadHitterEnumerator(owner);
         }
         [System.Serializable]
-        internal sealed class abo : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.Coroutine>, System.Collections.IEnumerator {
+        internal sealed class LoadHitterEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.Coroutine>, System.Collections.IEnumerator {
             internal UnityEngine.MeshRenderer shadowRenderer;
             internal UnityEngine.GameObject hitterObj;
             internal UnityEngine.GameObject effectObj;
             internal game_controller owner;
-            public abo(game_controller self_) {
+            public LoadHitterEnumerator(game_controller self_) {
                 owner = self_;
             }
             public override bool MoveNext() {
@@ -446,20 +446,20 @@ public partial class game_controller : UnityEngine.MonoBehaviour {
     }
 
     [System.Serializable]
-    internal sealed class abp : Boo.Lang.GenericGenerator<UnityEngine.Coroutine> {
+    internal sealed class LoadPitcherGenerator : Boo.Lang.GenericGenerator<UnityEngine.Coroutine> {
         internal game_controller owner;
-        public abp(game_controller self_) {
+        public LoadPitcherGenerator(game_controller self_) {
             owner = self_;
         }
         public override System.Collections.Generic.IEnumerator<UnityEngine.Coroutine> GetEnumerator() {
-            return new game_controller.abp.abq(owner);
+            return new game_controller.LoadPitcherGenerator.LoadPitcherEnumerator(owner);
         }
         [System.Serializable]
-        internal sealed class abq : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.Coroutine>, System.Collections.IEnumerator {
+        internal sealed class LoadPitcherEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.Coroutine>, System.Collections.IEnumerator {
             internal int costumeType;
             internal UnityEngine.GameObject effectObj;
             internal game_controller owner;
-            public abq(game_controller self_) {
+            public LoadPitcherEnumerator(game_controller self_) {
                 owner = self_;
             }
             public override bool MoveNext() {
@@ -505,22 +505,22 @@ public partial class game_controller : UnityEngine.MonoBehaviour {
     }
 
     [System.Serializable]
-    internal sealed class abr : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
+    internal sealed class OnSceneCloseGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
         internal string sceneName;
         internal game_controller owner;
-        public abr(string sceneName, game_controller self_) {
+        public OnSceneCloseGenerator(string sceneName, game_controller self_) {
             this.sceneName = sceneName;
             owner = self_;
         }
         public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() {
-            return new game_controller.abr.abs(sceneName, owner);
+            return new game_controller.OnSceneCloseGenerator.OnSceneCloseEnumerator(sceneName, owner);
         }
         [System.Serializable]
-        internal sealed class abs : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
+        internal sealed class OnSceneCloseEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
             internal string scene;
             internal string sceneName;
             internal game_controller owner;
-            public abs(string sceneName, game_controller self_) {
+            public OnSceneCloseEnumerator(string sceneName, game_controller self_) {
                 this.sceneName = sceneName;
                 owner = self_;
             }
@@ -617,18 +617,18 @@ public partial class game_controller : UnityEngine.MonoBehaviour {
     }
 
     [System.Serializable]
-    internal sealed class abt : Boo.Lang.GenericGenerator<UnityEngine.Coroutine> {
+    internal sealed class PreLoadingGenerator : Boo.Lang.GenericGenerator<UnityEngine.Coroutine> {
         internal game_controller owner;
-        public abt(game_controller self_) {
+        public PreLoadingGenerator(game_controller self_) {
             owner = self_;
         }
         public override System.Collections.Generic.IEnumerator<UnityEngine.Coroutine> GetEnumerator() {
-            return new game_controller.abt.abu(owner);
+            return new game_controller.PreLoadingGenerator.PreLoadingEnumerator(owner);
         }
         [System.Serializable]
-        internal sealed class abu : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.Coroutine>, System.Collections.IEnumerator {
+        internal sealed class PreLoadingEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.Coroutine>, System.Collections.IEnumerator {
             internal game_controller owner;
-            public abu(game_controller self_) {
+            public PreLoadingEnumerator(game_controller self_) {
                 owner = self_;
             }
             public override bool MoveNext() {
@@ -694,18 +694,18 @@ public partial class game_controller : UnityEngine.MonoBehaviour {
     }
 
     [System.Serializable]
-    internal sealed class abv : Boo.Lang.GenericGenerator<object> {
+    internal sealed class AskExitGenerator : Boo.Lang.GenericGenerator<object> {
         internal game_controller owner;
-        public abv(game_controller self_) {
+        public AskExitGenerator(game_controller self_) {
             owner = self_;
         }
         public override System.Collections.Generic.IEnumerator<object> GetEnumerator() {
-            return new game_controller.abv.abw(owner);
+            return new game_controller.AskExitGenerator.AskExitEnumerator(owner);
         }
         [System.Serializable]
-        internal sealed class abw : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator {
+        internal sealed class AskExitEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator {
             internal game_controller owner;
-            public abw(game_controller self_) {
+            public AskExitEnumerator(game_controller self_) {
                 owner = self_;
             }
             public override bool MoveNext() {
@@ -749,18 +749,18 @@ public partial class game_controller : UnityEngine.MonoBehaviour {
     }
 
     [System.Serializable]
-    internal sealed partial class abx : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
+    internal sealed partial class OnSwingMissGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
         internal game_controller dfi;
-        public abx(game_controller self_) {
+        public OnSwingMissGenerator(game_controller self_) {
             dfi = self_;
         }
         public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() {
-            return new game_controller.abx.aby(dfi);
+            return new game_controller.OnSwingMissGenerator.OnSwingMissEnumerator(dfi);
         }
         [System.Serializable]
-        internal sealed partial class aby : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
+        internal sealed partial class OnSwingMissEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
             internal game_controller dfj;
-            public aby(game_controller self_) {
+            public OnSwingMissEnumerator(game_controller self_) {
                 dfj = self_;
             }
         }

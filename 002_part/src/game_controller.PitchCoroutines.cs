@@ -6,9 +6,9 @@ using UnityScript.Lang;
 
 public partial class game_controller : MonoBehaviour
 {
-	internal sealed partial class abx : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+	internal sealed partial class OnSwingMissGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
 	{
-		internal sealed partial class aby : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+		internal sealed partial class OnSwingMissEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
 		{
 			/// <summary>
 			/// Runs in two steps: wait 0.3 s, then release any held jog and swing input and allow
@@ -879,7 +879,7 @@ public partial class game_controller : MonoBehaviour
 	
 #if GENERATOR_BODY_MISSING // a compiled generator head whose MoveNext stands nowhere: left out of the build (README)
 	[Serializable]
-	internal sealed partial class acn : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+	internal sealed partial class OnResultGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
 	{
 		internal string dgs;
 		
@@ -888,7 +888,7 @@ public partial class game_controller : MonoBehaviour
 		/// <summary>
 		/// Keeps the string and the controller so each enumeration gets them.
 		/// </summary>
-		public acn(string r, game_controller self_)
+		public OnResultGenerator(string r, game_controller self_)
 		{
 			dgs = r;
 			dgt = self_;
@@ -896,11 +896,11 @@ public partial class game_controller : MonoBehaviour
 		
 		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
 		{
-			return new game_controller.acn.aco(dgs, dgt);
+			return new game_controller.OnResultGenerator.OnResultEnumerator(dgs, dgt);
 		}
 		
 		[Serializable]
-		internal sealed partial class aco : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+		internal sealed partial class OnResultEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
 		{
 			internal VSHitResultInfo dgu;
 			
@@ -946,7 +946,7 @@ public partial class game_controller : MonoBehaviour
 			
 			internal game_controller dhp;
 			
-			public aco(string r, game_controller self_)
+			public OnResultEnumerator(string r, game_controller self_)
 			{
 				dho = r;
 				dhp = self_;
