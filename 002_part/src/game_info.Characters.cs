@@ -800,11 +800,11 @@ public partial class game_info : MonoBehaviour
         yield return StartCoroutine_Auto(LoadChar(ci,true));
     }
     /// <summary>
-    /// The compiled body bb (game_info.LoadCoroutines.cs): curChar becomes a loaded clone of the selected slot,
-    /// as the callers expect when they release curChar or copy a slot into it.
+    /// The compiled body LoadCurCharGenerator (game_info.LoadCoroutines.cs): curChar becomes a loaded clone of
+    /// the selected slot, as the callers expect when they release curChar or copy a slot into it.
     /// </summary>
     public virtual IEnumerator LoadCurChar(){
-        return new bb(this).GetEnumerator();
+        return new LoadCurCharGenerator(this).GetEnumerator();
     }
     /// <summary>
     /// Moves the object back under this object and drops it to y -50000, keeping x and z, so it is

@@ -5,21 +5,21 @@ using UnityEngine;
 using UnityScript.Lang;
 public partial class game_info : MonoBehaviour
 {
-	internal sealed partial class aq : GenericGenerator<YieldInstruction>
+	internal sealed partial class LoadHonorIconsGenerator : GenericGenerator<YieldInstruction>
 	{
 		internal game_info owner;
 
-		public aq(game_info self_)
+		public LoadHonorIconsGenerator(game_info self_)
 		{
 			owner = self_;
 		}
 
 		public override IEnumerator<YieldInstruction> GetEnumerator()
 		{
-			return new ar(owner);
+			return new LoadHonorIconsEnumerator(owner);
 		}
 
-		internal sealed partial class ar : GenericGeneratorEnumerator<YieldInstruction>
+		internal sealed partial class LoadHonorIconsEnumerator : GenericGeneratorEnumerator<YieldInstruction>
 		{
 			internal string bdg;
 
@@ -27,7 +27,7 @@ public partial class game_info : MonoBehaviour
 
 			internal game_info bdi;
 
-			public ar(game_info self_)
+			public LoadHonorIconsEnumerator(game_info self_)
 			{
 				bdi = self_;
 			}
@@ -93,18 +93,18 @@ public partial class game_info : MonoBehaviour
 	}
 
 	[Serializable]
-	internal sealed class at : GenericGenerator<Coroutine>
+	internal sealed class LoadSlotsGenerator : GenericGenerator<Coroutine>
 	{
 		internal game_info owner;
 
-		public at(game_info self_)
+		public LoadSlotsGenerator(game_info self_)
 		{
 			owner = self_;
 		}
 
 		public override IEnumerator<Coroutine> GetEnumerator()
 		{
-			return new au(owner);
+			return new LoadSlotsEnumerator(owner);
 		}
 
 		/// <summary>
@@ -112,7 +112,7 @@ public partial class game_info : MonoBehaviour
 		/// camera once per slot index, including empty or already loaded slots.
 		/// </summary>
 		[Serializable]
-		internal sealed class au : GenericGeneratorEnumerator<Coroutine>
+		internal sealed class LoadSlotsEnumerator : GenericGeneratorEnumerator<Coroutine>
 		{
 			internal CharInfo currentChar;
 
@@ -128,7 +128,7 @@ public partial class game_info : MonoBehaviour
 
 			internal game_info owner;
 
-			public au(game_info self_)
+			public LoadSlotsEnumerator(game_info self_)
 			{
 				owner = self_;
 			}
@@ -222,18 +222,18 @@ public partial class game_info : MonoBehaviour
 	}
 
 	[Serializable]
-	internal sealed class av : GenericGenerator<object>
+	internal sealed class ReleaseSlotsGenerator : GenericGenerator<object>
 	{
 		internal game_info owner;
 
-		public av(game_info self_)
+		public ReleaseSlotsGenerator(game_info self_)
 		{
 			owner = self_;
 		}
 
 		public override IEnumerator<object> GetEnumerator()
 		{
-			return new aw(owner);
+			return new ReleaseSlotsEnumerator(owner);
 		}
 
 		/// <summary>
@@ -242,13 +242,13 @@ public partial class game_info : MonoBehaviour
 		/// shared with curChar.
 		/// </summary>
 		[Serializable]
-		internal sealed class aw : GenericGeneratorEnumerator<object>
+		internal sealed class ReleaseSlotsEnumerator : GenericGeneratorEnumerator<object>
 		{
 			internal int index;
 
 			internal game_info owner;
 
-			public aw(game_info self_)
+			public ReleaseSlotsEnumerator(game_info self_)
 			{
 				owner = self_;
 			}
@@ -288,7 +288,7 @@ public partial class game_info : MonoBehaviour
 	}
 
 	[Serializable]
-	internal sealed class ax : GenericGenerator<Coroutine>
+	internal sealed class LoadCharGenerator : GenericGenerator<Coroutine>
 	{
 		internal CharInfo ci;
 
@@ -296,7 +296,7 @@ public partial class game_info : MonoBehaviour
 
 		internal game_info owner;
 
-		public ax(CharInfo ci, bool isHigh, game_info self_)
+		public LoadCharGenerator(CharInfo ci, bool isHigh, game_info self_)
 		{
 			this.ci = ci;
 			this.isHigh = isHigh;
@@ -305,7 +305,7 @@ public partial class game_info : MonoBehaviour
 
 		public override IEnumerator<Coroutine> GetEnumerator()
 		{
-			return new ay(ci, isHigh, owner);
+			return new LoadCharEnumerator(ci, isHigh, owner);
 		}
 
 		/// <summary>
@@ -313,7 +313,7 @@ public partial class game_info : MonoBehaviour
 		/// the pitcher pool and the "_p.ab" bundle are used.
 		/// </summary>
 		[Serializable]
-		internal sealed class ay : GenericGeneratorEnumerator<Coroutine>
+		internal sealed class LoadCharEnumerator : GenericGeneratorEnumerator<Coroutine>
 		{
 			internal string assetPath;
 
@@ -331,7 +331,7 @@ public partial class game_info : MonoBehaviour
 
 			internal game_info owner;
 
-			public ay(CharInfo ci, bool isHigh, game_info self_)
+			public LoadCharEnumerator(CharInfo ci, bool isHigh, game_info self_)
 			{
 				this.ci = ci;
 				this.isHigh = isHigh;
@@ -416,13 +416,13 @@ public partial class game_info : MonoBehaviour
 	}
 
 	[Serializable]
-	internal sealed class az : GenericGenerator<Coroutine>
+	internal sealed class LoadCharFullGenerator : GenericGenerator<Coroutine>
 	{
 		internal CharInfo ci;
 
 		internal game_info owner;
 
-		public az(CharInfo ci, game_info self_)
+		public LoadCharFullGenerator(CharInfo ci, game_info self_)
 		{
 			this.ci = ci;
 			owner = self_;
@@ -430,17 +430,17 @@ public partial class game_info : MonoBehaviour
 
 		public override IEnumerator<Coroutine> GetEnumerator()
 		{
-			return new ba(ci, owner);
+			return new LoadCharFullEnumerator(ci, owner);
 		}
 
 		[Serializable]
-		internal sealed class ba : GenericGeneratorEnumerator<Coroutine>
+		internal sealed class LoadCharFullEnumerator : GenericGeneratorEnumerator<Coroutine>
 		{
 			internal CharInfo ci;
 
 			internal game_info owner;
 
-			public ba(CharInfo ci, game_info self_)
+			public LoadCharFullEnumerator(CharInfo ci, game_info self_)
 			{
 				this.ci = ci;
 				owner = self_;
@@ -463,18 +463,18 @@ public partial class game_info : MonoBehaviour
 	}
 
 	[Serializable]
-	internal sealed class bb : GenericGenerator<Coroutine>
+	internal sealed class LoadCurCharGenerator : GenericGenerator<Coroutine>
 	{
 		internal game_info owner;
 
-		public bb(game_info self_)
+		public LoadCurCharGenerator(game_info self_)
 		{
 			owner = self_;
 		}
 
 		public override IEnumerator<Coroutine> GetEnumerator()
 		{
-			return new bc(owner);
+			return new LoadCurCharEnumerator(owner);
 		}
 
 		/// <summary>
@@ -482,7 +482,7 @@ public partial class game_info : MonoBehaviour
 		/// already current, do nothing.
 		/// </summary>
 		[Serializable]
-		internal sealed class bc : GenericGeneratorEnumerator<Coroutine>
+		internal sealed class LoadCurCharEnumerator : GenericGeneratorEnumerator<Coroutine>
 		{
 			internal GameObject savedObj;
 
@@ -492,7 +492,7 @@ public partial class game_info : MonoBehaviour
 
 			internal game_info owner;
 
-			public bc(game_info self_)
+			public LoadCurCharEnumerator(game_info self_)
 			{
 				owner = self_;
 			}
@@ -551,18 +551,18 @@ public partial class game_info : MonoBehaviour
 	}
 
 	[Serializable]
-	internal sealed class bd : GenericGenerator<WWW>
+	internal sealed class LoadAdvertiseInStageGenerator : GenericGenerator<WWW>
 	{
 		internal game_info owner;
 
-		public bd(game_info self_)
+		public LoadAdvertiseInStageGenerator(game_info self_)
 		{
 			owner = self_;
 		}
 
 		public override IEnumerator<WWW> GetEnumerator()
 		{
-			return new be(owner);
+			return new LoadAdvertiseInStageEnumerator(owner);
 		}
 
 		/// <summary>
@@ -570,7 +570,7 @@ public partial class game_info : MonoBehaviour
 		/// With no stadium or no such mesh, it does nothing.
 		/// </summary>
 		[Serializable]
-		internal sealed class be : GenericGeneratorEnumerator<WWW>
+		internal sealed class LoadAdvertiseInStageEnumerator : GenericGeneratorEnumerator<WWW>
 		{
 			internal Component[] renderers;
 
@@ -590,7 +590,7 @@ public partial class game_info : MonoBehaviour
 
 			internal game_info owner;
 
-			public be(game_info self_)
+			public LoadAdvertiseInStageEnumerator(game_info self_)
 			{
 				owner = self_;
 			}
@@ -643,13 +643,13 @@ public partial class game_info : MonoBehaviour
 	}
 
 	[Serializable]
-	internal sealed class bf : GenericGenerator<Coroutine>
+	internal sealed class LoadStageGenerator : GenericGenerator<Coroutine>
 	{
 		internal string loadStageName;
 
 		internal game_info owner;
 
-		public bf(string loadStageName, game_info self_)
+		public LoadStageGenerator(string loadStageName, game_info self_)
 		{
 			this.loadStageName = loadStageName;
 			owner = self_;
@@ -657,7 +657,7 @@ public partial class game_info : MonoBehaviour
 
 		public override IEnumerator<Coroutine> GetEnumerator()
 		{
-			return new bi(loadStageName, owner);
+			return new LoadStageEnumerator(loadStageName, owner);
 		}
 
 		/// <summary>
@@ -665,7 +665,7 @@ public partial class game_info : MonoBehaviour
 		/// current, it is only reactivated.
 		/// </summary>
 		[Serializable]
-		internal sealed class bi : GenericGeneratorEnumerator<Coroutine>
+		internal sealed class LoadStageEnumerator : GenericGeneratorEnumerator<Coroutine>
 		{
 			internal GameObject stageObj;
 
@@ -679,7 +679,7 @@ public partial class game_info : MonoBehaviour
 
 			internal game_info owner;
 
-			public bi(string loadStageName, game_info self_)
+			public LoadStageEnumerator(string loadStageName, game_info self_)
 			{
 				stageName = loadStageName;
 				owner = self_;
