@@ -4,27 +4,27 @@ using UnityEngine;
 
 public partial class story_ep_01 : MonoBehaviour
 {
-    internal sealed partial class amn : Boo.Lang.GenericGenerator<UnityEngine.YieldInstruction>
+    internal sealed partial class Scene_01_04_01Generator : Boo.Lang.GenericGenerator<UnityEngine.YieldInstruction>
     {
         internal story_ep_01 erf;
 
-        public amn(story_ep_01 self_)
+        public Scene_01_04_01Generator(story_ep_01 self_)
         {
             erf = self_;
         }
 
         public override System.Collections.Generic.IEnumerator<UnityEngine.YieldInstruction> GetEnumerator()
         {
-            return new amo(erf);
+            return new Scene_01_04_01Enumerator(erf);
         }
 
-        internal sealed partial class amo : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.YieldInstruction>, System.Collections.IEnumerator
+        internal sealed partial class Scene_01_04_01Enumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.YieldInstruction>, System.Collections.IEnumerator
         {
             internal int erg;
 
             internal story_ep_01 erh;
 
-            public amo(story_ep_01 self_)
+            public Scene_01_04_01Enumerator(story_ep_01 self_)
             {
                 erh = self_;
             }
@@ -481,7 +481,7 @@ public partial class story_ep_01 : MonoBehaviour
     }
 
     [System.Serializable]
-    internal sealed partial class amp : Boo.Lang.GenericGenerator<UnityEngine.YieldInstruction>
+    internal sealed partial class Scene_01_04_02Generator : Boo.Lang.GenericGenerator<UnityEngine.YieldInstruction>
     {
         /// <summary>
         /// The story_ep_01 instance this generator belongs to, passed on to each enumerator it
@@ -489,7 +489,7 @@ public partial class story_ep_01 : MonoBehaviour
         /// </summary>
         internal story_ep_01 eri;
 
-        public amp(story_ep_01 self_)
+        public Scene_01_04_02Generator(story_ep_01 self_)
         {
             eri = self_;
         }
@@ -500,15 +500,15 @@ public partial class story_ep_01 : MonoBehaviour
         /// </summary>
         public override System.Collections.Generic.IEnumerator<UnityEngine.YieldInstruction> GetEnumerator()
         {
-            return new amq(eri);
+            return new Scene_01_04_02Enumerator(eri);
         }
 
         [System.Serializable]
-        internal sealed partial class amq : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.YieldInstruction>, System.Collections.IEnumerator
+        internal sealed partial class Scene_01_04_02Enumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.YieldInstruction>, System.Collections.IEnumerator
         {
             internal story_ep_01 erj;
 
-            public amq(story_ep_01 self_)
+            public Scene_01_04_02Enumerator(story_ep_01 self_)
             {
                 erj = self_;
             }

@@ -5,9 +5,9 @@ using UnityEngine;
 
 public partial class story_ep_01 : MonoBehaviour
 {
-	internal sealed partial class alz : Boo.Lang.GenericGenerator<YieldInstruction>
+	internal sealed partial class Scene_01_05_01Generator : Boo.Lang.GenericGenerator<YieldInstruction>
 	{
-		internal sealed partial class ama : Boo.Lang.GenericGeneratorEnumerator<YieldInstruction>, IEnumerator
+		internal sealed partial class Scene_01_05_01Enumerator : Boo.Lang.GenericGeneratorEnumerator<YieldInstruction>, IEnumerator
 		{
 			/// <summary>
 			/// Resumes the scene at the step stored in _state; each Yield(n, …) saves n as the step
@@ -134,26 +134,26 @@ public partial class story_ep_01 : MonoBehaviour
 	/// play with the goal shown.
 	/// </summary>
 	[Serializable]
-	internal sealed class amb : Boo.Lang.GenericGenerator<YieldInstruction>
+	internal sealed class Scene_01_05_02Generator : Boo.Lang.GenericGenerator<YieldInstruction>
 	{
 		internal story_ep_01 owner;
 
-		public amb(story_ep_01 self_)
+		public Scene_01_05_02Generator(story_ep_01 self_)
 		{
 			this.owner = self_;
 		}
 
 		public override IEnumerator<YieldInstruction> GetEnumerator()
 		{
-			return new story_ep_01.amb.amc(this.owner);
+			return new story_ep_01.Scene_01_05_02Generator.Scene_01_05_02Enumerator(this.owner);
 		}
 
 		[Serializable]
-		internal sealed class amc : Boo.Lang.GenericGeneratorEnumerator<YieldInstruction>, IEnumerator
+		internal sealed class Scene_01_05_02Enumerator : Boo.Lang.GenericGeneratorEnumerator<YieldInstruction>, IEnumerator
 		{
 			internal story_ep_01 owner;
 
-			public amc(story_ep_01 self_)
+			public Scene_01_05_02Enumerator(story_ep_01 self_)
 			{
 				this.owner = self_;
 			}
@@ -209,13 +209,13 @@ public partial class story_ep_01 : MonoBehaviour
 	/// offer a retry or a way out.
 	/// </summary>
 	[Serializable]
-	internal sealed class amd : Boo.Lang.GenericGenerator<YieldInstruction>
+	internal sealed class Scene_01_05_03Generator : Boo.Lang.GenericGenerator<YieldInstruction>
 	{
 		internal int winLevel;
 
 		internal story_ep_01 owner;
 
-		public amd(int winLevel, story_ep_01 self_)
+		public Scene_01_05_03Generator(int winLevel, story_ep_01 self_)
 		{
 			this.winLevel = winLevel;
 			this.owner = self_;
@@ -223,17 +223,17 @@ public partial class story_ep_01 : MonoBehaviour
 
 		public override IEnumerator<YieldInstruction> GetEnumerator()
 		{
-			return new story_ep_01.amd.ame(this.winLevel, this.owner);
+			return new story_ep_01.Scene_01_05_03Generator.Scene_01_05_03Enumerator(this.winLevel, this.owner);
 		}
 
 		[Serializable]
-		internal sealed class ame : Boo.Lang.GenericGeneratorEnumerator<YieldInstruction>, IEnumerator
+		internal sealed class Scene_01_05_03Enumerator : Boo.Lang.GenericGeneratorEnumerator<YieldInstruction>, IEnumerator
 		{
 			internal int winLevel;
 
 			internal story_ep_01 owner;
 
-			public ame(int winLevel, story_ep_01 self_)
+			public Scene_01_05_03Enumerator(int winLevel, story_ep_01 self_)
 			{
 				this.winLevel = winLevel;
 				this.owner = self_;
@@ -359,17 +359,17 @@ public partial class story_ep_01 : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Result handler for the contact-swing lesson: it has the same branches as amd, and a pass
-	/// leads to the auto-target lesson.
+	/// Result handler for the contact-swing lesson: it has the same branches as
+	/// Scene_01_05_03Generator, and a pass leads to the auto-target lesson.
 	/// </summary>
 	[Serializable]
-	internal sealed class amf : Boo.Lang.GenericGenerator<YieldInstruction>
+	internal sealed class Scene_01_05_04Generator : Boo.Lang.GenericGenerator<YieldInstruction>
 	{
 		internal int winLevel;
 
 		internal story_ep_01 owner;
 
-		public amf(int winLevel, story_ep_01 self_)
+		public Scene_01_05_04Generator(int winLevel, story_ep_01 self_)
 		{
 			this.winLevel = winLevel;
 			this.owner = self_;
@@ -377,17 +377,17 @@ public partial class story_ep_01 : MonoBehaviour
 
 		public override IEnumerator<YieldInstruction> GetEnumerator()
 		{
-			return new story_ep_01.amf.amg(this.winLevel, this.owner);
+			return new story_ep_01.Scene_01_05_04Generator.Scene_01_05_04Enumerator(this.winLevel, this.owner);
 		}
 
 		[Serializable]
-		internal sealed class amg : Boo.Lang.GenericGeneratorEnumerator<YieldInstruction>, IEnumerator
+		internal sealed class Scene_01_05_04Enumerator : Boo.Lang.GenericGeneratorEnumerator<YieldInstruction>, IEnumerator
 		{
 			internal int winLevel;
 
 			internal story_ep_01 owner;
 
-			public amg(int winLevel, story_ep_01 self_)
+			public Scene_01_05_04Enumerator(int winLevel, story_ep_01 self_)
 			{
 				this.winLevel = winLevel;
 				this.owner = self_;
@@ -504,7 +504,7 @@ public partial class story_ep_01 : MonoBehaviour
 
 #if GENERATOR_BODY_MISSING // a compiled generator head whose MoveNext stands nowhere: left out of the build (README)
 	[Serializable]
-	internal sealed partial class amh : Boo.Lang.GenericGenerator<YieldInstruction>
+	internal sealed partial class Scene_01_05_05Generator : Boo.Lang.GenericGenerator<YieldInstruction>
 	{
 		/// <summary>
 		/// eqn holds the winLevel passed to the constructor, and eqo holds the owning story_ep_01.
@@ -513,7 +513,7 @@ public partial class story_ep_01 : MonoBehaviour
 
 		internal story_ep_01 eqo;
 
-		public amh(int winLevel, story_ep_01 self_)
+		public Scene_01_05_05Generator(int winLevel, story_ep_01 self_)
 		{
 			this.eqn = winLevel;
 			this.eqo = self_;
@@ -521,21 +521,21 @@ public partial class story_ep_01 : MonoBehaviour
 
 		public override IEnumerator<YieldInstruction> GetEnumerator()
 		{
-			return new story_ep_01.amh.ami(this.eqn, this.eqo);
+			return new story_ep_01.Scene_01_05_05Generator.Scene_01_05_05Enumerator(this.eqn, this.eqo);
 		}
 
 		[Serializable]
-		internal sealed partial class ami : Boo.Lang.GenericGeneratorEnumerator<YieldInstruction>, IEnumerator
+		internal sealed partial class Scene_01_05_05Enumerator : Boo.Lang.GenericGeneratorEnumerator<YieldInstruction>, IEnumerator
 		{
 			/// <summary>
-			/// eqp and eqq are copies made for each enumerator, so two enumerations from one amh do
-			/// not share state.
+			/// eqp and eqq are copies made for each enumerator, so two enumerations from one
+			/// Scene_01_05_05Generator do not share state.
 			/// </summary>
 			internal int eqp;
 
 			internal story_ep_01 eqq;
 
-			public ami(int winLevel, story_ep_01 self_)
+			public Scene_01_05_05Enumerator(int winLevel, story_ep_01 self_)
 			{
 				this.eqp = winLevel;
 				this.eqq = self_;

@@ -6,20 +6,20 @@ using Boo.Lang;
 
 public partial class story_ep_01 : MonoBehaviour
 {
-	internal sealed partial class all : GenericGenerator<YieldInstruction>
+	internal sealed partial class Scene_01_06_01Generator : GenericGenerator<YieldInstruction>
 	{
 		internal story_ep_01 owner;
 
-		public all(story_ep_01 self_)
+		public Scene_01_06_01Generator(story_ep_01 self_)
 		{
 			owner = self_;
 		}
 
 		public override IEnumerator<YieldInstruction> GetEnumerator()
 		{
-			return new alm(owner);
+			return new Scene_01_06_01Enumerator(owner);
 		}
-		internal sealed partial class alm : GenericGeneratorEnumerator<YieldInstruction>, IEnumerator
+		internal sealed partial class Scene_01_06_01Enumerator : GenericGeneratorEnumerator<YieldInstruction>, IEnumerator
 		{
 			internal scene_manager epb;
 
@@ -33,7 +33,7 @@ public partial class story_ep_01 : MonoBehaviour
 
 			internal story_ep_01 epg;
 
-			public alm(story_ep_01 self_)
+			public Scene_01_06_01Enumerator(story_ep_01 self_)
 			{
 				epg = self_;
 			}
@@ -170,25 +170,25 @@ public partial class story_ep_01 : MonoBehaviour
 	/// touch with no time limit.
 	/// </summary>
 	[Serializable]
-	internal sealed class aln : GenericGenerator<YieldInstruction>
+	internal sealed class Scene_01_06_02Generator : GenericGenerator<YieldInstruction>
 	{
 		internal story_ep_01 owner;
 
-		public aln(story_ep_01 self_)
+		public Scene_01_06_02Generator(story_ep_01 self_)
 		{
 			owner = self_;
 		}
 
 		public override IEnumerator<YieldInstruction> GetEnumerator()
 		{
-			return new alo(owner);
+			return new Scene_01_06_02Enumerator(owner);
 		}
 		[Serializable]
-		internal sealed class alo : GenericGeneratorEnumerator<YieldInstruction>, IEnumerator
+		internal sealed class Scene_01_06_02Enumerator : GenericGeneratorEnumerator<YieldInstruction>, IEnumerator
 		{
 			internal story_ep_01 owner;
 
-			public alo(story_ep_01 self_)
+			public Scene_01_06_02Enumerator(story_ep_01 self_)
 			{
 				owner = self_;
 			}
@@ -257,25 +257,25 @@ public partial class story_ep_01 : MonoBehaviour
 	/// Third interlude, where the pitcher is told to let the ball go instead of throwing it.
 	/// </summary>
 	[Serializable]
-	internal sealed class alp : GenericGenerator<YieldInstruction>
+	internal sealed class Scene_01_06_03Generator : GenericGenerator<YieldInstruction>
 	{
 		internal story_ep_01 owner;
 
-		public alp(story_ep_01 self_)
+		public Scene_01_06_03Generator(story_ep_01 self_)
 		{
 			owner = self_;
 		}
 
 		public override IEnumerator<YieldInstruction> GetEnumerator()
 		{
-			return new alq(owner);
+			return new Scene_01_06_03Enumerator(owner);
 		}
 		[Serializable]
-		internal sealed class alq : GenericGeneratorEnumerator<YieldInstruction>, IEnumerator
+		internal sealed class Scene_01_06_03Enumerator : GenericGeneratorEnumerator<YieldInstruction>, IEnumerator
 		{
 			internal story_ep_01 owner;
 
-			public alq(story_ep_01 self_)
+			public Scene_01_06_03Enumerator(story_ep_01 self_)
 			{
 				owner = self_;
 			}
@@ -331,25 +331,25 @@ public partial class story_ep_01 : MonoBehaviour
 	/// another match.
 	/// </summary>
 	[Serializable]
-	internal sealed class alr : GenericGenerator<YieldInstruction>
+	internal sealed class Scene_01_06_04Generator : GenericGenerator<YieldInstruction>
 	{
 		internal story_ep_01 owner;
 
-		public alr(story_ep_01 self_)
+		public Scene_01_06_04Generator(story_ep_01 self_)
 		{
 			owner = self_;
 		}
 
 		public override IEnumerator<YieldInstruction> GetEnumerator()
 		{
-			return new als(owner);
+			return new Scene_01_06_04Enumerator(owner);
 		}
 		[Serializable]
-		internal sealed class als : GenericGeneratorEnumerator<YieldInstruction>, IEnumerator
+		internal sealed class Scene_01_06_04Enumerator : GenericGeneratorEnumerator<YieldInstruction>, IEnumerator
 		{
 			internal story_ep_01 owner;
 
-			public als(story_ep_01 self_)
+			public Scene_01_06_04Enumerator(story_ep_01 self_)
 			{
 				owner = self_;
 			}
@@ -404,24 +404,24 @@ public partial class story_ep_01 : MonoBehaviour
 	}
 
 	[Serializable]
-	internal sealed partial class alt : GenericGenerator<YieldInstruction>
+	internal sealed partial class Scene_01_06_05Generator : GenericGenerator<YieldInstruction>
 	{
 		/// <summary>
 		/// epn is the owning component, handed on to each new enumerator.
 		/// </summary>
 		internal story_ep_01 epn;
 
-		public alt(story_ep_01 self_)
+		public Scene_01_06_05Generator(story_ep_01 self_)
 		{
 			epn = self_;
 		}
 
 		public override IEnumerator<YieldInstruction> GetEnumerator()
 		{
-			return new alu(epn);
+			return new Scene_01_06_05Enumerator(epn);
 		}
 		[Serializable]
-		internal sealed partial class alu : GenericGeneratorEnumerator<YieldInstruction>, IEnumerator
+		internal sealed partial class Scene_01_06_05Enumerator : GenericGeneratorEnumerator<YieldInstruction>, IEnumerator
 		{
 			/// <summary>
 			/// epo is kept per enumerator, so each run of this routine has its own value.
@@ -430,7 +430,7 @@ public partial class story_ep_01 : MonoBehaviour
 
 			internal story_ep_01 epp;
 
-			public alu(story_ep_01 self_)
+			public Scene_01_06_05Enumerator(story_ep_01 self_)
 			{
 				epp = self_;
 			}

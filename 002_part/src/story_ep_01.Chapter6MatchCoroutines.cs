@@ -1,6 +1,6 @@
 public partial class story_ep_01 : UnityEngine.MonoBehaviour {
-    internal sealed partial class alt : Boo.Lang.GenericGenerator<UnityEngine.YieldInstruction> {
-        internal sealed partial class alu : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.YieldInstruction>, System.Collections.IEnumerator {
+    internal sealed partial class Scene_01_06_05Generator : Boo.Lang.GenericGenerator<UnityEngine.YieldInstruction> {
+        internal sealed partial class Scene_01_06_05Enumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.YieldInstruction>, System.Collections.IEnumerator {
             public override bool MoveNext() {
                 switch (_state) {
                 case 0:
@@ -393,18 +393,18 @@ public partial class story_ep_01 : UnityEngine.MonoBehaviour {
         }
     }
     [System.Serializable]
-    internal sealed partial class alz : Boo.Lang.GenericGenerator<UnityEngine.YieldInstruction> {
+    internal sealed partial class Scene_01_05_01Generator : Boo.Lang.GenericGenerator<UnityEngine.YieldInstruction> {
         internal story_ep_01 eqb;
-        public alz(story_ep_01 self_) {
+        public Scene_01_05_01Generator(story_ep_01 self_) {
             eqb = self_;
         }
         public override System.Collections.Generic.IEnumerator<UnityEngine.YieldInstruction> GetEnumerator() {
-            return new ama(eqb);
+            return new Scene_01_05_01Enumerator(eqb);
         }
         [System.Serializable]
-        internal sealed partial class ama : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.YieldInstruction>, System.Collections.IEnumerator {
+        internal sealed partial class Scene_01_05_01Enumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.YieldInstruction>, System.Collections.IEnumerator {
             internal story_ep_01 eqc;
-            public ama(story_ep_01 self_) {
+            public Scene_01_05_01Enumerator(story_ep_01 self_) {
                 eqc = self_;
             }
         }

@@ -7,9 +7,9 @@ using UnityEngine;
 
 public partial class story_ep_01 : MonoBehaviour
 {
-	internal sealed partial class amp : GenericGenerator<YieldInstruction>
+	internal sealed partial class Scene_01_04_02Generator : GenericGenerator<YieldInstruction>
 	{
-		internal sealed partial class amq : GenericGeneratorEnumerator<YieldInstruction>, IEnumerator
+		internal sealed partial class Scene_01_04_02Enumerator : GenericGeneratorEnumerator<YieldInstruction>, IEnumerator
 		{
 			/// <summary>
 			/// Each case runs one step of the scene and then returns; the number passed to Yield is
@@ -82,14 +82,14 @@ public partial class story_ep_01 : MonoBehaviour
 	}
 
 	[Serializable]
-	internal sealed class amr : GenericGenerator<Coroutine>
+	internal sealed class Scene_01_04_02_reGenerator : GenericGenerator<Coroutine>
 	{
 		[Serializable]
-		internal sealed class ams : GenericGeneratorEnumerator<Coroutine>, IEnumerator
+		internal sealed class Scene_01_04_02_reEnumerator : GenericGeneratorEnumerator<Coroutine>, IEnumerator
 		{
 			internal story_ep_01 owner;
 
-			public ams(story_ep_01 self_)
+			public Scene_01_04_02_reEnumerator(story_ep_01 self_)
 			{
 				owner = self_;
 			}
@@ -109,7 +109,7 @@ public partial class story_ep_01 : MonoBehaviour
 					break;
 				case 2:
 					// The trailing 0 is passed to ShowGoalTip with the HP goal. The homerun goal
-					// in amw passes 9 instead, with its nine pitches.
+					// in Scene_01_03_01Enumerator passes 9 instead, with its nine pitches.
 					owner.scTel.GetTrip().ShowGoalTip((!owner.gi.IsLangKr()) ? ((!owner.gi.IsLangEn()) ? "ブラックのHP1/5を減らす" : "Reduce Alvarez's HP by 1/5") : "블랙의 HP 1/5 소모", 0);
 					owner.scTel.HideStory();
 					// The current and end scene are set before StartGame is sent, so the result of
@@ -130,22 +130,22 @@ public partial class story_ep_01 : MonoBehaviour
 
 		internal story_ep_01 owner;
 
-		public amr(story_ep_01 self_)
+		public Scene_01_04_02_reGenerator(story_ep_01 self_)
 		{
 			owner = self_;
 		}
 
 		public override IEnumerator<Coroutine> GetEnumerator()
 		{
-			return new ams(owner);
+			return new Scene_01_04_02_reEnumerator(owner);
 		}
 	}
 
 	[Serializable]
-	internal sealed class amt : GenericGenerator<YieldInstruction>
+	internal sealed class Scene_01_04_03Generator : GenericGenerator<YieldInstruction>
 	{
 		[Serializable]
-		internal sealed class amu : GenericGeneratorEnumerator<YieldInstruction>, IEnumerator
+		internal sealed class Scene_01_04_03Enumerator : GenericGeneratorEnumerator<YieldInstruction>, IEnumerator
 		{
 			internal int level;
 
@@ -168,7 +168,7 @@ public partial class story_ep_01 : MonoBehaviour
 			/// and the result dialog shows winLevel - 1. Any other value only hides the story and
 			/// ends.
 			/// </summary>
-			public amu(int winLevel, story_ep_01 self_)
+			public Scene_01_04_03Enumerator(int winLevel, story_ep_01 self_)
 			{
 				this.winLevel = winLevel;
 				owner = self_;
@@ -399,7 +399,7 @@ public partial class story_ep_01 : MonoBehaviour
 
 		internal story_ep_01 owner;
 
-		public amt(int winLevel, story_ep_01 self_)
+		public Scene_01_04_03Generator(int winLevel, story_ep_01 self_)
 		{
 			this.winLevel = winLevel;
 			owner = self_;
@@ -407,15 +407,15 @@ public partial class story_ep_01 : MonoBehaviour
 
 		public override IEnumerator<YieldInstruction> GetEnumerator()
 		{
-			return new amu(winLevel, owner);
+			return new Scene_01_04_03Enumerator(winLevel, owner);
 		}
 	}
 
 	[Serializable]
-	internal sealed class amv : GenericGenerator<YieldInstruction>
+	internal sealed class Scene_01_03_01Generator : GenericGenerator<YieldInstruction>
 	{
 		[Serializable]
-		internal sealed class amw : GenericGeneratorEnumerator<YieldInstruction>, IEnumerator
+		internal sealed class Scene_01_03_01Enumerator : GenericGeneratorEnumerator<YieldInstruction>, IEnumerator
 		{
 			internal int index;
 
@@ -423,7 +423,7 @@ public partial class story_ep_01 : MonoBehaviour
 
 			internal story_ep_01 owner;
 
-			public amw(story_ep_01 self_)
+			public Scene_01_03_01Enumerator(story_ep_01 self_)
 			{
 				owner = self_;
 			}
@@ -589,23 +589,23 @@ public partial class story_ep_01 : MonoBehaviour
 
 		internal story_ep_01 owner;
 
-		public amv(story_ep_01 self_)
+		public Scene_01_03_01Generator(story_ep_01 self_)
 		{
 			owner = self_;
 		}
 
 		public override IEnumerator<YieldInstruction> GetEnumerator()
 		{
-			return new amw(owner);
+			return new Scene_01_03_01Enumerator(owner);
 		}
 	}
 
 #if GENERATOR_BODY_MISSING // a compiled generator head whose MoveNext stands nowhere: left out of the build (README)
 	[Serializable]
-	internal sealed partial class amx : GenericGenerator<YieldInstruction>
+	internal sealed partial class Scene_01_03_02Generator : GenericGenerator<YieldInstruction>
 	{
 		[Serializable]
-		internal sealed partial class amy : GenericGeneratorEnumerator<YieldInstruction>, IEnumerator
+		internal sealed partial class Scene_01_03_02Enumerator : GenericGeneratorEnumerator<YieldInstruction>, IEnumerator
 		{
 			internal int esd;
 
@@ -620,10 +620,10 @@ public partial class story_ep_01 : MonoBehaviour
 			internal story_ep_01 esi;
 
 			/// <summary>
-			/// winLevel is kept in esh and the owner in esi, the same pair the amu enumerator
-			/// keeps.
+			/// winLevel is kept in esh and the owner in esi, the same pair the
+			/// Scene_01_04_03Enumerator keeps.
 			/// </summary>
-			public amy(int winLevel, story_ep_01 self_)
+			public Scene_01_03_02Enumerator(int winLevel, story_ep_01 self_)
 			{
 				esh = winLevel;
 				esi = self_;
@@ -634,7 +634,7 @@ public partial class story_ep_01 : MonoBehaviour
 
 		internal story_ep_01 esc;
 
-		public amx(int winLevel, story_ep_01 self_)
+		public Scene_01_03_02Generator(int winLevel, story_ep_01 self_)
 		{
 			esb = winLevel;
 			esc = self_;
@@ -642,7 +642,7 @@ public partial class story_ep_01 : MonoBehaviour
 
 		public override IEnumerator<YieldInstruction> GetEnumerator()
 		{
-			return new amy(esb, esc);
+			return new Scene_01_03_02Enumerator(esb, esc);
 		}
 	}
 #endif
