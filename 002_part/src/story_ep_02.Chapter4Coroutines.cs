@@ -1,26 +1,26 @@
 public partial class story_ep_02 : UnityEngine.MonoBehaviour
 {
-   internal sealed partial class aoc : Boo.Lang.GenericGenerator<UnityEngine.Coroutine>
+   internal sealed partial class Scene_02_04_01Generator : Boo.Lang.GenericGenerator<UnityEngine.Coroutine>
    {
       internal story_ep_02 self;
 
-      public aoc(story_ep_02 self_)
+      public Scene_02_04_01Generator(story_ep_02 self_)
       {
          self = self_;
       }
 
       public override System.Collections.Generic.IEnumerator<UnityEngine.Coroutine> GetEnumerator()
       {
-         return new story_ep_02.aoc.aod(self);
+         return new story_ep_02.Scene_02_04_01Generator.Scene_02_04_01Enumerator(self);
       }
 
-      internal sealed partial class aod : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.Coroutine>, System.Collections.IEnumerator
+      internal sealed partial class Scene_02_04_01Enumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.Coroutine>, System.Collections.IEnumerator
       {
          internal int euy;
 
          internal story_ep_02 euz;
 
-         public aod(story_ep_02 self_)
+         public Scene_02_04_01Enumerator(story_ep_02 self_)
          {
             euz = self_;
          }
@@ -404,28 +404,28 @@ public partial class story_ep_02 : UnityEngine.MonoBehaviour
 
 #if GENERATOR_BODY_MISSING // a compiled generator head whose MoveNext stands nowhere: left out of the build (README)
    [System.Serializable]
-   internal sealed partial class aoi : Boo.Lang.GenericGenerator<UnityEngine.Coroutine>
+   internal sealed partial class Scene_02_05_01Generator : Boo.Lang.GenericGenerator<UnityEngine.Coroutine>
    {
       internal story_ep_02 evl;
 
-      public aoi(story_ep_02 self_)
+      public Scene_02_05_01Generator(story_ep_02 self_)
       {
          evl = self_;
       }
 
       public override System.Collections.Generic.IEnumerator<UnityEngine.Coroutine> GetEnumerator()
       {
-         return new story_ep_02.aoi.aoj(evl);
+         return new story_ep_02.Scene_02_05_01Generator.Scene_02_05_01Enumerator(evl);
       }
 
       [System.Serializable]
-      internal sealed partial class aoj : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.Coroutine>, System.Collections.IEnumerator
+      internal sealed partial class Scene_02_05_01Enumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.Coroutine>, System.Collections.IEnumerator
       {
          internal int evm;
 
          internal story_ep_02 evn;
 
-         public aoj(story_ep_02 self_)
+         public Scene_02_05_01Enumerator(story_ep_02 self_)
          {
             evn = self_;
          }

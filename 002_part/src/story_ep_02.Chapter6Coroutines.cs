@@ -3,13 +3,13 @@ using System.Collections;
 
 public partial class story_ep_02 : MonoBehaviour
 {
-	internal sealed partial class aom : Boo.Lang.GenericGenerator<YieldInstruction>
+	internal sealed partial class Scene_02_05_03Generator : Boo.Lang.GenericGenerator<YieldInstruction>
 	{
 		internal int winLevel;
 
 		internal story_ep_02 owner;
 
-		public aom(int winLevel, story_ep_02 self_)
+		public Scene_02_05_03Generator(int winLevel, story_ep_02 self_)
 		{
 			this.winLevel = winLevel;
 			owner = self_;
@@ -17,10 +17,10 @@ public partial class story_ep_02 : MonoBehaviour
 
 		public override System.Collections.Generic.IEnumerator<YieldInstruction> GetEnumerator()
 		{
-			return new story_ep_02.aom.aon(winLevel, owner);
+			return new story_ep_02.Scene_02_05_03Generator.Scene_02_05_03Enumerator(winLevel, owner);
 		}
 
-		internal sealed partial class aon : Boo.Lang.GenericGeneratorEnumerator<YieldInstruction>, System.Collections.IEnumerator
+		internal sealed partial class Scene_02_05_03Enumerator : Boo.Lang.GenericGeneratorEnumerator<YieldInstruction>, System.Collections.IEnumerator
 		{
 			internal int evw;
 
@@ -36,7 +36,7 @@ public partial class story_ep_02 : MonoBehaviour
 
 			internal story_ep_02 ewc;
 
-			public aon(int winLevel, story_ep_02 self_)
+			public Scene_02_05_03Enumerator(int winLevel, story_ep_02 self_)
 			{
 				ewb = winLevel;
 				ewc = self_;
@@ -205,18 +205,18 @@ public partial class story_ep_02 : MonoBehaviour
 	}
 
 	[System.Serializable]
-	internal sealed class aoo : Boo.Lang.GenericGenerator<UnityEngine.Coroutine>
+	internal sealed class Scene_02_06_01Generator : Boo.Lang.GenericGenerator<UnityEngine.Coroutine>
 	{
 		internal story_ep_02 owner;
 
-		public aoo(story_ep_02 self_)
+		public Scene_02_06_01Generator(story_ep_02 self_)
 		{
 			owner = self_;
 		}
 
 		public override System.Collections.Generic.IEnumerator<UnityEngine.Coroutine> GetEnumerator()
 		{
-			return new story_ep_02.aoo.Enumerator(owner);
+			return new story_ep_02.Scene_02_06_01Generator.Enumerator(owner);
 		}
 
 		[System.Serializable]
@@ -305,18 +305,18 @@ public partial class story_ep_02 : MonoBehaviour
 	}
 
 	[System.Serializable]
-	internal sealed class aoq : Boo.Lang.GenericGenerator<UnityEngine.Coroutine>
+	internal sealed class Scene_02_06_02Generator : Boo.Lang.GenericGenerator<UnityEngine.Coroutine>
 	{
 		internal story_ep_02 owner;
 
-		public aoq(story_ep_02 self_)
+		public Scene_02_06_02Generator(story_ep_02 self_)
 		{
 			owner = self_;
 		}
 
 		public override System.Collections.Generic.IEnumerator<UnityEngine.Coroutine> GetEnumerator()
 		{
-			return new story_ep_02.aoq.Enumerator(owner);
+			return new story_ep_02.Scene_02_06_02Generator.Enumerator(owner);
 		}
 
 		[System.Serializable]
@@ -449,13 +449,13 @@ public partial class story_ep_02 : MonoBehaviour
 	}
 
 	[System.Serializable]
-	internal sealed class aos : Boo.Lang.GenericGenerator<UnityEngine.Coroutine>
+	internal sealed class Scene_02_06_03Generator : Boo.Lang.GenericGenerator<UnityEngine.Coroutine>
 	{
 		internal int winLevel;
 
 		internal story_ep_02 owner;
 
-		public aos(int winLevel, story_ep_02 self_)
+		public Scene_02_06_03Generator(int winLevel, story_ep_02 self_)
 		{
 			this.winLevel = winLevel;
 			owner = self_;
@@ -463,7 +463,7 @@ public partial class story_ep_02 : MonoBehaviour
 
 		public override System.Collections.Generic.IEnumerator<UnityEngine.Coroutine> GetEnumerator()
 		{
-			return new story_ep_02.aos.Enumerator(winLevel, owner);
+			return new story_ep_02.Scene_02_06_03Generator.Enumerator(winLevel, owner);
 		}
 
 		[System.Serializable]
@@ -569,18 +569,18 @@ public partial class story_ep_02 : MonoBehaviour
 	}
 
 	[System.Serializable]
-	internal sealed class aou : Boo.Lang.GenericGenerator<object>
+	internal sealed class Scene_02_06_03aGenerator : Boo.Lang.GenericGenerator<object>
 	{
 		internal story_ep_02 owner;
 
-		public aou(story_ep_02 self_)
+		public Scene_02_06_03aGenerator(story_ep_02 self_)
 		{
 			owner = self_;
 		}
 
 		public override System.Collections.Generic.IEnumerator<object> GetEnumerator()
 		{
-			return new story_ep_02.aou.Enumerator(owner);
+			return new story_ep_02.Scene_02_06_03aGenerator.Enumerator(owner);
 		}
 
 		[System.Serializable]

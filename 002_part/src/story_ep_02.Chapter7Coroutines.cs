@@ -3,20 +3,20 @@ using System.Collections;
 
 public partial class story_ep_02 : MonoBehaviour {
 	[System.Serializable]
-	internal sealed class aow : Boo.Lang.GenericGenerator<Coroutine> {
+	internal sealed class Scene_02_06_04Generator : Boo.Lang.GenericGenerator<Coroutine> {
 		internal int winLevel;
 		internal story_ep_02 self;
-		public aow(int winLevel, story_ep_02 self_) {
+		public Scene_02_06_04Generator(int winLevel, story_ep_02 self_) {
 			this.winLevel = winLevel;
 			self = self_;
 		}
 		
 		public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator() {
-			return new story_ep_02.aow.aox(winLevel, self);
+			return new story_ep_02.Scene_02_06_04Generator.Scene_02_06_04Enumerator(winLevel, self);
 		}
 		
 		[System.Serializable]
-		internal sealed class aox : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator {
+		internal sealed class Scene_02_06_04Enumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator {
 			internal int result;
 			
 			internal string rewardText;
@@ -27,7 +27,7 @@ public partial class story_ep_02 : MonoBehaviour {
 			
 			internal story_ep_02 self;
 			
-			public aox(int winLevel, story_ep_02 self_) {
+			public Scene_02_06_04Enumerator(int winLevel, story_ep_02 self_) {
 				this.winLevel = winLevel;
 				self = self_;
 			}
@@ -166,24 +166,24 @@ public partial class story_ep_02 : MonoBehaviour {
 	}
 	
 	[System.Serializable]
-	internal sealed class aoy : Boo.Lang.GenericGenerator<Coroutine> {
+	internal sealed class Scene_02_07_01Generator : Boo.Lang.GenericGenerator<Coroutine> {
 		internal story_ep_02 self;
 		
-		public aoy(story_ep_02 self_) {
+		public Scene_02_07_01Generator(story_ep_02 self_) {
 			self = self_;
 		}
 		
 		public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator() {
-			return new story_ep_02.aoy.aoz(self);
+			return new story_ep_02.Scene_02_07_01Generator.Scene_02_07_01Enumerator(self);
 		}
 		
 		[System.Serializable]
-		internal sealed class aoz : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator {
+		internal sealed class Scene_02_07_01Enumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator {
 			internal int index;
 			
 			internal story_ep_02 self;
 			
-			public aoz(story_ep_02 self_) {
+			public Scene_02_07_01Enumerator(story_ep_02 self_) {
 				self = self_;
 			}
 			
@@ -337,19 +337,19 @@ public partial class story_ep_02 : MonoBehaviour {
 	}
 	
 	[System.Serializable]
-	internal sealed class apa : Boo.Lang.GenericGenerator<YieldInstruction> {
+	internal sealed class Scene_02_07_02Generator : Boo.Lang.GenericGenerator<YieldInstruction> {
 		internal story_ep_02 self;
 		
-		public apa(story_ep_02 self_) {
+		public Scene_02_07_02Generator(story_ep_02 self_) {
 			self = self_;
 		}
 		
 		public override System.Collections.Generic.IEnumerator<YieldInstruction> GetEnumerator() {
-			return new story_ep_02.apa.apb(self);
+			return new story_ep_02.Scene_02_07_02Generator.Scene_02_07_02Enumerator(self);
 		}
 		
 		[System.Serializable]
-		internal sealed class apb : Boo.Lang.GenericGeneratorEnumerator<YieldInstruction>, System.Collections.IEnumerator {
+		internal sealed class Scene_02_07_02Enumerator : Boo.Lang.GenericGeneratorEnumerator<YieldInstruction>, System.Collections.IEnumerator {
 			internal int pitcherY;
 			
 			internal Vector3 pitcherPos;
@@ -360,7 +360,7 @@ public partial class story_ep_02 : MonoBehaviour {
 			
 			internal story_ep_02 self;
 			
-			public apb(story_ep_02 self_) {
+			public Scene_02_07_02Enumerator(story_ep_02 self_) {
 				self = self_;
 			}
 			
@@ -436,19 +436,19 @@ public partial class story_ep_02 : MonoBehaviour {
 	}
 	
 	[System.Serializable]
-	internal sealed class apc : Boo.Lang.GenericGenerator<Coroutine> {
+	internal sealed class Scene_02_07_03Generator : Boo.Lang.GenericGenerator<Coroutine> {
 		internal story_ep_02 self;
 		
-		public apc(story_ep_02 self_) {
+		public Scene_02_07_03Generator(story_ep_02 self_) {
 			self = self_;
 		}
 		
 		public override System.Collections.Generic.IEnumerator<Coroutine> GetEnumerator() {
-			return new story_ep_02.apc.apd(self);
+			return new story_ep_02.Scene_02_07_03Generator.Scene_02_07_03Enumerator(self);
 		}
 		
 		[System.Serializable]
-		internal sealed class apd : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator {
+		internal sealed class Scene_02_07_03Enumerator : Boo.Lang.GenericGeneratorEnumerator<Coroutine>, System.Collections.IEnumerator {
 			internal int pitcherY;
 			
 			internal Vector3 pitcherPos;
@@ -459,7 +459,7 @@ public partial class story_ep_02 : MonoBehaviour {
 			
 			internal story_ep_02 self;
 			
-			public apd(story_ep_02 self_) {
+			public Scene_02_07_03Enumerator(story_ep_02 self_) {
 				self = self_;
 			}
 			
@@ -498,21 +498,21 @@ public partial class story_ep_02 : MonoBehaviour {
 
 #if GENERATOR_BODY_MISSING // a compiled generator head whose MoveNext stands nowhere: left out of the build (README)
 	[System.Serializable]
-	internal sealed partial class ape : Boo.Lang.GenericGenerator<YieldInstruction> {
+	internal sealed partial class Scene_02_07_04Generator : Boo.Lang.GenericGenerator<YieldInstruction> {
 		internal int winLevel;
 		internal story_ep_02 self;
 
-		public ape(int winLevel, story_ep_02 self_) {
+		public Scene_02_07_04Generator(int winLevel, story_ep_02 self_) {
 			this.winLevel = winLevel;
 			self = self_;
 		}
 
 		public override System.Collections.Generic.IEnumerator<YieldInstruction> GetEnumerator() {
-			return new story_ep_02.ape.apf(winLevel, self);
+			return new story_ep_02.Scene_02_07_04Generator.Scene_02_07_04Enumerator(winLevel, self);
 		}
 
 		[System.Serializable]
-		internal sealed partial class apf : Boo.Lang.GenericGeneratorEnumerator<YieldInstruction>, System.Collections.IEnumerator {
+		internal sealed partial class Scene_02_07_04Enumerator : Boo.Lang.GenericGeneratorEnumerator<YieldInstruction>, System.Collections.IEnumerator {
 			internal int exz;
 
 			internal int eya;
@@ -527,7 +527,7 @@ public partial class story_ep_02 : MonoBehaviour {
 
 			internal story_ep_02 eyf;
 
-			public apf(int winLevel, story_ep_02 self_) {
+			public Scene_02_07_04Enumerator(int winLevel, story_ep_02 self_) {
 				// winLevel is kept in eye and the owning component in eyf.
 				eye = winLevel;
 				eyf = self_;
