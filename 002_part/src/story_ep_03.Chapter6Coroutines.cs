@@ -6,27 +6,27 @@ using UnityEngine;
 
 public partial class story_ep_03 : MonoBehaviour
 {
-	internal sealed partial class aqu : GenericGenerator<Coroutine>
+	internal sealed partial class Scene_03_06_01Generator : GenericGenerator<Coroutine>
 	{
 		internal story_ep_03 self;
 
-		public aqu(story_ep_03 self_)
+		public Scene_03_06_01Generator(story_ep_03 self_)
 		{
 			self = self_;
 		}
 
 		public override IEnumerator<Coroutine> GetEnumerator()
 		{
-			return new aqv(self);
+			return new Scene_03_06_01Enumerator(self);
 		}
 
-		internal sealed partial class aqv : GenericGeneratorEnumerator<Coroutine>, IEnumerator
+		internal sealed partial class Scene_03_06_01Enumerator : GenericGeneratorEnumerator<Coroutine>, IEnumerator
 		{
 			internal int faz;
 
 			internal story_ep_03 fba;
 
-			public aqv(story_ep_03 self_)
+			public Scene_03_06_01Enumerator(story_ep_03 self_)
 			{
 				fba = self_;
 			}
@@ -477,28 +477,28 @@ public partial class story_ep_03 : MonoBehaviour
 	}
 
 	[Serializable]
-	internal sealed partial class arc : GenericGenerator<Coroutine>
+	internal sealed partial class Scene_03_07_01Generator : GenericGenerator<Coroutine>
 	{
 		internal story_ep_03 self;
 
-		public arc(story_ep_03 self_)
+		public Scene_03_07_01Generator(story_ep_03 self_)
 		{
 			self = self_;
 		}
 
 		public override IEnumerator<Coroutine> GetEnumerator()
 		{
-			return new ard(self);
+			return new Scene_03_07_01Enumerator(self);
 		}
 
 		[Serializable]
-		internal sealed partial class ard : GenericGeneratorEnumerator<Coroutine>, IEnumerator
+		internal sealed partial class Scene_03_07_01Enumerator : GenericGeneratorEnumerator<Coroutine>, IEnumerator
 		{
 			internal int fbn;
 
 			internal story_ep_03 fbo;
 
-			public ard(story_ep_03 self_)
+			public Scene_03_07_01Enumerator(story_ep_03 self_)
 			{
 				fbo = self_;
 			}

@@ -5,9 +5,9 @@ using UnityEngine;
 
 public partial class story_ep_03 : MonoBehaviour
 {
-    internal sealed partial class arc : GenericGenerator<Coroutine>
+    internal sealed partial class Scene_03_07_01Generator : GenericGenerator<Coroutine>
     {
-        internal sealed partial class ard : GenericGeneratorEnumerator<Coroutine>, IEnumerator
+        internal sealed partial class Scene_03_07_01Enumerator : GenericGeneratorEnumerator<Coroutine>, IEnumerator
         {
             /// <summary>
             /// Each state waits on one story coroutine, then moves to the next state. State 1 is

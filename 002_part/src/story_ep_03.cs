@@ -157,8 +157,8 @@ public partial class story_ep_03 : MonoBehaviour
 		return txtReward;
 	}
 
-#if GENERATOR_BODY_MISSING // its generator apg stands nowhere: left out of the build (README)
-	public virtual IEnumerator SCENE_03_01_01() => new apg(this).GetEnumerator();
+#if GENERATOR_BODY_MISSING // its generator Scene_03_01_01Generator stands nowhere: left out of the build (README)
+	public virtual IEnumerator SCENE_03_01_01() => new Scene_03_01_01Generator(this).GetEnumerator();
 #endif
 
 	/// <summary>

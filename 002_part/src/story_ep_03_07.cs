@@ -3,13 +3,13 @@ using System.Collections;
 
 public partial class story_ep_03 : MonoBehaviour
 {
-	internal sealed partial class arm : Boo.Lang.GenericGenerator<YieldInstruction>
+	internal sealed partial class Scene_03_07_08Generator : Boo.Lang.GenericGenerator<YieldInstruction>
 	{
 		internal int winLevel;
 
 		internal story_ep_03 self;
 
-		public arm(int winLevel, story_ep_03 self_)
+		public Scene_03_07_08Generator(int winLevel, story_ep_03 self_)
 		{
 			this.winLevel = winLevel;
 			self = self_;
@@ -17,10 +17,10 @@ public partial class story_ep_03 : MonoBehaviour
 
 		public override System.Collections.Generic.IEnumerator<YieldInstruction> GetEnumerator()
 		{
-			return new arn(winLevel, self);
+			return new Scene_03_07_08Enumerator(winLevel, self);
 		}
 
-		internal sealed partial class arn : Boo.Lang.GenericGeneratorEnumerator<YieldInstruction>, System.Collections.IEnumerator
+		internal sealed partial class Scene_03_07_08Enumerator : Boo.Lang.GenericGeneratorEnumerator<YieldInstruction>, System.Collections.IEnumerator
 		{
 			internal int fcj;
 
@@ -36,7 +36,7 @@ public partial class story_ep_03 : MonoBehaviour
 
 			internal story_ep_03 fcp;
 
-			public arn(int winLevel, story_ep_03 self_)
+			public Scene_03_07_08Enumerator(int winLevel, story_ep_03 self_)
 			{
 				fco = winLevel;
 				fcp = self_;
