@@ -24,100 +24,100 @@ public partial class story_ep_01 : MonoBehaviour
 					// there after the load.
 					if (Application.loadedLevelName != "story")
 					{
-						this.eqc.gi.selectedEpisode = 0;
-						this.eqc.scTel.SetDirectScene("SCENE_01_05_01");
+						this.owner.gi.selectedEpisode = 0;
+						this.owner.scTel.SetDirectScene("SCENE_01_05_01");
 						Application.LoadLevel("story");
 						return false;
 					}
 					// The asset bundle has to finish loading before ShowBG and the character
 					// fades, which draw from it.
-					return this.Yield(2, this.eqc.scTel.StartCoroutine_Auto(this.eqc.scTel.LoadRes("story_1_5a.ab")));
+					return this.Yield(2, this.owner.scTel.StartCoroutine_Auto(this.owner.scTel.LoadRes("story_1_5a.ab")));
 				case 2:
 					// Dialogue timing is set to scale 1 before any line is shown, so the
 					// WaitSecondsOrTouch(10f) waits below run at that scale.
-					this.eqc.scTel.SetSecondScale(1f);
-					this.eqc.scTel.ShowStory();
-					return this.Yield(3, this.eqc.scTel.StartCoroutine_Auto(this.eqc.scTel.ShowBG(story_teller.LOCKER_ROOM)));
+					this.owner.scTel.SetSecondScale(1f);
+					this.owner.scTel.ShowStory();
+					return this.Yield(3, this.owner.scTel.StartCoroutine_Auto(this.owner.scTel.ShowBG(story_teller.LOCKER_ROOM)));
 				case 3:
 					// The fade runs on its own while this coroutine waits a fixed 0.3 s, so a
 					// longer fade overlaps with the first line of dialogue.
-					this.eqc.scTel.StartCoroutine_Auto(this.eqc.scTel.FadeInChar(story_teller.Anderson));
+					this.owner.scTel.StartCoroutine_Auto(this.owner.scTel.FadeInChar(story_teller.Anderson));
 					return this.Yield(4, new WaitForSeconds(0.3f));
 				case 4:
-					this.eqc.scTel.TalkLeft6(this.eqc.gi.IsLangKr() ? "마구란게 이정도일 줄이야..." : (!this.eqc.gi.IsLangEn() ? "魔球がこれ程だとは・・・" : "So, that was a special pitch…"));
+					this.owner.scTel.TalkLeft6(this.owner.gi.IsLangKr() ? "마구란게 이정도일 줄이야..." : (!this.owner.gi.IsLangEn() ? "魔球がこれ程だとは・・・" : "So, that was a special pitch…"));
 					// Each line stays until a touch or 10 seconds pass, so the scene moves on even
 					// without player input.
-					return this.Yield(5, this.eqc.scTel.StartCoroutine_Auto(this.eqc.scTel.WaitSecondsOrTouch(10f)));
+					return this.Yield(5, this.owner.scTel.StartCoroutine_Auto(this.owner.scTel.WaitSecondsOrTouch(10f)));
 				case 5:
-					this.eqc.scTel.ClearTalk();
-					this.eqc.scTel.StartCoroutine_Auto(this.eqc.scTel.FadeOutChar());
-					this.eqc.scTel.StartCoroutine_Auto(this.eqc.scTel.SlideInCharLeft(story_teller.SUNNY));
+					this.owner.scTel.ClearTalk();
+					this.owner.scTel.StartCoroutine_Auto(this.owner.scTel.FadeOutChar());
+					this.owner.scTel.StartCoroutine_Auto(this.owner.scTel.SlideInCharLeft(story_teller.SUNNY));
 					return this.Yield(6, new WaitForSeconds(0.3f));
 				case 6:
-					this.eqc.scTel.TalkRight2(this.eqc.gi.IsLangKr() ? "엑슬. 괜찮아?" : (!this.eqc.gi.IsLangEn() ? "エクスル、大丈夫？" : "Anderson! Are you okay?"));
-					return this.Yield(7, this.eqc.scTel.StartCoroutine_Auto(this.eqc.scTel.WaitSecondsOrTouch(10f)));
+					this.owner.scTel.TalkRight2(this.owner.gi.IsLangKr() ? "엑슬. 괜찮아?" : (!this.owner.gi.IsLangEn() ? "エクスル、大丈夫？" : "Anderson! Are you okay?"));
+					return this.Yield(7, this.owner.scTel.StartCoroutine_Auto(this.owner.scTel.WaitSecondsOrTouch(10f)));
 				case 7:
-					this.eqc.scTel.ClearTalk();
-					this.eqc.scTel.StartCoroutine_Auto(this.eqc.scTel.OverlapCharRight(story_teller.Anderson));
+					this.owner.scTel.ClearTalk();
+					this.owner.scTel.StartCoroutine_Auto(this.owner.scTel.OverlapCharRight(story_teller.Anderson));
 					return this.Yield(8, new WaitForSeconds(0.3f));
 				case 8:
-					this.eqc.scTel.TalkLeft2(this.eqc.gi.IsLangKr() ? "아..저..음.. 듀얼볼이란거 생각보다 어렵군." : (!this.eqc.gi.IsLangEn() ? "あ・・・おう・・・ デュエルボールって思ったより難しいな" : "Ah, um… Duel ball is actually harder than I thought."));
-					return this.Yield(9, this.eqc.scTel.StartCoroutine_Auto(this.eqc.scTel.WaitSecondsOrTouch(10f)));
+					this.owner.scTel.TalkLeft2(this.owner.gi.IsLangKr() ? "아..저..음.. 듀얼볼이란거 생각보다 어렵군." : (!this.owner.gi.IsLangEn() ? "あ・・・おう・・・ デュエルボールって思ったより難しいな" : "Ah, um… Duel ball is actually harder than I thought."));
+					return this.Yield(9, this.owner.scTel.StartCoroutine_Auto(this.owner.scTel.WaitSecondsOrTouch(10f)));
 				case 9:
-					this.eqc.scTel.ClearTalk();
-					this.eqc.scTel.StartCoroutine_Auto(this.eqc.scTel.OverlapCharLeft(story_teller.SUNNY));
+					this.owner.scTel.ClearTalk();
+					this.owner.scTel.StartCoroutine_Auto(this.owner.scTel.OverlapCharLeft(story_teller.SUNNY));
 					return this.Yield(10, new WaitForSeconds(0.3f));
 				case 10:
-					this.eqc.scTel.TalkRight2(this.eqc.gi.IsLangKr() ? "기운내! 블랙은 지난 5년간 한 번도 패하지 않았어. 처음부터 이기는건 무리야." : (!this.eqc.gi.IsLangEn() ? "頑張って！ ブラックはここ5年間1回も負けたことがないの。 最初からブラックに勝つのは無理よ。" : "Cheer up! Alvarez has never been defeated in the last 5 years. It's impossible to beat him right now."));
-					return this.Yield(11, this.eqc.scTel.StartCoroutine_Auto(this.eqc.scTel.WaitSecondsOrTouch(10f)));
+					this.owner.scTel.TalkRight2(this.owner.gi.IsLangKr() ? "기운내! 블랙은 지난 5년간 한 번도 패하지 않았어. 처음부터 이기는건 무리야." : (!this.owner.gi.IsLangEn() ? "頑張って！ ブラックはここ5年間1回も負けたことがないの。 最初からブラックに勝つのは無理よ。" : "Cheer up! Alvarez has never been defeated in the last 5 years. It's impossible to beat him right now."));
+					return this.Yield(11, this.owner.scTel.StartCoroutine_Auto(this.owner.scTel.WaitSecondsOrTouch(10f)));
 				case 11:
-					this.eqc.scTel.ClearTalk();
-					this.eqc.scTel.StartCoroutine_Auto(this.eqc.scTel.OverlapCharRight(story_teller.Anderson));
+					this.owner.scTel.ClearTalk();
+					this.owner.scTel.StartCoroutine_Auto(this.owner.scTel.OverlapCharRight(story_teller.Anderson));
 					return this.Yield(12, new WaitForSeconds(0.3f));
 				case 12:
-					this.eqc.scTel.TalkLeft2(this.eqc.gi.IsLangKr() ? "안경녀석이 쎄긴 했지만 나 역시 듀얼볼을 너무 모른다는걸 깨달았어." : (!this.eqc.gi.IsLangEn() ? "メガネ野郎、確かに強かったぁ。 けど、オレもデュエルボールをあまりにも知らなさすぎた。" : "That guy had some really good skills, but I probably underestimated duel ball."));
-					return this.Yield(13, this.eqc.scTel.StartCoroutine_Auto(this.eqc.scTel.WaitSecondsOrTouch(10f)));
+					this.owner.scTel.TalkLeft2(this.owner.gi.IsLangKr() ? "안경녀석이 쎄긴 했지만 나 역시 듀얼볼을 너무 모른다는걸 깨달았어." : (!this.owner.gi.IsLangEn() ? "メガネ野郎、確かに強かったぁ。 けど、オレもデュエルボールをあまりにも知らなさすぎた。" : "That guy had some really good skills, but I probably underestimated duel ball."));
+					return this.Yield(13, this.owner.scTel.StartCoroutine_Auto(this.owner.scTel.WaitSecondsOrTouch(10f)));
 				case 13:
-					this.eqc.scTel.ClearTalk();
-					this.eqc.scTel.StartCoroutine_Auto(this.eqc.scTel.OverlapCharLeft(story_teller.SUNNY));
+					this.owner.scTel.ClearTalk();
+					this.owner.scTel.StartCoroutine_Auto(this.owner.scTel.OverlapCharLeft(story_teller.SUNNY));
 					return this.Yield(14, new WaitForSeconds(0.3f));
 				case 14:
-					this.eqc.scTel.TalkRight2(this.eqc.gi.IsLangKr() ? "음.. 좋아! 따라와. 내가 도움이 될 수 있을거야." : (!this.eqc.gi.IsLangEn() ? "うん、いいよ！ついてきて。 あたしが役に立つかも！" : "Hmm… All right! Follow me. I'll give you some help."));
-					return this.Yield(15, this.eqc.scTel.StartCoroutine_Auto(this.eqc.scTel.WaitSecondsOrTouch(10f)));
+					this.owner.scTel.TalkRight2(this.owner.gi.IsLangKr() ? "음.. 좋아! 따라와. 내가 도움이 될 수 있을거야." : (!this.owner.gi.IsLangEn() ? "うん、いいよ！ついてきて。 あたしが役に立つかも！" : "Hmm… All right! Follow me. I'll give you some help."));
+					return this.Yield(15, this.owner.scTel.StartCoroutine_Auto(this.owner.scTel.WaitSecondsOrTouch(10f)));
 				case 15:
-					this.eqc.scTel.ClearTalk();
-					this.eqc.scTel.StartCoroutine_Auto(this.eqc.scTel.FadeOutChar());
+					this.owner.scTel.ClearTalk();
+					this.owner.scTel.StartCoroutine_Auto(this.owner.scTel.FadeOutChar());
 					return this.Yield(16, new WaitForSeconds(0.3f));
 				case 16:
-					this.eqc.scTel.HideStory();
+					this.owner.scTel.HideStory();
 					// The practice match uses a single-slot roster holding a copy of SUNNY, so
 					// changes to the slot never reach originChars.
-					this.eqc.gi.slots = new CharInfo[1];
-					this.eqc.gi.selectedSlot = 0;
-					this.eqc.gi.slots[0] = this.eqc.gi.originChars[story_teller.SUNNY].Clone();
-					this.eqc.gi.slots[0].skPredictEff = 0;
+					this.owner.gi.slots = new CharInfo[1];
+					this.owner.gi.selectedSlot = 0;
+					this.owner.gi.slots[0] = this.owner.gi.originChars[story_teller.SUNNY].Clone();
+					this.owner.gi.slots[0].skPredictEff = 0;
 					// Only the power swing effect is on (3) for the first lesson; the later scenes
 					// switch this to contact and then predict.
-					this.eqc.gi.slots[0].skPowerEff = 3;
-					this.eqc.gi.slots[0].skContactEff = 0;
+					this.owner.gi.slots[0].skPowerEff = 3;
+					this.owner.gi.slots[0].skContactEff = 0;
 					// curChar is a second copy of the slot, and the later lessons change their
 					// skill effects on curChar, not on slots[0].
-					this.eqc.gi.curChar = this.eqc.gi.slots[0].Clone();
-					this.eqc.gi.pitcherInfo = this.eqc.gi.originChars[story_teller.Anderson].Clone();
-					this.eqc.gi.pitcherName = this.eqc.gi.pitcherInfo.charName;
-					this.eqc.gi.defaultStageName = "stage_z";
+					this.owner.gi.curChar = this.owner.gi.slots[0].Clone();
+					this.owner.gi.pitcherInfo = this.owner.gi.originChars[story_teller.Anderson].Clone();
+					this.owner.gi.pitcherName = this.owner.gi.pitcherInfo.charName;
+					this.owner.gi.defaultStageName = "stage_z";
 					// The pitcher is limited to one level-0 Four Seam pitch with no magic balls,
 					// so the lesson has no special pitches.
-					this.eqc.gi.pitcherInfo.pitchings = new Pitching[1];
-					this.eqc.gi.pitcherInfo.pitchings[0] = new Pitching();
-					this.eqc.gi.pitcherInfo.pitchings[0].lv = 0;
-					this.eqc.gi.DUMMY_SetPitching(this.eqc.gi.pitcherInfo.pitchings[0], "Four Seam");
-					this.eqc.gi.pitcherInfo.magicBalls = null;
+					this.owner.gi.pitcherInfo.pitchings = new Pitching[1];
+					this.owner.gi.pitcherInfo.pitchings[0] = new Pitching();
+					this.owner.gi.pitcherInfo.pitchings[0].lv = 0;
+					this.owner.gi.DUMMY_SetPitching(this.owner.gi.pitcherInfo.pitchings[0], "Four Seam");
+					this.owner.gi.pitcherInfo.magicBalls = null;
 					// SetBeginScene names the scene to run once the "single" level has loaded,
 					// which is where the first lesson continues.
-					this.eqc.scTel.SetCurScene("SCENE_01_05_01");
-					this.eqc.scTel.SetBeginScene("SCENE_01_05_02");
-					this.eqc.gi.gameMode = game_info.GAMEMODE_SINGLE;
+					this.owner.scTel.SetCurScene("SCENE_01_05_01");
+					this.owner.scTel.SetBeginScene("SCENE_01_05_02");
+					this.owner.gi.gameMode = game_info.GAMEMODE_SINGLE;
 					Application.LoadLevel("single");
 					// The state moves to 1, which no case handles, so any later MoveNext returns
 					// false and the scene cannot run twice.
@@ -507,38 +507,38 @@ public partial class story_ep_01 : MonoBehaviour
 	internal sealed partial class Scene_01_05_05Generator : Boo.Lang.GenericGenerator<YieldInstruction>
 	{
 		/// <summary>
-		/// eqn holds the winLevel passed to the constructor, and eqo holds the owning story_ep_01.
+		/// winLevel holds the value passed to the constructor, and owner holds the owning story_ep_01.
 		/// </summary>
-		internal int eqn;
+		internal int winLevel;
 
-		internal story_ep_01 eqo;
+		internal story_ep_01 owner;
 
 		public Scene_01_05_05Generator(int winLevel, story_ep_01 self_)
 		{
-			this.eqn = winLevel;
-			this.eqo = self_;
+			this.winLevel = winLevel;
+			this.owner = self_;
 		}
 
 		public override IEnumerator<YieldInstruction> GetEnumerator()
 		{
-			return new story_ep_01.Scene_01_05_05Generator.Scene_01_05_05Enumerator(this.eqn, this.eqo);
+			return new story_ep_01.Scene_01_05_05Generator.Scene_01_05_05Enumerator(this.winLevel, this.owner);
 		}
 
 		[Serializable]
 		internal sealed partial class Scene_01_05_05Enumerator : Boo.Lang.GenericGeneratorEnumerator<YieldInstruction>, IEnumerator
 		{
 			/// <summary>
-			/// eqp and eqq are copies made for each enumerator, so two enumerations from one
+			/// winLevel and owner are copies made for each enumerator, so two enumerations from one
 			/// Scene_01_05_05Generator do not share state.
 			/// </summary>
-			internal int eqp;
+			internal int winLevel;
 
-			internal story_ep_01 eqq;
+			internal story_ep_01 owner;
 
 			public Scene_01_05_05Enumerator(int winLevel, story_ep_01 self_)
 			{
-				this.eqp = winLevel;
-				this.eqq = self_;
+				this.winLevel = winLevel;
+				this.owner = self_;
 			}
 		}
 	}

@@ -21,21 +21,21 @@ public partial class story_ep_01 : MonoBehaviour
 		}
 		internal sealed partial class Scene_01_06_01Enumerator : GenericGeneratorEnumerator<YieldInstruction>, IEnumerator
 		{
-			internal scene_manager epb;
+			internal scene_manager sm;
 
-			internal float epc;
+			internal float posY;
 
-			internal Vector3 epd;
+			internal Vector3 charPos;
 
-			internal float epe;
+			internal float posY2;
 
-			internal Vector3 epf;
+			internal Vector3 charPos2;
 
-			internal story_ep_01 epg;
+			internal story_ep_01 owner;
 
 			public Scene_01_06_01Enumerator(story_ep_01 self_)
 			{
-				epg = self_;
+				owner = self_;
 			}
 
 			public override bool MoveNext()
@@ -47,35 +47,35 @@ public partial class story_ep_01 : MonoBehaviour
 					// the chapter first builds its own match state and reloads "single"; the
 					// reloaded scene runs this routine again and, now that both checks pass, goes
 					// on to load the chapter's assets.
-					if (Application.loadedLevelName != "single" || epg.gi.defaultStageName != "stage_zn")
+					if (Application.loadedLevelName != "single" || owner.gi.defaultStageName != "stage_zn")
 					{
 						// The batter and pitcher are taken as clones of the roster entries, so the
 						// changes below never touch originChars.
-						epg.gi.curChar = epg.gi.originChars[story_teller.SUNNY].Clone();
-						epg.gi.pitcherInfo = epg.gi.originChars[story_teller.Anderson].Clone();
-						epg.gi.pitcherName = epg.gi.pitcherInfo.charName;
+						owner.gi.curChar = owner.gi.originChars[story_teller.SUNNY].Clone();
+						owner.gi.pitcherInfo = owner.gi.originChars[story_teller.Anderson].Clone();
+						owner.gi.pitcherName = owner.gi.pitcherInfo.charName;
 						// A single slot holding a further clone of the batter, with selectedSlot 0
 						// pointing at it, makes this chapter's batter the only choice.
-						epg.gi.slots = new CharInfo[1];
-						epg.gi.slots[0] = epg.gi.curChar.Clone();
-						epg.gi.selectedSlot = 0;
-						epg.gi.defaultStageName = "stage_zn";
+						owner.gi.slots = new CharInfo[1];
+						owner.gi.slots[0] = owner.gi.curChar.Clone();
+						owner.gi.selectedSlot = 0;
+						owner.gi.defaultStageName = "stage_zn";
 						// The pitcher is reduced to one level-0 four-seam pitch and one special
 						// pitch, so the practice starts from a known set however the roster entry
 						// was configured.
-						epg.gi.pitcherInfo.pitchings = new Pitching[1];
-						epg.gi.pitcherInfo.pitchings[0] = new Pitching();
-						epg.gi.pitcherInfo.pitchings[0].lv = 0;
-						epg.gi.DUMMY_SetPitching(epg.gi.pitcherInfo.pitchings[0], "Four Seam");
-						epg.gi.pitcherInfo.magicBalls = new Pitching[1];
-						epg.gi.pitcherInfo.magicBalls[0] = new Pitching();
-						epg.gi.DUMMY_SetMagicBall(epg.gi.pitcherInfo.magicBalls[0], "VV Fast");
+						owner.gi.pitcherInfo.pitchings = new Pitching[1];
+						owner.gi.pitcherInfo.pitchings[0] = new Pitching();
+						owner.gi.pitcherInfo.pitchings[0].lv = 0;
+						owner.gi.DUMMY_SetPitching(owner.gi.pitcherInfo.pitchings[0], "Four Seam");
+						owner.gi.pitcherInfo.magicBalls = new Pitching[1];
+						owner.gi.pitcherInfo.magicBalls[0] = new Pitching();
+						owner.gi.DUMMY_SetMagicBall(owner.gi.pitcherInfo.magicBalls[0], "VV Fast");
 						// The special pitch carries its own prelude scene, played when that pitch
 						// is used.
-						epg.gi.pitcherInfo.magicBalls[0].preludeSceneName = "AwakeningAndersonVVF";
-						epg.gi.gameMode = game_info.GAMEMODE_SINGLE;
-						epg.scTel.SetBeginScene("SCENE_01_06_01");
-						epg.scTel.SetCurScene("SCENE_01_06_01");
+						owner.gi.pitcherInfo.magicBalls[0].preludeSceneName = "AwakeningAndersonVVF";
+						owner.gi.gameMode = game_info.GAMEMODE_SINGLE;
+						owner.scTel.SetBeginScene("SCENE_01_06_01");
+						owner.scTel.SetCurScene("SCENE_01_06_01");
 						Application.LoadLevel("single");
 						// Returning false ends this run here, because Application.LoadLevel tears
 						// down the current scene; nothing after it would be reached in a useful
@@ -84,77 +84,77 @@ public partial class story_ep_01 : MonoBehaviour
 					}
 					// State 2 resumes only once LoadRes has finished on scTel, so the character
 					// objects and dialogue are in place before anything is shown.
-					return Yield(2, epg.scTel.StartCoroutine_Auto(epg.scTel.LoadRes("story_1_6a.ab")));
+					return Yield(2, owner.scTel.StartCoroutine_Auto(owner.scTel.LoadRes("story_1_6a.ab")));
 				// State 1 is the finished state set by YieldDefault(1); any further MoveNext
 				// returns false.
 				case 1:
 					return false;
 				case 2:
-					epg.scTel.SetSecondScale(1f);
-					epg.scTel.ShowStory();
+					owner.scTel.SetSecondScale(1f);
+					owner.scTel.ShowStory();
 					// The batter is dropped 5000 units on y to move him out of view during the
 					// dialogue; step 12 adds the same 5000 back, so the two offsets must stay
 					// equal or he ends up away from his start point.
-					epc = epg.gi.curChar.obj.transform.position.y - 5000f;
-					epd = epg.gi.curChar.obj.transform.position;
-					epd.y = epc;
-					epg.gi.curChar.obj.transform.position = epd;
-					epg.scTel.StartCoroutine_Auto(epg.scTel.FadeInChar(story_teller.SUNNY));
-					epg.scTel.TalkLeft6((!epg.gi.IsLangKr()) ? ((!epg.gi.IsLangEn()) ? "あれ？誰がこんな遅くまで練習場にいるの？" : "Oh. Who's that practicing at this hour?") : "응? 누가 밤 늦은 시간까지 연습장에 있는거지?");
+					posY = owner.gi.curChar.obj.transform.position.y - 5000f;
+					charPos = owner.gi.curChar.obj.transform.position;
+					charPos.y = posY;
+					owner.gi.curChar.obj.transform.position = charPos;
+					owner.scTel.StartCoroutine_Auto(owner.scTel.FadeInChar(story_teller.SUNNY));
+					owner.scTel.TalkLeft6((!owner.gi.IsLangKr()) ? ((!owner.gi.IsLangEn()) ? "あれ？誰がこんな遅くまで練習場にいるの？" : "Oh. Who's that practicing at this hour?") : "응? 누가 밤 늦은 시간까지 연습장에 있는거지?");
 					// Each line stays up for at most 10 seconds or until the player touches the
 					// screen, whichever comes first.
-					return Yield(3, epg.scTel.StartCoroutine_Auto(epg.scTel.WaitSecondsOrTouch(10f)));
+					return Yield(3, owner.scTel.StartCoroutine_Auto(owner.scTel.WaitSecondsOrTouch(10f)));
 				case 3:
-					epg.scTel.ClearTalk();
-					epg.scTel.StartCoroutine_Auto(epg.scTel.FadeOutChar());
-					epg.scTel.SetCurScene("SCENE_01_06_01");
-					// The scene_manager is looked up once here and kept in epb, because step 7 has
+					owner.scTel.ClearTalk();
+					owner.scTel.StartCoroutine_Auto(owner.scTel.FadeOutChar());
+					owner.scTel.SetCurScene("SCENE_01_06_01");
+					// The scene_manager is looked up once here and kept in sm, because step 7 has
 					// to end the same training sequence that this step begins.
-					epb = Camera.main.GetComponent("scene_manager") as scene_manager;
-					epb.StartCoroutine_Auto(epb.StorySceneTranningAndersonBegin());
+					sm = Camera.main.GetComponent("scene_manager") as scene_manager;
+					sm.StartCoroutine_Auto(sm.StorySceneTranningAndersonBegin());
 					// Six seconds lets the opening training sequence play before the next line
 					// appears.
 					return Yield(4, new WaitForSeconds(6f));
 				case 4:
-					epg.scTel.StartCoroutine_Auto(epg.scTel.FadeInCharRight(story_teller.SUNNY));
+					owner.scTel.StartCoroutine_Auto(owner.scTel.FadeInCharRight(story_teller.SUNNY));
 					// The 0.3-second waits after each fade, slide or overlap give the character
 					// animation time to settle before its text appears.
 					return Yield(5, new WaitForSeconds(0.3f));
 				case 5:
-					epg.scTel.TalkLeft4((!epg.gi.IsLangKr()) ? ((!epg.gi.IsLangEn()) ? "(かなり熱心ね。 なんか似合わないけど。フフッ)" : "(He's working hard. I didn't expect that. Ha ha~)") : "(꽤 열심인데? 왠지 안어울려. 훗~)");
-					return Yield(6, epg.scTel.StartCoroutine_Auto(epg.scTel.WaitSecondsOrTouch(10f)));
+					owner.scTel.TalkLeft4((!owner.gi.IsLangKr()) ? ((!owner.gi.IsLangEn()) ? "(かなり熱心ね。 なんか似合わないけど。フフッ)" : "(He's working hard. I didn't expect that. Ha ha~)") : "(꽤 열심인데? 왠지 안어울려. 훗~)");
+					return Yield(6, owner.scTel.StartCoroutine_Auto(owner.scTel.WaitSecondsOrTouch(10f)));
 				case 6:
-					epg.scTel.ClearTalk();
-					epg.scTel.StartCoroutine_Auto(epg.scTel.FadeOutChar());
+					owner.scTel.ClearTalk();
+					owner.scTel.StartCoroutine_Auto(owner.scTel.FadeOutChar());
 					return Yield(7, new WaitForSeconds(0.3f));
 				case 7:
-					epb.StorySceneTranningAndersonEnd();
-					epg.scTel.StartCoroutine_Auto(epg.scTel.SlideInCharLeft(story_teller.SUNNY));
+					sm.StorySceneTranningAndersonEnd();
+					owner.scTel.StartCoroutine_Auto(owner.scTel.SlideInCharLeft(story_teller.SUNNY));
 					return Yield(8, new WaitForSeconds(0.3f));
 				case 8:
-					epg.scTel.TalkRight2((!epg.gi.IsLangKr()) ? ((!epg.gi.IsLangEn()) ? "この時間まで練習？ 相手になろうか？" : "Practicing hard, huh? Do you need any help?") : "이시간까지 연습이야? 도와줄까?");
-					return Yield(9, epg.scTel.StartCoroutine_Auto(epg.scTel.WaitSecondsOrTouch(10f)));
+					owner.scTel.TalkRight2((!owner.gi.IsLangKr()) ? ((!owner.gi.IsLangEn()) ? "この時間まで練習？ 相手になろうか？" : "Practicing hard, huh? Do you need any help?") : "이시간까지 연습이야? 도와줄까?");
+					return Yield(9, owner.scTel.StartCoroutine_Auto(owner.scTel.WaitSecondsOrTouch(10f)));
 				case 9:
-					epg.scTel.ClearTalk();
-					epg.scTel.StartCoroutine_Auto(epg.scTel.OverlapCharRight(story_teller.Anderson));
+					owner.scTel.ClearTalk();
+					owner.scTel.StartCoroutine_Auto(owner.scTel.OverlapCharRight(story_teller.Anderson));
 					return Yield(10, new WaitForSeconds(0.3f));
 				case 10:
-					epg.scTel.TalkLeft2((!epg.gi.IsLangKr()) ? ((!epg.gi.IsLangEn()) ? "サニー？おぉ、サンキュー。 投球練習してるから、適当に相手してくれよ。" : "Sunny…? Yeah, thank you. I'm working on my pitches, and I need a hand.") : "써니?.. 그래 고마워. 투구 연습 중이니까 적당히 상대해줘.");
-					return Yield(11, epg.scTel.StartCoroutine_Auto(epg.scTel.WaitSecondsOrTouch(10f)));
+					owner.scTel.TalkLeft2((!owner.gi.IsLangKr()) ? ((!owner.gi.IsLangEn()) ? "サニー？おぉ、サンキュー。 投球練習してるから、適当に相手してくれよ。" : "Sunny…? Yeah, thank you. I'm working on my pitches, and I need a hand.") : "써니?.. 그래 고마워. 투구 연습 중이니까 적당히 상대해줘.");
+					return Yield(11, owner.scTel.StartCoroutine_Auto(owner.scTel.WaitSecondsOrTouch(10f)));
 				case 11:
-					epg.scTel.ClearTalk();
-					epg.scTel.StartCoroutine_Auto(epg.scTel.FadeOutChar());
+					owner.scTel.ClearTalk();
+					owner.scTel.StartCoroutine_Auto(owner.scTel.FadeOutChar());
 					return Yield(12, new WaitForSeconds(0.3f));
 				case 12:
-					epg.scTel.HideStory();
-					epg.scTel.SetCurScene("SCENE_01_06_01");
+					owner.scTel.HideStory();
+					owner.scTel.SetCurScene("SCENE_01_06_01");
 					// The end scene set here names what follows the first match, so it has to be
 					// set before StartGame.
-					epg.scTel.SetEndScene("SCENE_01_06_02");
-					epe = epg.gi.curChar.obj.transform.position.y + 5000f;
-					epf = epg.gi.curChar.obj.transform.position;
-					epf.y = epe;
-					epg.gi.curChar.obj.transform.position = epf;
+					owner.scTel.SetEndScene("SCENE_01_06_02");
+					posY2 = owner.gi.curChar.obj.transform.position.y + 5000f;
+					charPos2 = owner.gi.curChar.obj.transform.position;
+					charPos2.y = posY2;
+					owner.gi.curChar.obj.transform.position = charPos2;
 					// The batter is moved back to his starting height before StartGame, so the
 					// match begins with him in place.
 					Camera.main.SendMessage("StartGame");
@@ -407,32 +407,32 @@ public partial class story_ep_01 : MonoBehaviour
 	internal sealed partial class Scene_01_06_05Generator : GenericGenerator<YieldInstruction>
 	{
 		/// <summary>
-		/// epn is the owning component, handed on to each new enumerator.
+		/// owner is the owning component, handed on to each new enumerator.
 		/// </summary>
-		internal story_ep_01 epn;
+		internal story_ep_01 owner;
 
 		public Scene_01_06_05Generator(story_ep_01 self_)
 		{
-			epn = self_;
+			owner = self_;
 		}
 
 		public override IEnumerator<YieldInstruction> GetEnumerator()
 		{
-			return new Scene_01_06_05Enumerator(epn);
+			return new Scene_01_06_05Enumerator(owner);
 		}
 		[Serializable]
 		internal sealed partial class Scene_01_06_05Enumerator : GenericGeneratorEnumerator<YieldInstruction>, IEnumerator
 		{
 			/// <summary>
-			/// epo is kept per enumerator, so each run of this routine has its own value.
+			/// The loop counter i is kept per enumerator, so each run of this routine has its own value.
 			/// </summary>
-			internal int epo;
+			internal int i;
 
-			internal story_ep_01 epp;
+			internal story_ep_01 owner;
 
 			public Scene_01_06_05Enumerator(story_ep_01 self_)
 			{
-				epp = self_;
+				owner = self_;
 			}
 		}
 	}

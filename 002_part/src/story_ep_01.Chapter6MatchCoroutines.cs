@@ -4,128 +4,128 @@ public partial class story_ep_01 : UnityEngine.MonoBehaviour {
             public override bool MoveNext() {
                 switch (_state) {
                 case 0:
-                    return Yield(2, epp.scTel.StartCoroutine_Auto(epp.scTel.LoadRes("story_1_6b.ab")));
+                    return Yield(2, owner.scTel.StartCoroutine_Auto(owner.scTel.LoadRes("story_1_6b.ab")));
                 case 2:
-                    epp.scTel.ShowStory();
-                    return Yield(3, epp.scTel.StartCoroutine_Auto(epp.scTel.ShowBG(story_teller.STADIUM)));
+                    owner.scTel.ShowStory();
+                    return Yield(3, owner.scTel.StartCoroutine_Auto(owner.scTel.ShowBG(story_teller.STADIUM)));
                 case 3:
-                    epp.scTel.StartCoroutine_Auto(epp.scTel.SlideInCharLeft(story_teller.VICTOR));
+                    owner.scTel.StartCoroutine_Auto(owner.scTel.SlideInCharLeft(story_teller.VICTOR));
                     // Each portrait animation is started without being awaited; the fixed 0.3
                     // second wait lets it play before the next line of dialogue appears.
                     return Yield(4, new UnityEngine.WaitForSeconds(0.3f));
                 case 4:
                     // Language selection pattern used in every line: Korean if IsLangKr, else
                     // English if IsLangEn, else Japanese is the fallback for any other language.
-                    epp.scTel.TalkRight2(!epp.gi.IsLangKr() ? (!epp.gi.IsLangEn() ? "何ヵ月後にはここでWDCが開かれるな" : "In a few months, WDC will be held at this place.") : "몇 달 뒤면 여기서 WDC가 열리겠군.");
+                    owner.scTel.TalkRight2(!owner.gi.IsLangKr() ? (!owner.gi.IsLangEn() ? "何ヵ月後にはここでWDCが開かれるな" : "In a few months, WDC will be held at this place.") : "몇 달 뒤면 여기서 WDC가 열리겠군.");
                     // The state only advances on a touch, so every line stays on screen until the
                     // player taps.
-                    return Yield(5, epp.scTel.StartCoroutine_Auto(epp.scTel.WaitForTouch()));
+                    return Yield(5, owner.scTel.StartCoroutine_Auto(owner.scTel.WaitForTouch()));
                 case 5:
-                    epp.scTel.ClearTalk();
-                    epp.scTel.StartCoroutine_Auto(epp.scTel.OverlapCharRight(story_teller.BLACK));
+                    owner.scTel.ClearTalk();
+                    owner.scTel.StartCoroutine_Auto(owner.scTel.OverlapCharRight(story_teller.BLACK));
                     return Yield(6, new UnityEngine.WaitForSeconds(0.3f));
                 case 6:
-                    epp.scTel.TalkLeft2(!epp.gi.IsLangKr() ? (!epp.gi.IsLangEn() ? "ビクターさん、来られましたか？ お久しぶりです。" : "Hello, Johnson. Good to see you.") : "빅터씨 오셨습니까? 오랜만이군요.");
-                    return Yield(7, epp.scTel.StartCoroutine_Auto(epp.scTel.WaitForTouch()));
+                    owner.scTel.TalkLeft2(!owner.gi.IsLangKr() ? (!owner.gi.IsLangEn() ? "ビクターさん、来られましたか？ お久しぶりです。" : "Hello, Johnson. Good to see you.") : "빅터씨 오셨습니까? 오랜만이군요.");
+                    return Yield(7, owner.scTel.StartCoroutine_Auto(owner.scTel.WaitForTouch()));
                 case 7:
-                    epp.scTel.ClearTalk();
-                    epp.scTel.StartCoroutine_Auto(epp.scTel.OverlapCharLeft(story_teller.VICTOR));
+                    owner.scTel.ClearTalk();
+                    owner.scTel.StartCoroutine_Auto(owner.scTel.OverlapCharLeft(story_teller.VICTOR));
                     return Yield(8, new UnityEngine.WaitForSeconds(0.3f));
                 case 8:
-                    epp.scTel.TalkRight2(!epp.gi.IsLangKr() ? (!epp.gi.IsLangEn() ? "お前が大事な話があるって言うから来ただけだぞ。 さっさと本題に。" : "I came here because I heard you have something important to talk about. I don't have much time.") : "자네가 중요한 말이 있다고 해서 왔을 뿐이네. 본론만 말하게.");
-                    return Yield(9, epp.scTel.StartCoroutine_Auto(epp.scTel.WaitForTouch()));
+                    owner.scTel.TalkRight2(!owner.gi.IsLangKr() ? (!owner.gi.IsLangEn() ? "お前が大事な話があるって言うから来ただけだぞ。 さっさと本題に。" : "I came here because I heard you have something important to talk about. I don't have much time.") : "자네가 중요한 말이 있다고 해서 왔을 뿐이네. 본론만 말하게.");
+                    return Yield(9, owner.scTel.StartCoroutine_Auto(owner.scTel.WaitForTouch()));
                 case 9:
-                    epp.scTel.ClearTalk();
-                    epp.scTel.StartCoroutine_Auto(epp.scTel.OverlapCharRight(story_teller.BLACK));
+                    owner.scTel.ClearTalk();
+                    owner.scTel.StartCoroutine_Auto(owner.scTel.OverlapCharRight(story_teller.BLACK));
                     return Yield(10, new UnityEngine.WaitForSeconds(0.3f));
                 case 10:
-                    epp.scTel.TalkLeft2(!epp.gi.IsLangKr() ? (!epp.gi.IsLangEn() ? "相変わらずせっかちですね。 サニーちゃんは一緒じゃないんですか？" : "You're still impetuous, huh? Did Sunny come with you?") : "여전히 성격이 급하시군요. 써니양은 같이 오지 않았나요?");
-                    return Yield(11, epp.scTel.StartCoroutine_Auto(epp.scTel.WaitForTouch()));
+                    owner.scTel.TalkLeft2(!owner.gi.IsLangKr() ? (!owner.gi.IsLangEn() ? "相変わらずせっかちですね。 サニーちゃんは一緒じゃないんですか？" : "You're still impetuous, huh? Did Sunny come with you?") : "여전히 성격이 급하시군요. 써니양은 같이 오지 않았나요?");
+                    return Yield(11, owner.scTel.StartCoroutine_Auto(owner.scTel.WaitForTouch()));
                 case 11:
-                    epp.scTel.ClearTalk();
-                    epp.scTel.StartCoroutine_Auto(epp.scTel.OverlapCharLeft(story_teller.VICTOR));
+                    owner.scTel.ClearTalk();
+                    owner.scTel.StartCoroutine_Auto(owner.scTel.OverlapCharLeft(story_teller.VICTOR));
                     return Yield(12, new UnityEngine.WaitForSeconds(0.3f));
                 case 12:
-                    epp.scTel.TalkRight2(!epp.gi.IsLangKr() ? (!epp.gi.IsLangEn() ? "その話なら帰る" : "If that's what you wanted to say, I have to leave.") : "그런 얘기 할 거라면 돌아가야겠군.");
-                    return Yield(13, epp.scTel.StartCoroutine_Auto(epp.scTel.WaitForTouch()));
+                    owner.scTel.TalkRight2(!owner.gi.IsLangKr() ? (!owner.gi.IsLangEn() ? "その話なら帰る" : "If that's what you wanted to say, I have to leave.") : "그런 얘기 할 거라면 돌아가야겠군.");
+                    return Yield(13, owner.scTel.StartCoroutine_Auto(owner.scTel.WaitForTouch()));
                 case 13:
-                    epp.scTel.ClearTalk();
-                    epp.scTel.StartCoroutine_Auto(epp.scTel.OverlapCharRight(story_teller.BLACK));
+                    owner.scTel.ClearTalk();
+                    owner.scTel.StartCoroutine_Auto(owner.scTel.OverlapCharRight(story_teller.BLACK));
                     return Yield(14, new UnityEngine.WaitForSeconds(0.3f));
                 case 14:
-                    epp.scTel.TalkLeft2(!epp.gi.IsLangKr() ? (!epp.gi.IsLangEn() ? "ハハ。 分かりました。 実はですね。" : "Ha ha, all right. Actually…") : "하하. 알겠습니다. 실은 말입니다..");
-                    return Yield(15, epp.scTel.StartCoroutine_Auto(epp.scTel.WaitForTouch()));
+                    owner.scTel.TalkLeft2(!owner.gi.IsLangKr() ? (!owner.gi.IsLangEn() ? "ハハ。 分かりました。 実はですね。" : "Ha ha, all right. Actually…") : "하하. 알겠습니다. 실은 말입니다..");
+                    return Yield(15, owner.scTel.StartCoroutine_Auto(owner.scTel.WaitForTouch()));
                 case 15:
-                    epp.scTel.ClearTalk();
-                    epp.scTel.StartCoroutine_Auto(epp.scTel.SlideInCharAngryLeft(story_teller.Anderson));
+                    owner.scTel.ClearTalk();
+                    owner.scTel.StartCoroutine_Auto(owner.scTel.SlideInCharAngryLeft(story_teller.Anderson));
                     return Yield(16, new UnityEngine.WaitForSeconds(0.3f));
                 case 16:
-                    epp.scTel.TalkRight3(!epp.gi.IsLangKr() ? (!epp.gi.IsLangEn() ? "ビクター勝負だ！ ボール9個投げるから、そのうち3本打てばお前の勝ちにしてやる" : "Johnson! I'm going to challenge you!! If you hit 3 of my 9 pitches, I'll accept my defeat.") : "빅터!! 승부다!! 공 9개를 던질테니 3개만 치면 네가 이긴 것으로 해주마!");
-                    return Yield(17, epp.scTel.StartCoroutine_Auto(epp.scTel.WaitForTouch()));
+                    owner.scTel.TalkRight3(!owner.gi.IsLangKr() ? (!owner.gi.IsLangEn() ? "ビクター勝負だ！ ボール9個投げるから、そのうち3本打てばお前の勝ちにしてやる" : "Johnson! I'm going to challenge you!! If you hit 3 of my 9 pitches, I'll accept my defeat.") : "빅터!! 승부다!! 공 9개를 던질테니 3개만 치면 네가 이긴 것으로 해주마!");
+                    return Yield(17, owner.scTel.StartCoroutine_Auto(owner.scTel.WaitForTouch()));
                 case 17:
-                    epp.scTel.ClearTalk();
-                    epp.scTel.StartCoroutine_Auto(epp.scTel.OverlapCharRight(story_teller.VICTOR));
+                    owner.scTel.ClearTalk();
+                    owner.scTel.StartCoroutine_Auto(owner.scTel.OverlapCharRight(story_teller.VICTOR));
                     return Yield(18, new UnityEngine.WaitForSeconds(0.3f));
                 case 18:
-                    epp.scTel.TalkLeft2(!epp.gi.IsLangKr() ? (!epp.gi.IsLangEn() ? "はぁ、ここまでついて来たの？！" : "Oh, God… I can't believe you came all the way here.") : "거참.. 여기까지 따라오다니.");
-                    return Yield(19, epp.scTel.StartCoroutine_Auto(epp.scTel.WaitForTouch()));
+                    owner.scTel.TalkLeft2(!owner.gi.IsLangKr() ? (!owner.gi.IsLangEn() ? "はぁ、ここまでついて来たの？！" : "Oh, God… I can't believe you came all the way here.") : "거참.. 여기까지 따라오다니.");
+                    return Yield(19, owner.scTel.StartCoroutine_Auto(owner.scTel.WaitForTouch()));
                 case 19:
-                    epp.scTel.ClearTalk();
-                    epp.scTel.StartCoroutine_Auto(epp.scTel.OverlapCharAngryLeft(story_teller.Anderson));
+                    owner.scTel.ClearTalk();
+                    owner.scTel.StartCoroutine_Auto(owner.scTel.OverlapCharAngryLeft(story_teller.Anderson));
                     return Yield(20, new UnityEngine.WaitForSeconds(0.3f));
                 case 20:
-                    epp.scTel.TalkRight3(!epp.gi.IsLangKr() ? (!epp.gi.IsLangEn() ? "やるの、やらないの？" : "Are you in or not?") : "할거야 말거야?");
-                    return Yield(21, epp.scTel.StartCoroutine_Auto(epp.scTel.WaitForTouch()));
+                    owner.scTel.TalkRight3(!owner.gi.IsLangKr() ? (!owner.gi.IsLangEn() ? "やるの、やらないの？" : "Are you in or not?") : "할거야 말거야?");
+                    return Yield(21, owner.scTel.StartCoroutine_Auto(owner.scTel.WaitForTouch()));
                 case 21:
-                    epp.scTel.ClearTalk();
-                    epp.scTel.StartCoroutine_Auto(epp.scTel.OverlapCharRight(story_teller.VICTOR));
+                    owner.scTel.ClearTalk();
+                    owner.scTel.StartCoroutine_Auto(owner.scTel.OverlapCharRight(story_teller.VICTOR));
                     return Yield(22, new UnityEngine.WaitForSeconds(0.3f));
                 case 22:
-                    epp.scTel.TalkLeft2(!epp.gi.IsLangKr() ? (!epp.gi.IsLangEn() ? "しかたねぇなー勝手にしろ" : "All right. Let's do it.") : "별 수 없군. 맘대로 해라.");
-                    return Yield(23, epp.scTel.StartCoroutine_Auto(epp.scTel.WaitForTouch()));
+                    owner.scTel.TalkLeft2(!owner.gi.IsLangKr() ? (!owner.gi.IsLangEn() ? "しかたねぇなー勝手にしろ" : "All right. Let's do it.") : "별 수 없군. 맘대로 해라.");
+                    return Yield(23, owner.scTel.StartCoroutine_Auto(owner.scTel.WaitForTouch()));
                 case 23:
-                    epp.scTel.ClearTalk();
-                    epp.scTel.StartCoroutine_Auto(epp.scTel.FadeOutChar());
+                    owner.scTel.ClearTalk();
+                    owner.scTel.StartCoroutine_Auto(owner.scTel.FadeOutChar());
                     return Yield(24, new UnityEngine.WaitForSeconds(0.3f));
                 case 24:
-                    epp.scTel.HideStory();
+                    owner.scTel.HideStory();
                     // The batter and the pitcher are clones of the base character table, so edits
                     // made during this match leave the stored originals untouched.
-                    epp.gi.curChar = epp.gi.originChars[story_teller.VICTOR].Clone() as CharInfo;
-                    epp.gi.pitcherInfo = epp.gi.originChars[story_teller.Anderson].Clone() as CharInfo;
-                    epp.gi.pitcherName = epp.gi.pitcherInfo.charName;
-                    epp.gi.slots = new CharInfo[1];
+                    owner.gi.curChar = owner.gi.originChars[story_teller.VICTOR].Clone() as CharInfo;
+                    owner.gi.pitcherInfo = owner.gi.originChars[story_teller.Anderson].Clone() as CharInfo;
+                    owner.gi.pitcherName = owner.gi.pitcherInfo.charName;
+                    owner.gi.slots = new CharInfo[1];
                     // The single slot holds a second clone of curChar rather than the same object,
                     // so changes to one do not show up in the other.
-                    epp.gi.slots[0] = epp.gi.curChar.Clone() as CharInfo;
+                    owner.gi.slots[0] = owner.gi.curChar.Clone() as CharInfo;
                     // selectedSlot must index into slots, which has exactly one entry here, so 0
                     // is the only valid value.
-                    epp.gi.selectedSlot = 0;
-                    epp.gi.defaultStageName = "stage_a";
-                    epp.gi.pitcherInfo.pitchings = new Pitching[4];
+                    owner.gi.selectedSlot = 0;
+                    owner.gi.defaultStageName = "stage_a";
+                    owner.gi.pitcherInfo.pitchings = new Pitching[4];
                     // Four pitch slots are filled below by index 0 to 3, so the array length set
                     // just above must stay at least 4 or the later indexing throws.
-                    for (epo = 0; epo < UnityScript.Lang.Extensions.get_length(epp.gi.pitcherInfo.pitchings); ++epo) {
-                        epp.gi.pitcherInfo.pitchings[epo] = new Pitching();
-                        epp.gi.pitcherInfo.pitchings[epo].lv = 0;
+                    for (i = 0; i < UnityScript.Lang.Extensions.get_length(owner.gi.pitcherInfo.pitchings); ++i) {
+                        owner.gi.pitcherInfo.pitchings[i] = new Pitching();
+                        owner.gi.pitcherInfo.pitchings[i].lv = 0;
                     }
                     // The pitch names must match names the game-info setup knows; each call fills
                     // the slot created in the loop above, which first reset its level to 0.
-                    epp.gi.DUMMY_SetPitching(epp.gi.pitcherInfo.pitchings[0], "Four Seam");
-                    epp.gi.DUMMY_SetPitching(epp.gi.pitcherInfo.pitchings[1], "Change Up");
-                    epp.gi.DUMMY_SetPitching(epp.gi.pitcherInfo.pitchings[2], "Curve");
-                    epp.gi.DUMMY_SetPitching(epp.gi.pitcherInfo.pitchings[3], "Two Seam");
-                    epp.gi.pitcherInfo.magicBalls = new Pitching[1];
-                    epp.gi.pitcherInfo.magicBalls[0] = new Pitching();
-                    epp.gi.DUMMY_SetMagicBall(epp.gi.pitcherInfo.magicBalls[0], "VV Fast");
-                    epp.gi.gameMode = game_info.GAMEMODE_SINGLE;
+                    owner.gi.DUMMY_SetPitching(owner.gi.pitcherInfo.pitchings[0], "Four Seam");
+                    owner.gi.DUMMY_SetPitching(owner.gi.pitcherInfo.pitchings[1], "Change Up");
+                    owner.gi.DUMMY_SetPitching(owner.gi.pitcherInfo.pitchings[2], "Curve");
+                    owner.gi.DUMMY_SetPitching(owner.gi.pitcherInfo.pitchings[3], "Two Seam");
+                    owner.gi.pitcherInfo.magicBalls = new Pitching[1];
+                    owner.gi.pitcherInfo.magicBalls[0] = new Pitching();
+                    owner.gi.DUMMY_SetMagicBall(owner.gi.pitcherInfo.magicBalls[0], "VV Fast");
+                    owner.gi.gameMode = game_info.GAMEMODE_SINGLE;
                     // Begin and current scene are both set to the batting scene before the level
                     // loads, so the single-game scene starts from this chapter's challenge.
-                    epp.scTel.SetBeginScene("SCENE_01_06_06");
-                    epp.scTel.SetCurScene("SCENE_01_06_06");
+                    owner.scTel.SetBeginScene("SCENE_01_06_06");
+                    owner.scTel.SetCurScene("SCENE_01_06_06");
                     // The bundle for the post-game scenes is loaded before switching levels; the
                     // level load only runs once this coroutine has finished.
-                    return Yield(25, epp.scTel.StartCoroutine_Auto(epp.scTel.LoadRes("story_1_6c.ab")));
+                    return Yield(25, owner.scTel.StartCoroutine_Auto(owner.scTel.LoadRes("story_1_6c.ab")));
                 case 25:
                     // After LoadLevel this enumerator ends, so any step added after it would run
                     // while the scene is being torn down.
@@ -394,18 +394,18 @@ public partial class story_ep_01 : UnityEngine.MonoBehaviour {
     }
     [System.Serializable]
     internal sealed partial class Scene_01_05_01Generator : Boo.Lang.GenericGenerator<UnityEngine.YieldInstruction> {
-        internal story_ep_01 eqb;
+        internal story_ep_01 owner;
         public Scene_01_05_01Generator(story_ep_01 self_) {
-            eqb = self_;
+            owner = self_;
         }
         public override System.Collections.Generic.IEnumerator<UnityEngine.YieldInstruction> GetEnumerator() {
-            return new Scene_01_05_01Enumerator(eqb);
+            return new Scene_01_05_01Enumerator(owner);
         }
         [System.Serializable]
         internal sealed partial class Scene_01_05_01Enumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.YieldInstruction>, System.Collections.IEnumerator {
-            internal story_ep_01 eqc;
+            internal story_ep_01 owner;
             public Scene_01_05_01Enumerator(story_ep_01 self_) {
-                eqc = self_;
+                owner = self_;
             }
         }
     }

@@ -22,51 +22,51 @@ public partial class story_ep_01 : MonoBehaviour
 				switch (_state)
 				{
 				default:
-					erj.scTel.ShowStory();
-					erj.scTel.StartCoroutine_Auto(erj.scTel.SlideInCharRight(story_teller.SUNNY));
+					owner.scTel.ShowStory();
+					owner.scTel.StartCoroutine_Auto(owner.scTel.SlideInCharRight(story_teller.SUNNY));
 					// The 0.3 second wait matches the slide-in, so the first line of dialogue
 					// appears only after the character is in place.
 					startworld = Yield(2, new WaitForSeconds(0.3f));
 					break;
 				case 2:
-					erj.scTel.TalkLeft2((!erj.gi.IsLangKr()) ? ((!erj.gi.IsLangEn()) ? "待って。 対戦モードは初めてじゃない？ 簡単に説明するから、よーく聞いて！" : " Wait. It's your first time in the match mode. I'm going to explain briefly, so listen carefully.") : "잠깐. 대전모드는 처음이잖아? 간단히 설명해줄테니 잘 들어야 해.");
-					startworld = Yield(3, erj.scTel.StartCoroutine_Auto(erj.scTel.WaitForTouch()));
+					owner.scTel.TalkLeft2((!owner.gi.IsLangKr()) ? ((!owner.gi.IsLangEn()) ? "待って。 対戦モードは初めてじゃない？ 簡単に説明するから、よーく聞いて！" : " Wait. It's your first time in the match mode. I'm going to explain briefly, so listen carefully.") : "잠깐. 대전모드는 처음이잖아? 간단히 설명해줄테니 잘 들어야 해.");
+					startworld = Yield(3, owner.scTel.StartCoroutine_Auto(owner.scTel.WaitForTouch()));
 					break;
 				case 3:
-					erj.scTel.TalkLeft2((!erj.gi.IsLangKr()) ? ((!erj.gi.IsLangEn()) ? "ホームランを打つと相手にダメージを与えれるのよ。 相手のHPを先になくした方がゲームの勝利者になるの。" : "You can hurt your opponent by hitting a homerun. The first person to eliminate the opponent's HP wins.") : "홈런을 치면 상대에게 데미지를 줄 수 있어. 상대 HP를 먼저 소모시키는 쪽이 승리하는 게임이야.");
-					startworld = Yield(4, erj.scTel.StartCoroutine_Auto(erj.scTel.WaitForTouch()));
+					owner.scTel.TalkLeft2((!owner.gi.IsLangKr()) ? ((!owner.gi.IsLangEn()) ? "ホームランを打つと相手にダメージを与えれるのよ。 相手のHPを先になくした方がゲームの勝利者になるの。" : "You can hurt your opponent by hitting a homerun. The first person to eliminate the opponent's HP wins.") : "홈런을 치면 상대에게 데미지를 줄 수 있어. 상대 HP를 먼저 소모시키는 쪽이 승리하는 게임이야.");
+					startworld = Yield(4, owner.scTel.StartCoroutine_Auto(owner.scTel.WaitForTouch()));
 					break;
 				case 4:
-					erj.scTel.TalkLeft2((!erj.gi.IsLangKr()) ? ((!erj.gi.IsLangEn()) ? "後から出る[TIP]をよーく読んで、ゲームルールを覚えてね" : "Make sure you read the [Tips] carefully and learn the rules.") : "잠시 후 나오는 [TIP]을 잘 읽고 게임 룰을 익히도록 해.");
-					startworld = Yield(5, erj.scTel.StartCoroutine_Auto(erj.scTel.WaitForTouch()));
+					owner.scTel.TalkLeft2((!owner.gi.IsLangKr()) ? ((!owner.gi.IsLangEn()) ? "後から出る[TIP]をよーく読んで、ゲームルールを覚えてね" : "Make sure you read the [Tips] carefully and learn the rules.") : "잠시 후 나오는 [TIP]을 잘 읽고 게임 룰을 익히도록 해.");
+					startworld = Yield(5, owner.scTel.StartCoroutine_Auto(owner.scTel.WaitForTouch()));
 					break;
 				case 5:
 					// The old line is cleared before the second character overlaps, so a line from
 					// one speaker is never shown next to the other speaker's portrait.
-					erj.scTel.ClearTalk();
-					erj.scTel.StartCoroutine_Auto(erj.scTel.OverlapCharLeft(story_teller.Anderson));
+					owner.scTel.ClearTalk();
+					owner.scTel.StartCoroutine_Auto(owner.scTel.OverlapCharLeft(story_teller.Anderson));
 					startworld = Yield(6, new WaitForSeconds(0.3f));
 					break;
 				case 6:
-					erj.scTel.TalkRight2((!erj.gi.IsLangKr()) ? ((!erj.gi.IsLangEn()) ? "ハハ。 心配しなくてもいいさ！あんなくそメガネぐらい・・・" : "Ha ha, don't worry. I can beat that nerdy guy...") : "하하. 걱정말라구. 저런 비호감 안경잡이 녀석쯤이야...");
-					startworld = Yield(7, erj.scTel.StartCoroutine_Auto(erj.scTel.WaitForTouch()));
+					owner.scTel.TalkRight2((!owner.gi.IsLangKr()) ? ((!owner.gi.IsLangEn()) ? "ハハ。 心配しなくてもいいさ！あんなくそメガネぐらい・・・" : "Ha ha, don't worry. I can beat that nerdy guy...") : "하하. 걱정말라구. 저런 비호감 안경잡이 녀석쯤이야...");
+					startworld = Yield(7, owner.scTel.StartCoroutine_Auto(owner.scTel.WaitForTouch()));
 					break;
 				case 7:
-					erj.scTel.ClearTalk();
+					owner.scTel.ClearTalk();
 					// SlideInRight is yielded, not just started, because it carries its own
 					// dialogue line. The scene moves on only when that coroutine ends.
-					startworld = Yield(8, erj.scTel.StartCoroutine_Auto(erj.scTel.SlideInRight(story_teller.BLACK, story_teller.EMOT_NORMAL, 2, (!erj.gi.IsLangKr()) 
-						? ((!erj.gi.IsLangEn()) ? "僕のHPの1/5を減らしたら僕の負けとしましょう。 それすらあなたには大変でしょうけど。" : "Look, if my HP gets reduced by 1/5, I'll accept my defeat. It won't be easy, though.") : "제 HP의 1/5만 줄어도 제가 진걸로 하죠. 그것조차 당신한테는 힘겹겠지만.", 0f)));
+					startworld = Yield(8, owner.scTel.StartCoroutine_Auto(owner.scTel.SlideInRight(story_teller.BLACK, story_teller.EMOT_NORMAL, 2, (!owner.gi.IsLangKr()) 
+						? ((!owner.gi.IsLangEn()) ? "僕のHPの1/5を減らしたら僕の負けとしましょう。 それすらあなたには大変でしょうけど。" : "Look, if my HP gets reduced by 1/5, I'll accept my defeat. It won't be easy, though.") : "제 HP의 1/5만 줄어도 제가 진걸로 하죠. 그것조차 당신한테는 힘겹겠지만.", 0f)));
 					break;
 				case 8:
-					erj.scTel.StartCoroutine_Auto(erj.scTel.FadeOutChar());
+					owner.scTel.StartCoroutine_Auto(owner.scTel.FadeOutChar());
 					startworld = Yield(9, new WaitForSeconds(0.3f));
 					break;
 				case 9:
 					// The story layer is hidden before the message is sent, so the match set up by
 					// SCENE_01_04_02_re starts without the dialogue overlay.
-					erj.scTel.HideStory();
-					erj.SendMessage("SCENE_01_04_02_re");
+					owner.scTel.HideStory();
+					owner.SendMessage("SCENE_01_04_02_re");
 					// YieldDefault(1) parks the enumerator in state 1, so any later resume returns
 					// false and the scene never replays.
 					YieldDefault(1);
@@ -615,34 +615,34 @@ public partial class story_ep_01 : MonoBehaviour
 
 			internal string esg;
 
-			internal int esh;
+			internal int winLevel;
 
-			internal story_ep_01 esi;
+			internal story_ep_01 owner;
 
 			/// <summary>
-			/// winLevel is kept in esh and the owner in esi, the same pair the
+			/// winLevel and the owner are kept in the same pair of fields the
 			/// Scene_01_04_03Enumerator keeps.
 			/// </summary>
 			public Scene_01_03_02Enumerator(int winLevel, story_ep_01 self_)
 			{
-				esh = winLevel;
-				esi = self_;
+				this.winLevel = winLevel;
+				owner = self_;
 			}
 		}
 
-		internal int esb;
+		internal int winLevel;
 
-		internal story_ep_01 esc;
+		internal story_ep_01 owner;
 
 		public Scene_01_03_02Generator(int winLevel, story_ep_01 self_)
 		{
-			esb = winLevel;
-			esc = self_;
+			this.winLevel = winLevel;
+			owner = self_;
 		}
 
 		public override IEnumerator<YieldInstruction> GetEnumerator()
 		{
-			return new Scene_01_03_02Enumerator(esb, esc);
+			return new Scene_01_03_02Enumerator(winLevel, owner);
 		}
 	}
 #endif
