@@ -16,13 +16,13 @@ public partial class story_ep_02 : UnityEngine.MonoBehaviour
 
       internal sealed partial class Scene_02_04_01Enumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.Coroutine>, System.Collections.IEnumerator
       {
-         internal int euy;
+         internal int i;
 
-         internal story_ep_02 euz;
+         internal story_ep_02 self;
 
          public Scene_02_04_01Enumerator(story_ep_02 self_)
          {
-            euz = self_;
+            self = self_;
          }
 
          public override bool MoveNext()
@@ -35,127 +35,127 @@ public partial class story_ep_02 : UnityEngine.MonoBehaviour
                case 1:
                   return false;
                case 2:
-                  euz.scTel.SetSecondScale(1f);
-                  euz.scTel.ShowStory();
-                  euz.sfx.Play(play_sound.SFX_KNOCK);
+                  self.scTel.SetSecondScale(1f);
+                  self.scTel.ShowStory();
+                  self.sfx.Play(play_sound.SFX_KNOCK);
                   // The background has to be up before the first character slides in. Each
                   // dialogue line below waits for the previous one through the state chain.
-                  return Yield(3, euz.scTel.StartCoroutine_Auto(euz.scTel.ShowBG(story_teller.BLACK_OFFICE)));
+                  return Yield(3, self.scTel.StartCoroutine_Auto(self.scTel.ShowBG(story_teller.BLACK_OFFICE)));
                case 3:
                   // Each line chooses Korean, then English, with Japanese as the fallback when
                   // neither language check is true.
-                  return Yield(4, euz.scTel.StartCoroutine_Auto(euz.scTel.SlideInLeft(story_teller.WINDY, story_teller.EMOT_ANGRY, 2, euz.gi.IsLangKr() ? "안녕하십니까? Mr.블랙. '3i' 구단의 리더이시죠?" : (euz.gi.IsLangEn() ? "Hello, Mr Alvarez. Are you the leader of '3i'?" : "はじめまして。Mr.ブラック。「3i」球団のリーダーですよね？"), 0f)));
+                  return Yield(4, self.scTel.StartCoroutine_Auto(self.scTel.SlideInLeft(story_teller.WINDY, story_teller.EMOT_ANGRY, 2, self.gi.IsLangKr() ? "안녕하십니까? Mr.블랙. '3i' 구단의 리더이시죠?" : (self.gi.IsLangEn() ? "Hello, Mr Alvarez. Are you the leader of '3i'?" : "はじめまして。Mr.ブラック。「3i」球団のリーダーですよね？"), 0f)));
                case 4:
-                  return Yield(5, euz.scTel.StartCoroutine_Auto(euz.scTel.OverlapRight(story_teller.BLACK, story_teller.EMOT_NORMAL, 2, euz.gi.IsLangKr() ? "처음뵙겠습니다. 윈디양. 오메가가 직접 올 줄 알았는데 의외군요." : (euz.gi.IsLangEn() ? "Nice to meet you, Ms. Windy. But, I thought Omega was coming today." : "はじめまして。ウィンディーさん。オメガが直接来ると思っていましたので、意外でした。"), 0f)));
+                  return Yield(5, self.scTel.StartCoroutine_Auto(self.scTel.OverlapRight(story_teller.BLACK, story_teller.EMOT_NORMAL, 2, self.gi.IsLangKr() ? "처음뵙겠습니다. 윈디양. 오메가가 직접 올 줄 알았는데 의외군요." : (self.gi.IsLangEn() ? "Nice to meet you, Ms. Windy. But, I thought Omega was coming today." : "はじめまして。ウィンディーさん。オメガが直接来ると思っていましたので、意外でした。"), 0f)));
                case 5:
-                  return Yield(6, euz.scTel.StartCoroutine_Auto(euz.scTel.OverlapLeft(story_teller.WINDY, story_teller.EMOT_ANGRY, 2, euz.gi.IsLangKr() ? "아버지께선 만나야될 사람이 있다고 하셨습니다." : (euz.gi.IsLangEn() ? "My father told me he had an appointment." : "父は会うべき人がいると言っていました。"), 0f)));
+                  return Yield(6, self.scTel.StartCoroutine_Auto(self.scTel.OverlapLeft(story_teller.WINDY, story_teller.EMOT_ANGRY, 2, self.gi.IsLangKr() ? "아버지께선 만나야될 사람이 있다고 하셨습니다." : (self.gi.IsLangEn() ? "My father told me he had an appointment." : "父は会うべき人がいると言っていました。"), 0f)));
                case 6:
-                  return Yield(7, euz.scTel.StartCoroutine_Auto(euz.scTel.OverlapRight(story_teller.BLACK, story_teller.EMOT_NORMAL, 2, euz.gi.IsLangKr() ? "몰트팀으로 가셨겠군요. 조금은 무시당한 기분이네요." : (euz.gi.IsLangEn() ? "So, he went to Team Malt. I feel like your father is ignoring me." : "モルトチームに行かれたようですね。少し無視されてる気分です。"), 0f)));
+                  return Yield(7, self.scTel.StartCoroutine_Auto(self.scTel.OverlapRight(story_teller.BLACK, story_teller.EMOT_NORMAL, 2, self.gi.IsLangKr() ? "몰트팀으로 가셨겠군요. 조금은 무시당한 기분이네요." : (self.gi.IsLangEn() ? "So, he went to Team Malt. I feel like your father is ignoring me." : "モルトチームに行かれたようですね。少し無視されてる気分です。"), 0f)));
                case 7:
-                  return Yield(8, euz.scTel.StartCoroutine_Auto(euz.scTel.OverlapLeft(story_teller.WINDY, story_teller.EMOT_ANGRY, 2, euz.gi.IsLangKr() ? "저로도 충분할 거 같습니다만." : (euz.gi.IsLangEn() ? "That's why I'm here to see you." : "私でも十分だとは思いますが・・・"), 0f)));
+                  return Yield(8, self.scTel.StartCoroutine_Auto(self.scTel.OverlapLeft(story_teller.WINDY, story_teller.EMOT_ANGRY, 2, self.gi.IsLangKr() ? "저로도 충분할 거 같습니다만." : (self.gi.IsLangEn() ? "That's why I'm here to see you." : "私でも十分だとは思いますが・・・"), 0f)));
                case 8:
-                  return Yield(9, euz.scTel.StartCoroutine_Auto(euz.scTel.OverlapRight(story_teller.BLACK, story_teller.EMOT_ANGRY, 2, euz.gi.IsLangKr() ? "제가 누구인지 잘 모르시는 것 같군요?" : (euz.gi.IsLangEn() ? "I guess you don't know who I am." : "僕が誰か知っていますか？"), 0f)));
+                  return Yield(9, self.scTel.StartCoroutine_Auto(self.scTel.OverlapRight(story_teller.BLACK, story_teller.EMOT_ANGRY, 2, self.gi.IsLangKr() ? "제가 누구인지 잘 모르시는 것 같군요?" : (self.gi.IsLangEn() ? "I guess you don't know who I am." : "僕が誰か知っていますか？"), 0f)));
                case 9:
-                  return Yield(10, euz.scTel.StartCoroutine_Auto(euz.scTel.OverlapLeft(story_teller.WINDY, story_teller.EMOT_ANGRY, 2, euz.gi.IsLangKr() ? "훗.. 잘 알고 있습니다. 영광으로 생각하고 있습니다." : (euz.gi.IsLangEn() ? "Actually, I know you well. It's an honor to meet you." : "もちろん、よく存じております。お会いできて栄光です。"), 0f)));
+                  return Yield(10, self.scTel.StartCoroutine_Auto(self.scTel.OverlapLeft(story_teller.WINDY, story_teller.EMOT_ANGRY, 2, self.gi.IsLangKr() ? "훗.. 잘 알고 있습니다. 영광으로 생각하고 있습니다." : (self.gi.IsLangEn() ? "Actually, I know you well. It's an honor to meet you." : "もちろん、よく存じております。お会いできて栄光です。"), 0f)));
                case 10:
-                  return Yield(11, euz.scTel.StartCoroutine_Auto(euz.scTel.OverlapRight(story_teller.BLACK, story_teller.EMOT_NORMAL, 2, euz.gi.IsLangKr() ? "풋내기.. 아니 죄송합니다. 신인에게 No.1의 아량을 베풀어 저는 HP의 절반만 사용하도록 하겠습니다." : (euz.gi.IsLangEn() ? "But you just a... I'm sorry. Well, I'll show you some generosity and use only half of my HP." : "新米・・・い、いや、すみませんでした。新人さんにNo.1の寛大な心で僕はHPの半分だけ使うことにします。"), 0f)));
+                  return Yield(11, self.scTel.StartCoroutine_Auto(self.scTel.OverlapRight(story_teller.BLACK, story_teller.EMOT_NORMAL, 2, self.gi.IsLangKr() ? "풋내기.. 아니 죄송합니다. 신인에게 No.1의 아량을 베풀어 저는 HP의 절반만 사용하도록 하겠습니다." : (self.gi.IsLangEn() ? "But you just a... I'm sorry. Well, I'll show you some generosity and use only half of my HP." : "新米・・・い、いや、すみませんでした。新人さんにNo.1の寛大な心で僕はHPの半分だけ使うことにします。"), 0f)));
                case 11:
-                  return Yield(12, euz.scTel.StartCoroutine_Auto(euz.scTel.OverlapLeft(story_teller.WINDY, story_teller.EMOT_ANGRY, 2, euz.gi.IsLangKr() ? "승패에는 영향이 없겠지만 빨리 끝내는 것도 좋겠군요." : (euz.gi.IsLangEn() ? "It probably won't make any difference, but I guess we should get it over with." : "勝敗には影響がなさそうですが、早く終わらせるのもいいですね。"), 0f)));
+                  return Yield(12, self.scTel.StartCoroutine_Auto(self.scTel.OverlapLeft(story_teller.WINDY, story_teller.EMOT_ANGRY, 2, self.gi.IsLangKr() ? "승패에는 영향이 없겠지만 빨리 끝내는 것도 좋겠군요." : (self.gi.IsLangEn() ? "It probably won't make any difference, but I guess we should get it over with." : "勝敗には影響がなさそうですが、早く終わらせるのもいいですね。"), 0f)));
                case 12:
-                  return Yield(13, euz.scTel.StartCoroutine_Auto(euz.scTel.HideBG()));
+                  return Yield(13, self.scTel.StartCoroutine_Auto(self.scTel.HideBG()));
                case 13:
-                  return Yield(14, euz.scTel.StartCoroutine_Auto(euz.scTel.FadeOutChar()));
+                  return Yield(14, self.scTel.StartCoroutine_Auto(self.scTel.FadeOutChar()));
                case 14:
                   // The story layer is hidden only after the background and characters have faded
                   // out (states 12 and 13). This keeps the transition into the match from cutting
                   // visibly.
-                  euz.scTel.HideStory();
-                  euz.gi.curUser.name = "Windy";
-                  euz.gi.curUser.callTitle = "Rookie";
+                  self.scTel.HideStory();
+                  self.gi.curUser.name = "Windy";
+                  self.gi.curUser.callTitle = "Rookie";
                   // The player plays this chapter as a clone of the stock character, so the stat
                   // overrides below never touch the entry in originChars.
-                  euz.gi.curChar = euz.gi.originChars[story_teller.WINDY].Clone();
-                  euz.gi.curChar.SetHP((byte)40);
-                  euz.gi.curChar.SetPower((byte)30);
-                  euz.gi.curChar.SetContact((byte)40);
-                  euz.gi.slots = new CharInfo[1];
+                  self.gi.curChar = self.gi.originChars[story_teller.WINDY].Clone();
+                  self.gi.curChar.SetHP((byte)40);
+                  self.gi.curChar.SetPower((byte)30);
+                  self.gi.curChar.SetContact((byte)40);
+                  self.gi.slots = new CharInfo[1];
                   // Slot 0 gets a second clone. Changes made to curChar after this point do not
                   // reach the slot, and the slot's changes do not reach curChar.
-                  euz.gi.slots[0] = euz.gi.curChar.Clone();
-                  euz.gi.selectedSlot = 0;
+                  self.gi.slots[0] = self.gi.curChar.Clone();
+                  self.gi.selectedSlot = 0;
                   // The null assignment has no effect on its own, since a new UserInfo replaces it
                   // on the next line.
-                  euz.gi.oppUser = null;
-                  euz.gi.oppUser = new UserInfo();
-                  euz.gi.oppUser.email = "Alvarez";
-                  euz.gi.oppUser.passwd = "111111";
-                  euz.gi.oppUser.name = "Alvarez";
-                  euz.gi.oppUser.idType = 1;
-                  euz.gi.oppUser.nation = euz.gi.curUser.nation;
-                  euz.gi.oppUser.callTitle = "Homerun GOD";
-                  euz.gi.oppUser.SetGold(99999);
-                  euz.gi.oppUser.dp = 9999;
-                  euz.gi.oppUser.worldRank = 8;
-                  euz.gi.oppUser.localRank = 1;
-                  euz.gi.oppUser.rivalRank = 1;
+                  self.gi.oppUser = null;
+                  self.gi.oppUser = new UserInfo();
+                  self.gi.oppUser.email = "Alvarez";
+                  self.gi.oppUser.passwd = "111111";
+                  self.gi.oppUser.name = "Alvarez";
+                  self.gi.oppUser.idType = 1;
+                  self.gi.oppUser.nation = self.gi.curUser.nation;
+                  self.gi.oppUser.callTitle = "Homerun GOD";
+                  self.gi.oppUser.SetGold(99999);
+                  self.gi.oppUser.dp = 9999;
+                  self.gi.oppUser.worldRank = 8;
+                  self.gi.oppUser.localRank = 1;
+                  self.gi.oppUser.rivalRank = 1;
                   // Existing opponent slots are released one by one before the array is replaced.
                   // Every element is assumed non-null here, so a null entry would throw.
-                  if (euz.gi.oppSlots != null)
+                  if (self.gi.oppSlots != null)
                   {
-                     for (euy = 0; euy < euz.gi.oppSlots.Length; euy++)
+                     for (i = 0; i < self.gi.oppSlots.Length; i++)
                      {
-                        euz.gi.oppSlots[euy].Release();
-                        euz.gi.oppSlots[euy] = null;
+                        self.gi.oppSlots[i].Release();
+                        self.gi.oppSlots[i] = null;
                      }
-                     euz.gi.oppSlots = null;
+                     self.gi.oppSlots = null;
                   }
                   // The rival gets exactly one slot, and oppSelSlot below selects index 0.
-                  euz.gi.oppSlots = new CharInfo[1];
-                  euz.gi.oppSlots[0] = euz.gi.originChars[story_teller.BLACK].Clone();
-                  euz.gi.oppSlots[0].lv = 40;
-                  euz.gi.oppSlots[0].SetPower((byte)40);
-                  euz.gi.oppSlots[0].SetContact((byte)40);
-                  euz.gi.oppSlots[0].SetHP((byte)55);
+                  self.gi.oppSlots = new CharInfo[1];
+                  self.gi.oppSlots[0] = self.gi.originChars[story_teller.BLACK].Clone();
+                  self.gi.oppSlots[0].lv = 40;
+                  self.gi.oppSlots[0].SetPower((byte)40);
+                  self.gi.oppSlots[0].SetContact((byte)40);
+                  self.gi.oppSlots[0].SetHP((byte)55);
                   // Nine pitch entries are created at level 0 first, so every index exists before
                   // each one is filled by name.
-                  euz.gi.oppSlots[0].pitchings = new Pitching[9];
-                  for (euy = 0; euy < euz.gi.oppSlots[0].pitchings.Length; euy++)
+                  self.gi.oppSlots[0].pitchings = new Pitching[9];
+                  for (i = 0; i < self.gi.oppSlots[0].pitchings.Length; i++)
                   {
-                     euz.gi.oppSlots[0].pitchings[euy] = new Pitching();
-                     euz.gi.oppSlots[0].pitchings[euy].lv = 0;
+                     self.gi.oppSlots[0].pitchings[i] = new Pitching();
+                     self.gi.oppSlots[0].pitchings[i].lv = 0;
                   }
-                  euz.gi.DUMMY_SetPitching(euz.gi.oppSlots[0].pitchings[0], "Four Seam");
-                  euz.gi.DUMMY_SetPitching(euz.gi.oppSlots[0].pitchings[1], "Change Up");
-                  euz.gi.DUMMY_SetPitching(euz.gi.oppSlots[0].pitchings[2], "Curve");
-                  euz.gi.DUMMY_SetPitching(euz.gi.oppSlots[0].pitchings[3], "Two Seam");
-                  euz.gi.DUMMY_SetPitching(euz.gi.oppSlots[0].pitchings[4], "Fork");
-                  euz.gi.DUMMY_SetPitching(euz.gi.oppSlots[0].pitchings[5], "Knuckle");
-                  euz.gi.DUMMY_SetPitching(euz.gi.oppSlots[0].pitchings[6], "Sinker");
-                  euz.gi.DUMMY_SetPitching(euz.gi.oppSlots[0].pitchings[7], "Slider");
-                  euz.gi.DUMMY_SetPitching(euz.gi.oppSlots[0].pitchings[8], "Screw");
+                  self.gi.DUMMY_SetPitching(self.gi.oppSlots[0].pitchings[0], "Four Seam");
+                  self.gi.DUMMY_SetPitching(self.gi.oppSlots[0].pitchings[1], "Change Up");
+                  self.gi.DUMMY_SetPitching(self.gi.oppSlots[0].pitchings[2], "Curve");
+                  self.gi.DUMMY_SetPitching(self.gi.oppSlots[0].pitchings[3], "Two Seam");
+                  self.gi.DUMMY_SetPitching(self.gi.oppSlots[0].pitchings[4], "Fork");
+                  self.gi.DUMMY_SetPitching(self.gi.oppSlots[0].pitchings[5], "Knuckle");
+                  self.gi.DUMMY_SetPitching(self.gi.oppSlots[0].pitchings[6], "Sinker");
+                  self.gi.DUMMY_SetPitching(self.gi.oppSlots[0].pitchings[7], "Slider");
+                  self.gi.DUMMY_SetPitching(self.gi.oppSlots[0].pitchings[8], "Screw");
                   // The rival carries a single magic ball in addition to the nine regular pitches.
-                  euz.gi.oppSlots[0].magicBalls = new Pitching[1];
-                  euz.gi.oppSlots[0].magicBalls[0] = new Pitching();
-                  euz.gi.DUMMY_SetMagicBall(euz.gi.oppSlots[0].magicBalls[0], "Ghost");
+                  self.gi.oppSlots[0].magicBalls = new Pitching[1];
+                  self.gi.oppSlots[0].magicBalls[0] = new Pitching();
+                  self.gi.DUMMY_SetMagicBall(self.gi.oppSlots[0].magicBalls[0], "Ghost");
                   // Any earlier pitcherInfo is released before it is replaced with a clone of the
                   // rival's slot. The clone means match-time changes to the pitcher do not alter
                   // oppSlots[0].
-                  if (euz.gi.pitcherInfo != null)
+                  if (self.gi.pitcherInfo != null)
                   {
-                     euz.gi.pitcherInfo.Release();
-                     euz.gi.pitcherInfo = null;
+                     self.gi.pitcherInfo.Release();
+                     self.gi.pitcherInfo = null;
                   }
                   // oppSelSlot has to match the slot that was cloned into pitcherInfo.
-                  euz.gi.oppSelSlot = 0;
-                  euz.gi.pitcherInfo = euz.gi.oppSlots[0].Clone();
-                  euz.gi.pitcherName = euz.gi.pitcherInfo.charName;
-                  euz.gi.defaultStageName = "stage_a";
-                  euz.gi.gameMode = game_info.GAMEMODE_VS_COM;
-                  euz.gi.pipAI = true;
+                  self.gi.oppSelSlot = 0;
+                  self.gi.pitcherInfo = self.gi.oppSlots[0].Clone();
+                  self.gi.pitcherName = self.gi.pitcherInfo.charName;
+                  self.gi.defaultStageName = "stage_a";
+                  self.gi.gameMode = game_info.GAMEMODE_VS_COM;
+                  self.gi.pipAI = true;
                   // The current scene records this chapter. The begin scene tells the loaded level
                   // which scene generator to run once it starts.
-                  euz.scTel.SetCurScene("SCENE_02_04_01");
-                  euz.scTel.SetBeginScene("SCENE_02_04_02");
+                  self.scTel.SetCurScene("SCENE_02_04_01");
+                  self.scTel.SetBeginScene("SCENE_02_04_02");
                   // LoadLevel replaces the running scene, so the generator finishes right after
                   // this call.
                   UnityEngine.Application.LoadLevel("single");
@@ -164,7 +164,7 @@ public partial class story_ep_02 : UnityEngine.MonoBehaviour
                default:
                   // The first step loads the chapter's resource bundle before any scene element is
                   // shown. Every later state depends on it having finished.
-                  return Yield(2, euz.scTel.StartCoroutine_Auto(euz.scTel.LoadRes("story_2_4.ab")));
+                  return Yield(2, self.scTel.StartCoroutine_Auto(self.scTel.LoadRes("story_2_4.ab")));
             }
          }
       }
@@ -406,28 +406,28 @@ public partial class story_ep_02 : UnityEngine.MonoBehaviour
    [System.Serializable]
    internal sealed partial class Scene_02_05_01Generator : Boo.Lang.GenericGenerator<UnityEngine.Coroutine>
    {
-      internal story_ep_02 evl;
+      internal story_ep_02 self;
 
       public Scene_02_05_01Generator(story_ep_02 self_)
       {
-         evl = self_;
+         self = self_;
       }
 
       public override System.Collections.Generic.IEnumerator<UnityEngine.Coroutine> GetEnumerator()
       {
-         return new story_ep_02.Scene_02_05_01Generator.Scene_02_05_01Enumerator(evl);
+         return new story_ep_02.Scene_02_05_01Generator.Scene_02_05_01Enumerator(self);
       }
 
       [System.Serializable]
       internal sealed partial class Scene_02_05_01Enumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.Coroutine>, System.Collections.IEnumerator
       {
-         internal int evm;
+         internal int i;
 
-         internal story_ep_02 evn;
+         internal story_ep_02 self;
 
          public Scene_02_05_01Enumerator(story_ep_02 self_)
          {
-            evn = self_;
+            self = self_;
          }
       }
    }

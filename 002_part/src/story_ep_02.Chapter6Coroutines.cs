@@ -22,24 +22,24 @@ public partial class story_ep_02 : MonoBehaviour
 
 		internal sealed partial class Scene_02_05_03Enumerator : Boo.Lang.GenericGeneratorEnumerator<YieldInstruction>, System.Collections.IEnumerator
 		{
-			internal int evw;
+			internal int num;
 
-			internal int evx;
+			internal int ep;
 
-			internal int evy;
+			internal int ch;
 
-			internal string evz;
+			internal string rewardMsg;
 
-			internal int ewa;
+			internal int choice;
 
-			internal int ewb;
+			internal int winLevel;
 
-			internal story_ep_02 ewc;
+			internal story_ep_02 owner;
 
 			public Scene_02_05_03Enumerator(int winLevel, story_ep_02 self_)
 			{
-				ewb = winLevel;
-				ewc = self_;
+				this.winLevel = winLevel;
+				owner = self_;
 			}
 
 			public override bool MoveNext()
@@ -50,20 +50,20 @@ public partial class story_ep_02 : MonoBehaviour
 						return false;
 
 					case 2:
-						ewc.gi.thisObj.SendMessage("ShowDlgChoice", ewc.gi.GetText(ewc.gi.TXT_ASK_CHALLENGE));
+						owner.gi.thisObj.SendMessage("ShowDlgChoice", owner.gi.GetText(owner.gi.TXT_ASK_CHALLENGE));
 						return WaitForChoice();
 
 					case 3:
 						return WaitForChoice();
 
 					case 4:
-						ewc.scTel.HideStory();
+						owner.scTel.HideStory();
 						// Choice 1 clears the begin scene so the rematch starts straight at the
 						// match, then shows the 4,500 ft total goal.
-						if (ewc.gi.dlgChoiceNum == 1)
+						if (owner.gi.dlgChoiceNum == 1)
 						{
-							ewc.scTel.SetBeginScene(null);
-							ewc.scTel.GetTrip().ShowGoalTip(!ewc.gi.IsLangKr() ? (!ewc.gi.IsLangEn() ? "合計4,500ft以上" : "More than 4,500 ft. in total.") : "합계 4,500ft 이상", 10);
+							owner.scTel.SetBeginScene(null);
+							owner.scTel.GetTrip().ShowGoalTip(!owner.gi.IsLangKr() ? (!owner.gi.IsLangEn() ? "合計4,500ft以上" : "More than 4,500 ft. in total.") : "합계 4,500ft 이상", 10);
 							Camera.main.SendMessage("GoRematch");
 						}
 						else
@@ -74,118 +74,118 @@ public partial class story_ep_02 : MonoBehaviour
 						return false;
 
 					case 5:
-						return Yield(6, ewc.scTel.StartCoroutine_Auto(ewc.scTel.OverlapRight(story_teller.SUNNY, story_teller.EMOT_CRY, 2, !ewc.gi.IsLangKr() ? (!ewc.gi.IsLangEn() ? "ダメェ！！こんなとんでもないことが・・・" : "No! That's impossible…") : "안돼!! 이런 말도 안되는 일이..", 0f)));
+						return Yield(6, owner.scTel.StartCoroutine_Auto(owner.scTel.OverlapRight(story_teller.SUNNY, story_teller.EMOT_CRY, 2, !owner.gi.IsLangKr() ? (!owner.gi.IsLangEn() ? "ダメェ！！こんなとんでもないことが・・・" : "No! That's impossible…") : "안돼!! 이런 말도 안되는 일이..", 0f)));
 
 					case 6:
-						return Yield(7, ewc.scTel.StartCoroutine_Auto(ewc.scTel.FadeOutChar()));
+						return Yield(7, owner.scTel.StartCoroutine_Auto(owner.scTel.FadeOutChar()));
 
 					case 7:
-						ewc.bgm.PlayBGM("department");
-						return Yield(8, ewc.scTel.StartCoroutine_Auto(ewc.scTel.ShowBG(story_teller.DEPARTMENT)));
+						owner.bgm.PlayBGM("department");
+						return Yield(8, owner.scTel.StartCoroutine_Auto(owner.scTel.ShowBG(story_teller.DEPARTMENT)));
 
 					case 8:
-						return Yield(9, ewc.scTel.StartCoroutine_Auto(ewc.scTel.WaitSecondsOrTouch(0.3f)));
+						return Yield(9, owner.scTel.StartCoroutine_Auto(owner.scTel.WaitSecondsOrTouch(0.3f)));
 
 					case 9:
-						return Yield(10, ewc.scTel.StartCoroutine_Auto(ewc.scTel.FadeIn(story_teller.Anderson, story_teller.EMOT_ANGRY, 6, !ewc.gi.IsLangKr() ? (!ewc.gi.IsLangEn() ? "一体いつ来るのよ！" : "Why is she so late?") : "도대체 언제 오는거야?", 0f)));
+						return Yield(10, owner.scTel.StartCoroutine_Auto(owner.scTel.FadeIn(story_teller.Anderson, story_teller.EMOT_ANGRY, 6, !owner.gi.IsLangKr() ? (!owner.gi.IsLangEn() ? "一体いつ来るのよ！" : "Why is she so late?") : "도대체 언제 오는거야?", 0f)));
 
 					case 10:
 						return Yield(11, new WaitForSeconds(1f));
 
 					case 11:
-						return Yield(12, ewc.scTel.StartCoroutine_Auto(ewc.scTel.FadeOutChar()));
+						return Yield(12, owner.scTel.StartCoroutine_Auto(owner.scTel.FadeOutChar()));
 
 					case 12:
-						return Yield(13, ewc.scTel.StartCoroutine_Auto(ewc.scTel.HideBG()));
+						return Yield(13, owner.scTel.StartCoroutine_Auto(owner.scTel.HideBG()));
 
 					case 13:
-						ewc.bgm.StopBGM();
+						owner.bgm.StopBGM();
 						Camera.main.SendMessage("HideStrikeZone");
-						ewc.scTel.HideStory();
-						evx = 1;
-						evy = 5;
+						owner.scTel.HideStory();
+						ep = 1;
+						ch = 5;
 						// Story clear flags only ever go up, so replaying an earlier ending does
 						// not lower progress. Here episode slot 1 is raised to at least 5.
-						if (ewc.gi.storyClearFlags[evx] < evy)
+						if (owner.gi.storyClearFlags[ep] < ch)
 						{
-							ewc.gi.storyClearFlags[evx] = evy;
+							owner.gi.storyClearFlags[ep] = ch;
 						}
-						evz = string.Empty;
-						// Rewards are granted only when ewb beats the archived result for episode
+						rewardMsg = string.Empty;
+						// Rewards are granted only when winLevel beats the archived result for episode
 						// 1, chapter 4. Equal or lower results get the "already rewarded" text and
 						// no new rewards.
-						if (ewc.gi.GetStoryArchive(1, 4) < ewb)
+						if (owner.gi.GetStoryArchive(1, 4) < winLevel)
 						{
-							evz = Boo.Lang.Runtime.RuntimeServices.op_Addition(evz, ewc.RewardChapterClear(4, ewb));
-							evz = Boo.Lang.Runtime.RuntimeServices.op_Addition(evz, ewc.RewardEpisodeClear(4, ewb));
-							evz = Boo.Lang.Runtime.RuntimeServices.op_Addition(evz, ewc.RewardAllGold(4, ewb));
+							rewardMsg = Boo.Lang.Runtime.RuntimeServices.op_Addition(rewardMsg, owner.RewardChapterClear(4, winLevel));
+							rewardMsg = Boo.Lang.Runtime.RuntimeServices.op_Addition(rewardMsg, owner.RewardEpisodeClear(4, winLevel));
+							rewardMsg = Boo.Lang.Runtime.RuntimeServices.op_Addition(rewardMsg, owner.RewardAllGold(4, winLevel));
 							// When offline, a notice is added to the reward text; the archive is
 							// still updated below.
-							if (!ewc.gi.isOnline)
+							if (!owner.gi.isOnline)
 							{
-								evz = Boo.Lang.Runtime.RuntimeServices.op_Addition(evz, ewc.gi.GetText(ewc.gi.TXT_REWARD_AFTER_ONLINE));
+								rewardMsg = Boo.Lang.Runtime.RuntimeServices.op_Addition(rewardMsg, owner.gi.GetText(owner.gi.TXT_REWARD_AFTER_ONLINE));
 							}
 							// The archive is written after the rewards are built, and
 							// SaveStoryInfo persists both the flags and the archive.
-							ewc.gi.SetStoryArchive(1, 4, ewb);
+							owner.gi.SetStoryArchive(1, 4, winLevel);
 						}
 						else
 						{
-							evz = Boo.Lang.Runtime.RuntimeServices.op_Addition(evz, ewc.gi.GetText(ewc.gi.TXT_REWARD_ALREADY));
+							rewardMsg = Boo.Lang.Runtime.RuntimeServices.op_Addition(rewardMsg, owner.gi.GetText(owner.gi.TXT_REWARD_ALREADY));
 						}
-						ewc.gi.SaveStoryInfo();
-						ewc.scTel.HideStory();
-						// The result dialog takes ewb - 1, so ewb 1 to 4 becomes 0 to 3. Checked
+						owner.gi.SaveStoryInfo();
+						owner.scTel.HideStory();
+						// The result dialog takes winLevel - 1, so winLevel 1 to 4 becomes 0 to 3. Checked
 						// arithmetic throws on overflow.
-						return Yield(14, ewc.scTel.StartCoroutine_Auto(ewc.scTel.ShowDlgResult(checked(ewb - 1), evz)));
+						return Yield(14, owner.scTel.StartCoroutine_Auto(owner.scTel.ShowDlgResult(checked(winLevel - 1), rewardMsg)));
 
 					case 14:
 						// The result dialog's choice is read from dlgChoiceNum, the same field the
 						// challenge prompt uses.
-						ewa = ewc.gi.dlgChoiceNum;
+						choice = owner.gi.dlgChoiceNum;
 						// NEXT moves on to episode 1, chapter 5 and enters SCENE_02_06_01
 						// directly. EXIT selects the same chapter but clears the direct scene, so
 						// it returns to the story menu.
-						if (ewa == story_dlg_result.NEXT)
+						if (choice == story_dlg_result.NEXT)
 						{
-							ewc.gi.selectedEpisode = 1;
-							ewc.gi.selectedChapter = 5;
-							ewc.scTel.SetDirectScene("SCENE_02_06_01");
+							owner.gi.selectedEpisode = 1;
+							owner.gi.selectedChapter = 5;
+							owner.scTel.SetDirectScene("SCENE_02_06_01");
 							Camera.main.SendMessage("StartFadeOut", "Story");
 							return false;
 						}
-						else if (ewa == story_dlg_result.RETRY)
+						else if (choice == story_dlg_result.RETRY)
 						{
-							ewc.scTel.GetTrip().ShowGoalTip(!ewc.gi.IsLangKr() ? (!ewc.gi.IsLangEn() ? "合計4,500ft以上" : "More than 4,500 ft. in total.") : "합계 4,500ft 이상", 10);
+							owner.scTel.GetTrip().ShowGoalTip(!owner.gi.IsLangKr() ? (!owner.gi.IsLangEn() ? "合計4,500ft以上" : "More than 4,500 ft. in total.") : "합계 4,500ft 이상", 10);
 							Camera.main.SendMessage("GoRematch");
 							return false;
 						}
-						else if (ewa == story_dlg_result.EXIT)
+						else if (choice == story_dlg_result.EXIT)
 						{
-							ewc.gi.selectedEpisode = 1;
-							ewc.gi.selectedChapter = 5;
-							ewc.scTel.SetDirectScene(null);
+							owner.gi.selectedEpisode = 1;
+							owner.gi.selectedChapter = 5;
+							owner.scTel.SetDirectScene(null);
 							Camera.main.SendMessage("StartFadeOut", "Story");
 						}
 						YieldDefault(1);
 						return false;
 
 					default:
-						ewc.scTel.ShowStory();
-						ewc.scTel.GetTrip().HideGoalTip();
-						evw = ewb;
-						// An ewb value of 0 runs the retry prompt (state 2). Values 1 to 4 run the
+						owner.scTel.ShowStory();
+						owner.scTel.GetTrip().HideGoalTip();
+						num = winLevel;
+						// A winLevel value of 0 runs the retry prompt (state 2). Values 1 to 4 run the
 						// clear cutscene. Any other value ends without showing anything.
-						if (evw != 0)
+						if (num != 0)
 						{
-							if (evw != 1 && evw != 2 && evw != 3 && evw != 4)
+							if (num != 1 && num != 2 && num != 3 && num != 4)
 							{
 								YieldDefault(1);
 								return false;
 							}
-							return Yield(5, ewc.scTel.StartCoroutine_Auto(ewc.scTel.SlideInLeft(story_teller.WINDY, story_teller.EMOT_ANGRY, 2, !ewc.gi.IsLangKr() ? (!ewc.gi.IsLangEn() ? "やはりカバンは私の物ですね" : "Now, this bag is mine.") : "역시 가방은 제 차지로군요.", 0f)));
+							return Yield(5, owner.scTel.StartCoroutine_Auto(owner.scTel.SlideInLeft(story_teller.WINDY, story_teller.EMOT_ANGRY, 2, !owner.gi.IsLangKr() ? (!owner.gi.IsLangEn() ? "やはりカバンは私の物ですね" : "Now, this bag is mine.") : "역시 가방은 제 차지로군요.", 0f)));
 						}
-						return Yield(2, ewc.scTel.StartCoroutine_Auto(ewc.scTel.FadeInRight(story_teller.SUNNY, story_teller.EMOT_ANGRY, 2, !ewc.gi.IsLangKr() ? (!ewc.gi.IsLangEn() ? "たったその程度で強がってたの？" : "So, that's all you got?") : "겨우 그런 실력으로 큰소리 친거였어?", 0f)));
+						return Yield(2, owner.scTel.StartCoroutine_Auto(owner.scTel.FadeInRight(story_teller.SUNNY, story_teller.EMOT_ANGRY, 2, !owner.gi.IsLangKr() ? (!owner.gi.IsLangEn() ? "たったその程度で強がってたの？" : "So, that's all you got?") : "겨우 그런 실력으로 큰소리 친거였어?", 0f)));
 				}
 			}
 
@@ -195,11 +195,11 @@ public partial class story_ep_02 : MonoBehaviour
 			/// </summary>
 			private bool WaitForChoice()
 			{
-				if (!ewc.gi.isInputAvail)
+				if (!owner.gi.isInputAvail)
 				{
 					return YieldDefault(3);
 				}
-				return Yield(4, ewc.scTel.StartCoroutine_Auto(ewc.scTel.FadeOutChar()));
+				return Yield(4, owner.scTel.StartCoroutine_Auto(owner.scTel.FadeOutChar()));
 			}
 		}
 	}

@@ -513,24 +513,24 @@ public partial class story_ep_02 : MonoBehaviour {
 
 		[System.Serializable]
 		internal sealed partial class Scene_02_07_04Enumerator : Boo.Lang.GenericGeneratorEnumerator<YieldInstruction>, System.Collections.IEnumerator {
-			internal int exz;
+			internal int num;
 
-			internal int eya;
+			internal int epIndex;
 
-			internal int eyb;
+			internal int chIndex;
 
-			internal string eyc;
+			internal string text;
 
-			internal int eyd;
+			internal int choice;
 
-			internal int eye;
+			internal int winLevel;
 
-			internal story_ep_02 eyf;
+			internal story_ep_02 self;
 
 			public Scene_02_07_04Enumerator(int winLevel, story_ep_02 self_) {
-				// winLevel is kept in eye and the owning component in eyf.
-				eye = winLevel;
-				eyf = self_;
+				// winLevel is kept, and the owning component in self.
+				this.winLevel = winLevel;
+				self = self_;
 			}
 		}
 	}
