@@ -22,13 +22,13 @@ public partial class story_ep_03 : MonoBehaviour
 
 		internal sealed partial class Scene_03_06_01Enumerator : GenericGeneratorEnumerator<Coroutine>, IEnumerator
 		{
-			internal int faz;
+			internal int i;
 
-			internal story_ep_03 fba;
+			internal story_ep_03 self;
 
 			public Scene_03_06_01Enumerator(story_ep_03 self_)
 			{
-				fba = self_;
+				self = self_;
 			}
 
 			/// <summary>
@@ -50,78 +50,78 @@ public partial class story_ep_03 : MonoBehaviour
 				}
 				// Overwrites the shared game info with a fixed story loadout, so whatever the
 				// player had equipped is replaced for this chapter.
-				fba.gi.curUser.name = "Alvarez";
-				fba.gi.curUser.callTitle = "Homerun GOD";
+				self.gi.curUser.name = "Alvarez";
+				self.gi.curUser.callTitle = "Homerun GOD";
 				// Cloned so that the stat and skill changes below do not touch the template in
 				// originChars.
-				fba.gi.curChar = fba.gi.originChars[story_teller.BLACK].Clone();
-				fba.gi.curChar.SetHP(130);
-				fba.gi.curChar.SetPower(80);
-				fba.gi.curChar.SetContact(80);
-				fba.gi.curChar.magicBalls = null;
-				fba.gi.curChar.skPredictEff = 0;
-				fba.gi.curChar.skPowerEff = 3;
-				fba.gi.curChar.skContactEff = 0;
-				fba.gi.slots = new CharInfo[1];
+				self.gi.curChar = self.gi.originChars[story_teller.BLACK].Clone();
+				self.gi.curChar.SetHP(130);
+				self.gi.curChar.SetPower(80);
+				self.gi.curChar.SetContact(80);
+				self.gi.curChar.magicBalls = null;
+				self.gi.curChar.skPredictEff = 0;
+				self.gi.curChar.skPowerEff = 3;
+				self.gi.curChar.skContactEff = 0;
+				self.gi.slots = new CharInfo[1];
 				// The only slot gets its own clone, and slot 0 is selected. Later changes to
 				// curChar therefore do not reach slots[0].
-				fba.gi.slots[0] = fba.gi.curChar.Clone();
-				fba.gi.selectedSlot = 0;
-				fba.gi.oppUser = null;
-				fba.gi.oppUser = new UserInfo();
-				fba.gi.oppUser.email = "Johnson";
-				fba.gi.oppUser.name = "Johnson";
-				fba.gi.oppUser.idType = 1;
-				fba.gi.oppUser.nation = fba.gi.curUser.nation;
-				fba.gi.oppUser.callTitle = "King of Kings";
-				fba.gi.oppUser.SetGold(99999);
-				fba.gi.oppUser.dp = 9999;
-				fba.gi.oppUser.worldRank = 8;
-				fba.gi.oppUser.localRank = 1;
-				fba.gi.oppUser.rivalRank = 1;
+				self.gi.slots[0] = self.gi.curChar.Clone();
+				self.gi.selectedSlot = 0;
+				self.gi.oppUser = null;
+				self.gi.oppUser = new UserInfo();
+				self.gi.oppUser.email = "Johnson";
+				self.gi.oppUser.name = "Johnson";
+				self.gi.oppUser.idType = 1;
+				self.gi.oppUser.nation = self.gi.curUser.nation;
+				self.gi.oppUser.callTitle = "King of Kings";
+				self.gi.oppUser.SetGold(99999);
+				self.gi.oppUser.dp = 9999;
+				self.gi.oppUser.worldRank = 8;
+				self.gi.oppUser.localRank = 1;
+				self.gi.oppUser.rivalRank = 1;
 				// Each previous opponent slot is released before the array is dropped. A null
 				// entry inside the array would throw here.
-				if (fba.gi.oppSlots != null)
+				if (self.gi.oppSlots != null)
 				{
-					faz = 0;
-					while (faz < fba.gi.oppSlots.Length)
+					i = 0;
+					while (i < self.gi.oppSlots.Length)
 					{
-						fba.gi.oppSlots[faz].Release();
-						fba.gi.oppSlots[faz] = null;
-						faz++;
+						self.gi.oppSlots[i].Release();
+						self.gi.oppSlots[i] = null;
+						i++;
 					}
-					fba.gi.oppSlots = null;
+					self.gi.oppSlots = null;
 				}
 				// The rival is a single slot cloned from the template and then given a fixed
 				// level, stats and one named magic ball.
-				fba.gi.oppSlots = new CharInfo[1];
-				fba.gi.oppSlots[0] = fba.gi.originChars[story_teller.VICTOR].Clone();
-				fba.gi.oppSlots[0].lv = 40;
-				fba.gi.oppSlots[0].SetPower(60);
-				fba.gi.oppSlots[0].SetContact(60);
-				fba.gi.oppSlots[0].SetHP(125);
-				fba.gi.oppSlots[0].magicBalls = new Pitching[1];
-				fba.gi.oppSlots[0].magicBalls[0] = new Pitching();
-				fba.gi.DUMMY_SetMagicBall(fba.gi.oppSlots[0].magicBalls[0], "Wild & Fast");
+				self.gi.oppSlots = new CharInfo[1];
+				self.gi.oppSlots[0] = self.gi.originChars[story_teller.VICTOR].Clone();
+				self.gi.oppSlots[0].lv = 40;
+				self.gi.oppSlots[0].SetPower(60);
+				self.gi.oppSlots[0].SetContact(60);
+				self.gi.oppSlots[0].SetHP(125);
+				self.gi.oppSlots[0].magicBalls = new Pitching[1];
+				self.gi.oppSlots[0].magicBalls[0] = new Pitching();
+				self.gi.DUMMY_SetMagicBall(self.gi.oppSlots[0].magicBalls[0], "Wild & Fast");
 				// The previous pitcher is released before it is replaced by a clone of the
 				// selected opponent slot.
-				if (fba.gi.pitcherInfo != null)
+				if (self.gi.pitcherInfo != null)
 				{
-					fba.gi.pitcherInfo.Release();
-					fba.gi.pitcherInfo = null;
+					self.gi.pitcherInfo.Release();
+					self.gi.pitcherInfo = null;
 				}
-				fba.gi.oppSelSlot = 0;
-				fba.gi.pitcherInfo = fba.gi.oppSlots[0].Clone();
-				fba.gi.pitcherInfo = fba.gi.oppSlots[fba.gi.oppSelSlot].Clone();
-				fba.gi.pitcherName = fba.gi.pitcherInfo.charName;
-				fba.gi.defaultStageName = "stage_e";
-				fba.gi.gameMode = game_info.GAMEMODE_VS_COM;
-				fba.gi.pipAI = true;
+				self.gi.oppSelSlot = 0;
+				self.gi.pitcherInfo = self.gi.oppSlots[0].Clone();
+				self.gi.pitcherInfo = self.gi.oppSlots[self.gi.oppSelSlot].Clone();
+				self.gi.pitcherName = self.gi.pitcherInfo.charName;
+				self.gi.defaultStageName = "stage_e";
+				self.gi.gameMode = game_info.GAMEMODE_VS_COM;
+				self.gi.pipAI = true;
 				// The current scene and begin scene are set before LoadRes starts, so the loaded
 				// chapter begins at the dialogue scene SCENE_03_06_02.
-				fba.scTel.SetCurScene("SCENE_03_06_01");
-				fba.scTel.SetBeginScene("SCENE_03_06_02");
-				return Yield(2, fba.scTel.StartCoroutine_Auto(fba.scTel.LoadRes("story_3_6.ab")));
+				self.scTel.SetCurScene("SCENE_03_06_01");
+				self.scTel.SetBeginScene("SCENE_03_06_02");
+				return Yield(2, self.scTel.StartCoroutine_Auto(self.scTel.LoadRes("story_3_6.ab")));
 			}
 		}
 	}
@@ -494,13 +494,13 @@ public partial class story_ep_03 : MonoBehaviour
 		[Serializable]
 		internal sealed partial class Scene_03_07_01Enumerator : GenericGeneratorEnumerator<Coroutine>, IEnumerator
 		{
-			internal int fbn;
+			internal int i;
 
-			internal story_ep_03 fbo;
+			internal story_ep_03 self;
 
 			public Scene_03_07_01Enumerator(story_ep_03 self_)
 			{
-				fbo = self_;
+				self = self_;
 			}
 		}
 	}

@@ -20,130 +20,130 @@ public partial class story_ep_03 : MonoBehaviour
                     case 1:
                         return false;
                     case 2:
-                        fbo.scTel.SetSecondScale(1f);
-                        fbo.scTel.ShowStory();
-                        return Yield(3, fbo.scTel.StartCoroutine_Auto(fbo.scTel.ShowBG(story_teller.LOCKER_ROOM)));
+                        self.scTel.SetSecondScale(1f);
+                        self.scTel.ShowStory();
+                        return Yield(3, self.scTel.StartCoroutine_Auto(self.scTel.ShowBG(story_teller.LOCKER_ROOM)));
                     case 3:
-                        return Yield(4, fbo.scTel.StartCoroutine_Auto(fbo.scTel.SlideInRight(story_teller.VICTOR, story_teller.EMOT_NORMAL, 2, fbo.gi.IsLangKr() ? "그 몸으론 절대 오메가를 이길 수 없다." : fbo.gi.IsLangEn() ? "You can't beat Omega in your condition." : "その体でオメガに勝つのは無理だぞ。", 0f)));
+                        return Yield(4, self.scTel.StartCoroutine_Auto(self.scTel.SlideInRight(story_teller.VICTOR, story_teller.EMOT_NORMAL, 2, self.gi.IsLangKr() ? "그 몸으론 절대 오메가를 이길 수 없다." : self.gi.IsLangEn() ? "You can't beat Omega in your condition." : "その体でオメガに勝つのは無理だぞ。", 0f)));
                     case 4:
-                        return Yield(5, fbo.scTel.StartCoroutine_Auto(fbo.scTel.OverlapRight(story_teller.SUNNY, story_teller.EMOT_NORMAL, 2, fbo.gi.IsLangKr() ? "첫 출전에 4강이라니 그것만해도 기적이야." : fbo.gi.IsLangEn() ? "It's a miracle you reached the semi-finals in your first appearance." : "初出場で準決勝っていうだけでもすごいのよ！", 0f)));
+                        return Yield(5, self.scTel.StartCoroutine_Auto(self.scTel.OverlapRight(story_teller.SUNNY, story_teller.EMOT_NORMAL, 2, self.gi.IsLangKr() ? "첫 출전에 4강이라니 그것만해도 기적이야." : self.gi.IsLangEn() ? "It's a miracle you reached the semi-finals in your first appearance." : "初出場で準決勝っていうだけでもすごいのよ！", 0f)));
                     case 5:
-                        return Yield(6, fbo.scTel.StartCoroutine_Auto(fbo.scTel.OverlapLeft(story_teller.Anderson, story_teller.EMOT_NORMAL, 2, fbo.gi.IsLangKr() ? "훗. 처음부터 우리 구단의 희망은 나 밖에 없었어. 오메가 그 늙은이는 한 손으로도 이길 수 있으니 걱정 말라구." : fbo.gi.IsLangEn() ? "Ha ha! The future of this club rested on my shoulders from the very beginning. Don't worry, I can beat that old man easily." : "フッ！最初から我々球団で頼れるのはオレだけだった。オメガのじいさんくらいは片手だけでも十分に勝てる！心配しないでくれ！", 0f)));
+                        return Yield(6, self.scTel.StartCoroutine_Auto(self.scTel.OverlapLeft(story_teller.Anderson, story_teller.EMOT_NORMAL, 2, self.gi.IsLangKr() ? "훗. 처음부터 우리 구단의 희망은 나 밖에 없었어. 오메가 그 늙은이는 한 손으로도 이길 수 있으니 걱정 말라구." : self.gi.IsLangEn() ? "Ha ha! The future of this club rested on my shoulders from the very beginning. Don't worry, I can beat that old man easily." : "フッ！最初から我々球団で頼れるのはオレだけだった。オメガのじいさんくらいは片手だけでも十分に勝てる！心配しないでくれ！", 0f)));
                     case 6:
-                        return Yield(7, fbo.scTel.StartCoroutine_Auto(fbo.scTel.OverlapRight(story_teller.VICTOR, story_teller.EMOT_NORMAL, 2, fbo.gi.IsLangKr() ? "휴 못말리겠군. 좋을대로 해라." : fbo.gi.IsLangEn() ? "God…You just don't listen. Do what you want." : "はぁ・・・話が通じない奴だ。勝手にしろ。", 0f)));
+                        return Yield(7, self.scTel.StartCoroutine_Auto(self.scTel.OverlapRight(story_teller.VICTOR, story_teller.EMOT_NORMAL, 2, self.gi.IsLangKr() ? "휴 못말리겠군. 좋을대로 해라." : self.gi.IsLangEn() ? "God…You just don't listen. Do what you want." : "はぁ・・・話が通じない奴だ。勝手にしろ。", 0f)));
                     case 7:
-                        return Yield(8, fbo.scTel.StartCoroutine_Auto(fbo.scTel.OverlapLeft(story_teller.SUNNY, story_teller.EMOT_ANGRY, 1, fbo.gi.IsLangKr() ? "빅터!!!" : fbo.gi.IsLangEn() ? "Johnson!" : "ビクター！！", 0f)));
+                        return Yield(8, self.scTel.StartCoroutine_Auto(self.scTel.OverlapLeft(story_teller.SUNNY, story_teller.EMOT_ANGRY, 1, self.gi.IsLangKr() ? "빅터!!!" : self.gi.IsLangEn() ? "Johnson!" : "ビクター！！", 0f)));
                     case 8:
-                        return Yield(9, fbo.scTel.StartCoroutine_Auto(fbo.scTel.OverlapRight(story_teller.VICTOR, story_teller.EMOT_NORMAL, 2, fbo.gi.IsLangKr() ? "말 한다고 들을 녀석이 아니다." : fbo.gi.IsLangEn() ? "He's not going to listen to us, anyway." : "話しても無駄だ！", 0f)));
+                        return Yield(9, self.scTel.StartCoroutine_Auto(self.scTel.OverlapRight(story_teller.VICTOR, story_teller.EMOT_NORMAL, 2, self.gi.IsLangKr() ? "말 한다고 들을 녀석이 아니다." : self.gi.IsLangEn() ? "He's not going to listen to us, anyway." : "話しても無駄だ！", 0f)));
                     case 9:
-                        return Yield(10, fbo.scTel.StartCoroutine_Auto(fbo.scTel.OverlapLeft(story_teller.Anderson, story_teller.EMOT_ANGRY, 3, fbo.gi.IsLangKr() ? "걱정마. 1분 안에 끝내줄테니까." : fbo.gi.IsLangEn() ? "Don't worry. I'll finish him in a minute." : "心配するな！1分以内で終わらせてみせるさ！", 0f)));
+                        return Yield(10, self.scTel.StartCoroutine_Auto(self.scTel.OverlapLeft(story_teller.Anderson, story_teller.EMOT_ANGRY, 3, self.gi.IsLangKr() ? "걱정마. 1분 안에 끝내줄테니까." : self.gi.IsLangEn() ? "Don't worry. I'll finish him in a minute." : "心配するな！1分以内で終わらせてみせるさ！", 0f)));
                     case 10:
-                        return Yield(11, fbo.scTel.StartCoroutine_Auto(fbo.scTel.OverlapRight(story_teller.SUNNY, story_teller.EMOT_ANGRY, 1, fbo.gi.IsLangKr() ? "이 멍청이! 니 맘대로 해." : fbo.gi.IsLangEn() ? "You idiot! Do whatever you want." : "このバカ！！勝手にしてっ！", 0f)));
+                        return Yield(11, self.scTel.StartCoroutine_Auto(self.scTel.OverlapRight(story_teller.SUNNY, story_teller.EMOT_ANGRY, 1, self.gi.IsLangKr() ? "이 멍청이! 니 맘대로 해." : self.gi.IsLangEn() ? "You idiot! Do whatever you want." : "このバカ！！勝手にしてっ！", 0f)));
                     case 11:
-                        return Yield(12, fbo.scTel.StartCoroutine_Auto(fbo.scTel.SlideOutChar()));
+                        return Yield(12, self.scTel.StartCoroutine_Auto(self.scTel.SlideOutChar()));
                     case 12:
-                        return Yield(13, fbo.scTel.StartCoroutine_Auto(fbo.scTel.FadeInLeft(story_teller.Anderson, story_teller.EMOT_NORMAL, 2, ".....", 0f)));
+                        return Yield(13, self.scTel.StartCoroutine_Auto(self.scTel.FadeInLeft(story_teller.Anderson, story_teller.EMOT_NORMAL, 2, ".....", 0f)));
                     case 13:
-                        return Yield(14, fbo.scTel.StartCoroutine_Auto(fbo.scTel.FadeOutChar()));
+                        return Yield(14, self.scTel.StartCoroutine_Auto(self.scTel.FadeOutChar()));
                     case 14:
-                        return Yield(15, fbo.scTel.StartCoroutine_Auto(fbo.scTel.FadeInBG(story_teller.STADIUM)));
+                        return Yield(15, self.scTel.StartCoroutine_Auto(self.scTel.FadeInBG(story_teller.STADIUM)));
                     case 15:
-                        return Yield(16, fbo.scTel.StartCoroutine_Auto(fbo.scTel.SlideInLeft(story_teller.YANG, story_teller.EMOT_NORMAL, 2, fbo.gi.IsLangKr() ? "10년만에 돌아온 전설의 사나이 오메가. 예상대로 압도적인 모습을 보여주고 있습니다." : fbo.gi.IsLangEn() ? "Omega, the legend who returned after 10 years, is showing dominant performance as we expected." : "10年ぶりに戻ってきた伝説の男オメガ。予想通り圧倒的な姿を見せています。", 0f)));
+                        return Yield(16, self.scTel.StartCoroutine_Auto(self.scTel.SlideInLeft(story_teller.YANG, story_teller.EMOT_NORMAL, 2, self.gi.IsLangKr() ? "10년만에 돌아온 전설의 사나이 오메가. 예상대로 압도적인 모습을 보여주고 있습니다." : self.gi.IsLangEn() ? "Omega, the legend who returned after 10 years, is showing dominant performance as we expected." : "10年ぶりに戻ってきた伝説の男オメガ。予想通り圧倒的な姿を見せています。", 0f)));
                     case 16:
                         // From here the lines are shown with TalkRight2 and waited on with
                         // WaitForTouch. Each following state clears the text before showing the
                         // next line, so lines do not pile up.
-                        fbo.scTel.TalkRight2(fbo.gi.IsLangKr() ? "그에 맞서는 이번 대회의 신데렐라 엑슬 선수. 그가 여기까지 올 것이라고 아무도 예상하지 못 했을 겁니다." : fbo.gi.IsLangEn() ? "His opponent is Anderson, a new star of this competition. I'm sure no one expected him to get this far." : "そのオメガの対戦相手は、今大会のシンデレラ、エクスル選手。彼がここまで来るとは誰も思っていなかったはずです。");
-                        return Yield(17, fbo.scTel.StartCoroutine_Auto(fbo.scTel.WaitForTouch()));
+                        self.scTel.TalkRight2(self.gi.IsLangKr() ? "그에 맞서는 이번 대회의 신데렐라 엑슬 선수. 그가 여기까지 올 것이라고 아무도 예상하지 못 했을 겁니다." : self.gi.IsLangEn() ? "His opponent is Anderson, a new star of this competition. I'm sure no one expected him to get this far." : "そのオメガの対戦相手は、今大会のシンデレラ、エクスル選手。彼がここまで来るとは誰も思っていなかったはずです。");
+                        return Yield(17, self.scTel.StartCoroutine_Auto(self.scTel.WaitForTouch()));
                     case 17:
-                        fbo.scTel.ClearTalk();
-                        fbo.scTel.TalkRight2(fbo.gi.IsLangKr() ? "4강 두 번째 경기. 오메가 대 엑슬. 이 경기의 승자가 블랙과 WDC 왕좌를 두고 결승에서 맞붙게 됩니다." : fbo.gi.IsLangEn() ? "The second semi-final match is between Omega and Anderson. The winner of this match will face Alvarez in the final for WDC crown." : "準決勝第2回目の試合、オメガ対エクスル。この試合の勝者はブラックとWDCの王者をかけて決勝で戦います。");
-                        return Yield(18, fbo.scTel.StartCoroutine_Auto(fbo.scTel.WaitForTouch()));
+                        self.scTel.ClearTalk();
+                        self.scTel.TalkRight2(self.gi.IsLangKr() ? "4강 두 번째 경기. 오메가 대 엑슬. 이 경기의 승자가 블랙과 WDC 왕좌를 두고 결승에서 맞붙게 됩니다." : self.gi.IsLangEn() ? "The second semi-final match is between Omega and Anderson. The winner of this match will face Alvarez in the final for WDC crown." : "準決勝第2回目の試合、オメガ対エクスル。この試合の勝者はブラックとWDCの王者をかけて決勝で戦います。");
+                        return Yield(18, self.scTel.StartCoroutine_Auto(self.scTel.WaitForTouch()));
                     case 18:
-                        fbo.scTel.ClearTalk();
-                        fbo.scTel.TalkRight2(fbo.gi.IsLangKr() ? "정말 멋진 경기가 기대됩니다. 끝까지 최선을 다해주길 바랍니다." : fbo.gi.IsLangEn() ? "This game will be awesome. I hope both players show their best until the very end." : "本当にいい試合が期待されます。最後まで頑張ってください！");
-                        return Yield(19, fbo.scTel.StartCoroutine_Auto(fbo.scTel.WaitForTouch()));
+                        self.scTel.ClearTalk();
+                        self.scTel.TalkRight2(self.gi.IsLangKr() ? "정말 멋진 경기가 기대됩니다. 끝까지 최선을 다해주길 바랍니다." : self.gi.IsLangEn() ? "This game will be awesome. I hope both players show their best until the very end." : "本当にいい試合が期待されます。最後まで頑張ってください！");
+                        return Yield(19, self.scTel.StartCoroutine_Auto(self.scTel.WaitForTouch()));
                     case 19:
-                        fbo.scTel.ClearTalk();
-                        return Yield(20, fbo.scTel.StartCoroutine_Auto(fbo.scTel.SlideOutChar()));
+                        self.scTel.ClearTalk();
+                        return Yield(20, self.scTel.StartCoroutine_Auto(self.scTel.SlideOutChar()));
                     case 20:
-                        return Yield(21, fbo.scTel.StartCoroutine_Auto(fbo.scTel.HideBG()));
+                        return Yield(21, self.scTel.StartCoroutine_Auto(self.scTel.HideBG()));
                     case 21:
-                        fbo.scTel.HideStory();
-                        fbo.gi.curUser.name = "Anderson";
-                        fbo.gi.curUser.callTitle = "Rookie";
+                        self.scTel.HideStory();
+                        self.gi.curUser.name = "Anderson";
+                        self.gi.curUser.callTitle = "Rookie";
                         // The story fixes the hero at 40 HP, power and contact, with one "VV Fast"
                         // magic ball, whatever the player's real character is.
-                        fbo.gi.curChar = fbo.gi.originChars[story_teller.Anderson].Clone();
-                        fbo.gi.curChar.SetHP((byte)40);
-                        fbo.gi.curChar.SetPower((byte)40);
-                        fbo.gi.curChar.SetContact((byte)40);
-                        fbo.gi.curChar.skPredictEff = 1;
-                        fbo.gi.curChar.skPowerEff = 1;
-                        fbo.gi.curChar.skContactEff = 1;
-                        fbo.gi.curChar.magicBalls = new Pitching[1];
-                        fbo.gi.curChar.magicBalls[0] = new Pitching();
-                        fbo.gi.DUMMY_SetMagicBall(fbo.gi.curChar.magicBalls[0], "VV Fast");
+                        self.gi.curChar = self.gi.originChars[story_teller.Anderson].Clone();
+                        self.gi.curChar.SetHP((byte)40);
+                        self.gi.curChar.SetPower((byte)40);
+                        self.gi.curChar.SetContact((byte)40);
+                        self.gi.curChar.skPredictEff = 1;
+                        self.gi.curChar.skPowerEff = 1;
+                        self.gi.curChar.skContactEff = 1;
+                        self.gi.curChar.magicBalls = new Pitching[1];
+                        self.gi.curChar.magicBalls[0] = new Pitching();
+                        self.gi.DUMMY_SetMagicBall(self.gi.curChar.magicBalls[0], "VV Fast");
                         // The player's roster becomes exactly one slot holding a copy of the
                         // configured Anderson, and that slot is selected. Later edits to curChar
                         // do not reach this copy.
-                        fbo.gi.slots = new CharInfo[1];
-                        fbo.gi.slots[0] = fbo.gi.curChar.Clone();
-                        fbo.gi.selectedSlot = 0;
-                        fbo.gi.oppUser = null;
-                        fbo.gi.oppUser = new UserInfo();
-                        fbo.gi.oppUser.email = "Omega";
-                        fbo.gi.oppUser.name = "Omega";
-                        fbo.gi.oppUser.idType = 1;
-                        fbo.gi.oppUser.nation = fbo.gi.curUser.nation;
-                        fbo.gi.oppUser.callTitle = "Homerun GOD";
-                        fbo.gi.oppUser.SetGold(99999);
-                        fbo.gi.oppUser.dp = 9999;
-                        fbo.gi.oppUser.worldRank = 1;
-                        fbo.gi.oppUser.localRank = 1;
-                        fbo.gi.oppUser.rivalRank = 1;
+                        self.gi.slots = new CharInfo[1];
+                        self.gi.slots[0] = self.gi.curChar.Clone();
+                        self.gi.selectedSlot = 0;
+                        self.gi.oppUser = null;
+                        self.gi.oppUser = new UserInfo();
+                        self.gi.oppUser.email = "Omega";
+                        self.gi.oppUser.name = "Omega";
+                        self.gi.oppUser.idType = 1;
+                        self.gi.oppUser.nation = self.gi.curUser.nation;
+                        self.gi.oppUser.callTitle = "Homerun GOD";
+                        self.gi.oppUser.SetGold(99999);
+                        self.gi.oppUser.dp = 9999;
+                        self.gi.oppUser.worldRank = 1;
+                        self.gi.oppUser.localRank = 1;
+                        self.gi.oppUser.rivalRank = 1;
                         // Any earlier opponent slots are released and cleared before the one-slot
                         // Omega roster is built, so characters left over from a previous match are
                         // not kept alive.
-                        if (fbo.gi.oppSlots != null)
+                        if (self.gi.oppSlots != null)
                         {
-                            for (fbn = 0; fbn < fbo.gi.oppSlots.Length; fbn++)
+                            for (i = 0; i < self.gi.oppSlots.Length; i++)
                             {
-                                fbo.gi.oppSlots[fbn].Release();
-                                fbo.gi.oppSlots[fbn] = null;
+                                self.gi.oppSlots[i].Release();
+                                self.gi.oppSlots[i] = null;
                             }
-                            fbo.gi.oppSlots = null;
+                            self.gi.oppSlots = null;
                         }
-                        fbo.gi.oppSlots = new CharInfo[1];
+                        self.gi.oppSlots = new CharInfo[1];
                         // Omega's preset stats: level 45, power 80, contact 100, HP 130, and no
                         // magic balls.
-                        fbo.gi.oppSlots[0] = fbo.gi.originChars[story_teller.OMEGA].Clone();
-                        fbo.gi.oppSlots[0].lv = 45;
-                        fbo.gi.oppSlots[0].SetPower((byte)80);
-                        fbo.gi.oppSlots[0].SetContact((byte)100);
-                        fbo.gi.oppSlots[0].SetHP((byte)130);
-                        fbo.gi.oppSlots[0].magicBalls = null;
+                        self.gi.oppSlots[0] = self.gi.originChars[story_teller.OMEGA].Clone();
+                        self.gi.oppSlots[0].lv = 45;
+                        self.gi.oppSlots[0].SetPower((byte)80);
+                        self.gi.oppSlots[0].SetContact((byte)100);
+                        self.gi.oppSlots[0].SetHP((byte)130);
+                        self.gi.oppSlots[0].magicBalls = null;
                         // The previous pitcher clone is released before being replaced. Line 120
                         // then overwrites the clone made on line 119 with a clone of the same
                         // slot, because oppSelSlot is 0.
-                        if (fbo.gi.pitcherInfo != null)
+                        if (self.gi.pitcherInfo != null)
                         {
-                            fbo.gi.pitcherInfo.Release();
-                            fbo.gi.pitcherInfo = null;
+                            self.gi.pitcherInfo.Release();
+                            self.gi.pitcherInfo = null;
                         }
-                        fbo.gi.oppSelSlot = 0;
-                        fbo.gi.pitcherInfo = fbo.gi.oppSlots[0].Clone();
-                        fbo.gi.pitcherInfo = fbo.gi.oppSlots[fbo.gi.oppSelSlot].Clone();
-                        fbo.gi.pitcherName = fbo.gi.pitcherInfo.charName;
-                        fbo.gi.defaultStageName = "stage_a";
-                        fbo.gi.gameMode = game_info.GAMEMODE_VS_COM;
-                        fbo.gi.pipAI = true;
+                        self.gi.oppSelSlot = 0;
+                        self.gi.pitcherInfo = self.gi.oppSlots[0].Clone();
+                        self.gi.pitcherInfo = self.gi.oppSlots[self.gi.oppSelSlot].Clone();
+                        self.gi.pitcherName = self.gi.pitcherInfo.charName;
+                        self.gi.defaultStageName = "stage_a";
+                        self.gi.gameMode = game_info.GAMEMODE_VS_COM;
+                        self.gi.pipAI = true;
                         // The current and begin scene ids are set before the resource load and
                         // level switch, so the single-match scene knows which story step to
                         // continue from.
-                        fbo.scTel.SetCurScene("SCENE_03_07_01");
-                        fbo.scTel.SetBeginScene("SCENE_03_07_02");
-                        return Yield(22, fbo.scTel.StartCoroutine_Auto(fbo.scTel.LoadRes("story_3_7b.ab")));
+                        self.scTel.SetCurScene("SCENE_03_07_01");
+                        self.scTel.SetBeginScene("SCENE_03_07_02");
+                        return Yield(22, self.scTel.StartCoroutine_Auto(self.scTel.LoadRes("story_3_7b.ab")));
                     case 22:
                         // After the second resource bundle loads, the "single" level replaces this
                         // scene. The enumerator then parks in state 1 so it never runs again.
@@ -154,7 +154,7 @@ public partial class story_ep_03 : MonoBehaviour
                         // The first MoveNext loads the "story_3_7a.ab" resources before any
                         // dialogue is shown. Every later step advances _state by one dialogue or
                         // transition.
-                        return Yield(2, fbo.scTel.StartCoroutine_Auto(fbo.scTel.LoadRes("story_3_7a.ab")));
+                        return Yield(2, self.scTel.StartCoroutine_Auto(self.scTel.LoadRes("story_3_7a.ab")));
                 }
             }
         }
