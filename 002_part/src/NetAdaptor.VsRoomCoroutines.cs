@@ -7,16 +7,16 @@ public partial class NetAdaptor : UnityEngine.MonoBehaviour
 {
 	internal sealed partial class JoinedRoomGenerator : GenericGenerator<UnityEngine.Coroutine>
 	{
-		internal NetAdaptor clu;
+		internal NetAdaptor self;
 
 		public JoinedRoomGenerator(NetAdaptor self_)
 		{
-			clu = self_;
+			self = self_;
 		}
 
 		public override IEnumerator<UnityEngine.Coroutine> GetEnumerator()
 		{
-			return new NetAdaptor.JoinedRoomGenerator.JoinedRoomEnumerator(clu);
+			return new NetAdaptor.JoinedRoomGenerator.JoinedRoomEnumerator(self);
 		}
 
 		[Serializable]

@@ -21,15 +21,15 @@ public partial class game_info : MonoBehaviour
 
 		internal sealed partial class LoadHonorIconsEnumerator : GenericGeneratorEnumerator<YieldInstruction>
 		{
-			internal string bdg;
+			internal string path;
 
-			internal AssetBundle bdh;
+			internal AssetBundle honorAB;
 
-			internal game_info bdi;
+			internal game_info owner;
 
 			public LoadHonorIconsEnumerator(game_info self_)
 			{
-				bdi = self_;
+				owner = self_;
 			}
 
 			/// <summary>
@@ -41,50 +41,50 @@ public partial class game_info : MonoBehaviour
 				switch (_state)
 				{
 				case 0:
-					bdg = bdi.GetAssetBundlePath() + "honor.ab";
-					bdh = null;
-					Debug.Log("LoadHonorIcons path=" + bdg);
-					return Yield(2, bdi.abm.StartCoroutine_Auto(bdi.abm.LoadAsset(bdg)));
+					path = owner.GetAssetBundlePath() + "honor.ab";
+					honorAB = null;
+					Debug.Log("LoadHonorIcons path=" + path);
+					return Yield(2, owner.abm.StartCoroutine_Auto(owner.abm.LoadAsset(path)));
 				case 2:
-					bdh = bdi.abm.GetAssetObj(bdg);
+					honorAB = owner.abm.GetAssetObj(path);
 					// A missing bundle is retried after one second, and this repeats with no
 					// limit, so isHonorLoaded stays false until the bundle appears.
-					if (!bdh)
+					if (!honorAB)
 					{
 						return Yield(3, new WaitForSeconds(1f));
 					}
 					// Each honour has three tiers stored side by side at honour * 3 + tier. For
 					// example, honour 2, tier 1 is at index 7. HONOR_MAX must be larger than every
 					// HONOR_ constant used below.
-					bdi.honorIcons = new Texture2D[checked(game_info.HONOR_MAX * 3)];
-					bdi.honorIcons[checked(game_info.HONOR_UNBEATEN * 3 + 0)] = (Texture2D)bdh.Load("Icon_Honor_Unbeaten_01", typeof(Texture2D));
-					bdi.honorIcons[checked(game_info.HONOR_UNBEATEN * 3 + 1)] = (Texture2D)bdh.Load("Icon_Honor_Unbeaten_02", typeof(Texture2D));
-					bdi.honorIcons[checked(game_info.HONOR_UNBEATEN * 3 + 2)] = (Texture2D)bdh.Load("Icon_Honor_Unbeaten_03", typeof(Texture2D));
-					bdi.honorIcons[checked(game_info.HONOR_MR_PERFECT * 3 + 0)] = (Texture2D)bdh.Load("Icon_Honor_MrPerfect_01", typeof(Texture2D));
-					bdi.honorIcons[checked(game_info.HONOR_MR_PERFECT * 3 + 1)] = (Texture2D)bdh.Load("Icon_Honor_MrPerfect_02", typeof(Texture2D));
-					bdi.honorIcons[checked(game_info.HONOR_MR_PERFECT * 3 + 2)] = (Texture2D)bdh.Load("Icon_Honor_MrPerfect_03", typeof(Texture2D));
-					bdi.honorIcons[checked(game_info.HONOR_DRUM * 3 + 0)] = (Texture2D)bdh.Load("Icon_Honor_Drum_01", typeof(Texture2D));
-					bdi.honorIcons[checked(game_info.HONOR_DRUM * 3 + 1)] = (Texture2D)bdh.Load("Icon_Honor_Drum_02", typeof(Texture2D));
-					bdi.honorIcons[checked(game_info.HONOR_DRUM * 3 + 2)] = (Texture2D)bdh.Load("Icon_Honor_Drum_03", typeof(Texture2D));
-					bdi.honorIcons[checked(game_info.HONOR_KILLER * 3 + 0)] = (Texture2D)bdh.Load("Icon_Honor_Kill_01", typeof(Texture2D));
-					bdi.honorIcons[checked(game_info.HONOR_KILLER * 3 + 1)] = (Texture2D)bdh.Load("Icon_Honor_Kill_02", typeof(Texture2D));
-					bdi.honorIcons[checked(game_info.HONOR_KILLER * 3 + 2)] = (Texture2D)bdh.Load("Icon_Honor_Kill_03", typeof(Texture2D));
-					bdi.honorIcons[checked(game_info.HONOR_DAVID_GOLIATH * 3 + 0)] = (Texture2D)bdh.Load("Icon_Honor_DavidGoalath_01", typeof(Texture2D));
-					bdi.honorIcons[checked(game_info.HONOR_DAVID_GOLIATH * 3 + 1)] = (Texture2D)bdh.Load("Icon_Honor_DavidGoalath_02", typeof(Texture2D));
-					bdi.honorIcons[checked(game_info.HONOR_DAVID_GOLIATH * 3 + 2)] = (Texture2D)bdh.Load("Icon_Honor_DavidGoalath_03", typeof(Texture2D));
-					bdi.honorIcons[checked(game_info.HONOR_ARMED * 3 + 0)] = (Texture2D)bdh.Load("Icon_Honor_Armed_01", typeof(Texture2D));
-					bdi.honorIcons[checked(game_info.HONOR_ARMED * 3 + 1)] = (Texture2D)bdh.Load("Icon_Honor_Armed_02", typeof(Texture2D));
-					bdi.honorIcons[checked(game_info.HONOR_ARMED * 3 + 2)] = (Texture2D)bdh.Load("Icon_Honor_Armed_03", typeof(Texture2D));
-					bdi.honorIcons[checked(game_info.HONOR_DIA * 3 + 0)] = (Texture2D)bdh.Load("Icon_Honor_dia_01", typeof(Texture2D));
-					bdi.honorIcons[checked(game_info.HONOR_DIA * 3 + 1)] = (Texture2D)bdh.Load("Icon_Honor_dia_02", typeof(Texture2D));
-					bdi.honorIcons[checked(game_info.HONOR_DIA * 3 + 2)] = (Texture2D)bdh.Load("Icon_Honor_dia_03", typeof(Texture2D));
+					owner.honorIcons = new Texture2D[checked(game_info.HONOR_MAX * 3)];
+					owner.honorIcons[checked(game_info.HONOR_UNBEATEN * 3 + 0)] = (Texture2D)honorAB.Load("Icon_Honor_Unbeaten_01", typeof(Texture2D));
+					owner.honorIcons[checked(game_info.HONOR_UNBEATEN * 3 + 1)] = (Texture2D)honorAB.Load("Icon_Honor_Unbeaten_02", typeof(Texture2D));
+					owner.honorIcons[checked(game_info.HONOR_UNBEATEN * 3 + 2)] = (Texture2D)honorAB.Load("Icon_Honor_Unbeaten_03", typeof(Texture2D));
+					owner.honorIcons[checked(game_info.HONOR_MR_PERFECT * 3 + 0)] = (Texture2D)honorAB.Load("Icon_Honor_MrPerfect_01", typeof(Texture2D));
+					owner.honorIcons[checked(game_info.HONOR_MR_PERFECT * 3 + 1)] = (Texture2D)honorAB.Load("Icon_Honor_MrPerfect_02", typeof(Texture2D));
+					owner.honorIcons[checked(game_info.HONOR_MR_PERFECT * 3 + 2)] = (Texture2D)honorAB.Load("Icon_Honor_MrPerfect_03", typeof(Texture2D));
+					owner.honorIcons[checked(game_info.HONOR_DRUM * 3 + 0)] = (Texture2D)honorAB.Load("Icon_Honor_Drum_01", typeof(Texture2D));
+					owner.honorIcons[checked(game_info.HONOR_DRUM * 3 + 1)] = (Texture2D)honorAB.Load("Icon_Honor_Drum_02", typeof(Texture2D));
+					owner.honorIcons[checked(game_info.HONOR_DRUM * 3 + 2)] = (Texture2D)honorAB.Load("Icon_Honor_Drum_03", typeof(Texture2D));
+					owner.honorIcons[checked(game_info.HONOR_KILLER * 3 + 0)] = (Texture2D)honorAB.Load("Icon_Honor_Kill_01", typeof(Texture2D));
+					owner.honorIcons[checked(game_info.HONOR_KILLER * 3 + 1)] = (Texture2D)honorAB.Load("Icon_Honor_Kill_02", typeof(Texture2D));
+					owner.honorIcons[checked(game_info.HONOR_KILLER * 3 + 2)] = (Texture2D)honorAB.Load("Icon_Honor_Kill_03", typeof(Texture2D));
+					owner.honorIcons[checked(game_info.HONOR_DAVID_GOLIATH * 3 + 0)] = (Texture2D)honorAB.Load("Icon_Honor_DavidGoalath_01", typeof(Texture2D));
+					owner.honorIcons[checked(game_info.HONOR_DAVID_GOLIATH * 3 + 1)] = (Texture2D)honorAB.Load("Icon_Honor_DavidGoalath_02", typeof(Texture2D));
+					owner.honorIcons[checked(game_info.HONOR_DAVID_GOLIATH * 3 + 2)] = (Texture2D)honorAB.Load("Icon_Honor_DavidGoalath_03", typeof(Texture2D));
+					owner.honorIcons[checked(game_info.HONOR_ARMED * 3 + 0)] = (Texture2D)honorAB.Load("Icon_Honor_Armed_01", typeof(Texture2D));
+					owner.honorIcons[checked(game_info.HONOR_ARMED * 3 + 1)] = (Texture2D)honorAB.Load("Icon_Honor_Armed_02", typeof(Texture2D));
+					owner.honorIcons[checked(game_info.HONOR_ARMED * 3 + 2)] = (Texture2D)honorAB.Load("Icon_Honor_Armed_03", typeof(Texture2D));
+					owner.honorIcons[checked(game_info.HONOR_DIA * 3 + 0)] = (Texture2D)honorAB.Load("Icon_Honor_dia_01", typeof(Texture2D));
+					owner.honorIcons[checked(game_info.HONOR_DIA * 3 + 1)] = (Texture2D)honorAB.Load("Icon_Honor_dia_02", typeof(Texture2D));
+					owner.honorIcons[checked(game_info.HONOR_DIA * 3 + 2)] = (Texture2D)honorAB.Load("Icon_Honor_dia_03", typeof(Texture2D));
 					// Set only after all icons are assigned, so readers of honorIcons can wait on
 					// this flag.
-					bdi.isHonorLoaded = true;
+					owner.isHonorLoaded = true;
 					YieldDefault(1);
 					return false;
 				case 3:
-					return Yield(2, bdi.abm.StartCoroutine_Auto(bdi.abm.LoadAsset(bdg)));
+					return Yield(2, owner.abm.StartCoroutine_Auto(owner.abm.LoadAsset(path)));
 				default:
 					return false;
 				}
