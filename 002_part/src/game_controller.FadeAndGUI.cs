@@ -825,59 +825,59 @@ public partial class game_controller : UnityEngine.MonoBehaviour
         internal sealed partial class PreloadEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.Coroutine>, System.Collections.IEnumerator
         {
             
-            internal bool ddc;
+            internal bool isInputAvailBackup;
             
-            internal float ddd;
+            internal float timeScaleBackup;
             
-            internal obj_list dde;
+            internal obj_list ol;
             
-            internal UnityEngine.GameObject ddf;
+            internal UnityEngine.GameObject hitterObj;
             
-            internal string ddg;
+            internal string path;
             
-            internal UnityEngine.AssetBundle ddh;
+            internal UnityEngine.AssetBundle tempAB;
             
-            internal UnityEngine.Component[] ddi;
+            internal UnityEngine.Component[] comps;
             
             internal UnityEngine.Component ddj;
             
-            internal UnityEngine.Renderer ddk;
+            internal UnityEngine.Renderer r;
             
-            internal UnityEngine.Texture ddl;
+            internal UnityEngine.Texture mt;
             
-            internal UnityEngine.Texture ddm;
+            internal UnityEngine.Texture newT;
             
-            internal UnityEngine.GameObject ddn;
+            internal UnityEngine.GameObject pitcherObj;
             
             internal UnityEngine.Component ddo;
             
-            internal UnityEngine.GameObject ddp;
+            internal UnityEngine.GameObject stageObj;
             
             internal UnityEngine.Component ddq;
             
-            internal int ddr;
+            internal int hitterIndex;
             
-            internal UnityEngine.Component[] dds;
+            internal UnityEngine.Component[] hitterList;
             
-            internal int ddt;
+            internal int hitterCount;
             
-            internal int ddu;
+            internal int pitcherIndex;
             
-            internal UnityEngine.Component[] ddv;
+            internal UnityEngine.Component[] pitcherList;
             
-            internal int ddw;
+            internal int pitcherCount;
             
-            internal int ddx;
+            internal int stageIndex;
             
-            internal UnityEngine.Component[] ddy;
+            internal UnityEngine.Component[] stageList;
             
-            internal int ddz;
+            internal int stageCount;
             
-            internal game_controller dea;
+            internal game_controller self;
             
             public PreloadEnumerator(game_controller self_)
             {
-                this.dea = self_;
+                this.self = self_;
             }
         }
     }

@@ -10,14 +10,14 @@ public partial class game_controller : UnityEngine.MonoBehaviour {
                     case 0: {
                         // A second request that arrives while one reload is running and another is
                         // already queued is dropped, so at most one request ever waits.
-                        if (dea.isReloading && dea.isWaitReload) {
+                        if (self.isReloading && self.isWaitReload) {
                             return false;
                         }
-                        if (dea.isReloading) {
+                        if (self.isReloading) {
                             // This request waits for the running reload to end. With isWaitReload
                             // set, every later step skips its loading, so the queued pass only
                             // restores input, time scale and flags.
-                            dea.isWaitReload = true;
+                            self.isWaitReload = true;
                             return WaitForRunningReload();
                         }
                         return StartReload();
@@ -61,13 +61,13 @@ public partial class game_controller : UnityEngine.MonoBehaviour {
             /// then starts this pass as the queued one.
             /// </summary>
             private bool WaitForRunningReload() {
-                if (dea.isReloading) {
+                if (self.isReloading) {
                     return YieldDefault(2);
                 }
                 // isWaitReload is cleared before StartReload, so a later StartReload sees false
                 // here. The flag that skips the loading steps stays off unless another request
                 // arrives first.
-                dea.isWaitReload = false;
+                self.isWaitReload = false;
                 return StartReload();
             }
 
@@ -76,28 +76,28 @@ public partial class game_controller : UnityEngine.MonoBehaviour {
                 // The dialog hold, saved input flag and saved time scale are restored in
                 // ResumeGame. Every path through this machine reaches ResumeGame, so the hold is
                 // always released.
-                dea.gi.isDlgHold = true;
+                self.gi.isDlgHold = true;
                 // Input availability and time scale are saved before the loading dialog and the
                 // zero time scale change them. ResumeGame puts back exactly these values.
-                ddc = dea.gi.isInputAvail;
-                ddd = UnityEngine.Time.timeScale;
-                dde = (obj_list)UnityEngine.GameObject.Find("GameInfo").GetComponent(typeof(obj_list));
-                dea.gi.thisObj.SendMessage("ShowDlgLoading", dea.gi.GetText(dea.gi.TXT_LOADING_WAIT));
+                isInputAvailBackup = self.gi.isInputAvail;
+                timeScaleBackup = UnityEngine.Time.timeScale;
+                ol = (obj_list)UnityEngine.GameObject.Find("GameInfo").GetComponent(typeof(obj_list));
+                self.gi.thisObj.SendMessage("ShowDlgLoading", self.gi.GetText(self.gi.TXT_LOADING_WAIT));
                 // The time scale is set to zero so gameplay stays frozen while textures are
                 // reloaded. The coroutine can still step because it waits on frames and
                 // coroutines, not on WaitForSeconds.
                 UnityEngine.Time.timeScale = 0f;
-                dea.isReloading = true;
-                ddf = dde.GetCharObj(dea.gi.GetCharObjectName(dea.gi.curChar));
+                self.isReloading = true;
+                hitterObj = ol.GetCharObj(self.gi.GetCharObjectName(self.gi.curChar));
                 // The batter reload is skipped when obj_list already holds a live object for the
                 // character, when the slot is invalid, or when the character has no scene object.
                 // Only a missing cached object with a valid, present character triggers the bundle
                 // load.
-                if (dea.isWaitReload || (bool)ddf || !dea.gi.IsValidSlot(dea.gi.curChar) || !(bool)dea.gi.curChar.obj) {
+                if (self.isWaitReload || (bool)hitterObj || !self.gi.IsValidSlot(self.gi.curChar) || !(bool)self.gi.curChar.obj) {
                     return ReloadPitcher();
                 }
-                ddg = dea.gi.GetAssetBundlePath() + dea.gi.GetCharFileName(dea.gi.curChar) + ".ab";
-                return Yield(3, dea.abm.StartCoroutine_Auto(dea.abm.LoadAsset(ddg)));
+                path = self.gi.GetAssetBundlePath() + self.gi.GetCharFileName(self.gi.curChar) + ".ab";
+                return Yield(3, self.abm.StartCoroutine_Auto(self.abm.LoadAsset(path)));
             }
 
             /// <summary>
@@ -106,168 +106,168 @@ public partial class game_controller : UnityEngine.MonoBehaviour {
             /// materials with no main texture are left alone.
             /// </summary>
             private void ApplyCharTextures() {
-                ddh = dea.abm.GetAssetObj(ddg);
-                ddi = dea.gi.curChar.obj.GetComponentsInChildren(typeof(UnityEngine.Renderer));
-                ddr = 0;
-                dds = ddi;
-                ddt = dds.Length;
-                while (ddr < ddt) {
-                    ddk = (UnityEngine.Renderer)dds[ddr];
-                    if (ddk.enabled) {
-                        ddl = ddk.material.GetTexture("_MainTex");
-                        if ((bool)ddl) {
+                tempAB = self.abm.GetAssetObj(path);
+                comps = self.gi.curChar.obj.GetComponentsInChildren(typeof(UnityEngine.Renderer));
+                hitterIndex = 0;
+                hitterList = comps;
+                hitterCount = hitterList.Length;
+                while (hitterIndex < hitterCount) {
+                    r = (UnityEngine.Renderer)hitterList[hitterIndex];
+                    if (r.enabled) {
+                        mt = r.material.GetTexture("_MainTex");
+                        if ((bool)mt) {
                             // Every enabled renderer is accessed through .material, which gives it
                             // its own material instance rather than the shared one.
-                            ddm = (UnityEngine.Texture)ddh.Load(ddl.name, typeof(UnityEngine.Texture));
-                            ddk.material.SetTexture("_MainTex", ddm);
+                            newT = (UnityEngine.Texture)tempAB.Load(mt.name, typeof(UnityEngine.Texture));
+                            r.material.SetTexture("_MainTex", newT);
                         }
                     }
-                    ddr++;
+                    hitterIndex++;
                 }
                 // The bundle is unloaded with false, so the textures just assigned stay in memory
                 // while the bundle file is released.
-                dea.abm.UnloadAsset(ddh, false);
+                self.abm.UnloadAsset(tempAB, false);
             }
 
             private bool ReloadPitcher() {
-                ddn = dde.GetPitcherObj(dea.gi.GetCharObjectName(dea.gi.pitcherInfo));
+                pitcherObj = ol.GetPitcherObj(self.gi.GetCharObjectName(self.gi.pitcherInfo));
                 // Uses the same skip rules as the batter, checked against pitcherInfo.
-                if (dea.isWaitReload || (bool)ddn || !dea.gi.IsValidSlot(dea.gi.pitcherInfo) || !(bool)dea.gi.pitcherInfo.obj) {
+                if (self.isWaitReload || (bool)pitcherObj || !self.gi.IsValidSlot(self.gi.pitcherInfo) || !(bool)self.gi.pitcherInfo.obj) {
                     return ReloadStage();
                 }
                 // Some story scenes take the pitcher textures from a fixed shared bundle rather
                 // than the pitcher's own file. The order of the checks matters only in that each
                 // scene name matches exactly one branch.
-                if ((bool)dea.scStory && dea.scStory.GetCurScene() == "SCENE_02_02_01") {
-                    ddg = dea.gi.GetAssetBundlePath() + "csa.ab";
-                } else if ((bool)dea.scStory && (dea.scStory.GetCurScene() == "SCENE_03_01_01" || dea.scStory.GetCurScene() == "SCENE_03_01_03")) {
-                    ddg = dea.gi.GetAssetBundlePath() + "csb.ab";
-                } else if ((bool)dea.scStory && (dea.scStory.GetCurScene() == "SCENE_03_02_01" || dea.scStory.GetCurScene() == "SCENE_03_02_03")) {
-                    ddg = dea.gi.GetAssetBundlePath() + "csb.ab";
-                } else if ((bool)dea.scStory && dea.scStory.GetCurScene() == "SCENE_01_06_01") {
-                    ddg = dea.gi.GetAssetBundlePath() + dea.gi.GetCharFileName(dea.gi.pitcherInfo) + ".ab";
-                } else if (dea.gi.gameMode == game_info.GAMEMODE_VS_USER) {
-                    ddg = dea.gi.GetAssetBundlePath() + dea.gi.GetCharFileName(dea.gi.pitcherInfo) + ".ab";
+                if ((bool)self.scStory && self.scStory.GetCurScene() == "SCENE_02_02_01") {
+                    path = self.gi.GetAssetBundlePath() + "csa.ab";
+                } else if ((bool)self.scStory && (self.scStory.GetCurScene() == "SCENE_03_01_01" || self.scStory.GetCurScene() == "SCENE_03_01_03")) {
+                    path = self.gi.GetAssetBundlePath() + "csb.ab";
+                } else if ((bool)self.scStory && (self.scStory.GetCurScene() == "SCENE_03_02_01" || self.scStory.GetCurScene() == "SCENE_03_02_03")) {
+                    path = self.gi.GetAssetBundlePath() + "csb.ab";
+                } else if ((bool)self.scStory && self.scStory.GetCurScene() == "SCENE_01_06_01") {
+                    path = self.gi.GetAssetBundlePath() + self.gi.GetCharFileName(self.gi.pitcherInfo) + ".ab";
+                } else if (self.gi.gameMode == game_info.GAMEMODE_VS_USER) {
+                    path = self.gi.GetAssetBundlePath() + self.gi.GetCharFileName(self.gi.pitcherInfo) + ".ab";
                 } else {
                     // Outside the listed scenes and versus-user mode, the pitcher uses the "_p"
                     // variant of its character bundle.
-                    ddg = dea.gi.GetAssetBundlePath() + dea.gi.GetCharFileName(dea.gi.pitcherInfo) + "_p.ab";
+                    path = self.gi.GetAssetBundlePath() + self.gi.GetCharFileName(self.gi.pitcherInfo) + "_p.ab";
                 }
-                return Yield(4, dea.abm.StartCoroutine_Auto(dea.abm.LoadAsset(ddg)));
+                return Yield(4, self.abm.StartCoroutine_Auto(self.abm.LoadAsset(path)));
             }
 
             private void ApplyPitcherTextures() {
-                ddh = dea.abm.GetAssetObj(ddg);
-                ddi = dea.gi.pitcherInfo.obj.GetComponentsInChildren(typeof(UnityEngine.Renderer));
-                ddu = 0;
-                ddv = ddi;
-                ddw = ddv.Length;
-                while (ddu < ddw) {
-                    ddk = (UnityEngine.Renderer)ddv[ddu];
-                    if (ddk.enabled) {
-                        ddl = ddk.material.GetTexture("_MainTex");
-                        if ((bool)ddl) {
-                            ddm = (UnityEngine.Texture)ddh.Load(ddl.name, typeof(UnityEngine.Texture));
-                            ddk.material.SetTexture("_MainTex", ddm);
+                tempAB = self.abm.GetAssetObj(path);
+                comps = self.gi.pitcherInfo.obj.GetComponentsInChildren(typeof(UnityEngine.Renderer));
+                pitcherIndex = 0;
+                pitcherList = comps;
+                pitcherCount = pitcherList.Length;
+                while (pitcherIndex < pitcherCount) {
+                    r = (UnityEngine.Renderer)pitcherList[pitcherIndex];
+                    if (r.enabled) {
+                        mt = r.material.GetTexture("_MainTex");
+                        if ((bool)mt) {
+                            newT = (UnityEngine.Texture)tempAB.Load(mt.name, typeof(UnityEngine.Texture));
+                            r.material.SetTexture("_MainTex", newT);
                         }
                     }
-                    ddu++;
+                    pitcherIndex++;
                 }
-                dea.abm.UnloadAsset(ddh, false);
+                self.abm.UnloadAsset(tempAB, false);
             }
 
             private bool ReloadStage() {
-                ddp = dde.GetStageObj(dea.gi.defaultStageName);
+                stageObj = ol.GetStageObj(self.gi.defaultStageName);
                 // The stage is skipped if obj_list already has it, or if no stage object is
                 // present to retexture.
-                if (dea.isWaitReload || (bool)ddp || !(bool)dea.gi.curStage) {
+                if (self.isWaitReload || (bool)stageObj || !(bool)self.gi.curStage) {
                     return ReloadMiniView();
                 }
-                ddg = dea.gi.GetAssetBundlePath() + dea.gi.defaultStageName + ".ab";
-                return Yield(5, dea.abm.StartCoroutine_Auto(dea.abm.LoadAsset(ddg)));
+                path = self.gi.GetAssetBundlePath() + self.gi.defaultStageName + ".ab";
+                return Yield(5, self.abm.StartCoroutine_Auto(self.abm.LoadAsset(path)));
             }
 
             private void ApplyStageTextures() {
-                ddh = dea.abm.GetAssetObj(ddg);
-                ddi = dea.gi.curStage.GetComponentsInChildren(typeof(UnityEngine.Renderer));
-                ddx = 0;
-                ddy = ddi;
-                ddz = ddy.Length;
-                while (ddx < ddz) {
-                    ddk = (UnityEngine.Renderer)ddy[ddx];
-                    if (ddk.enabled) {
-                        ddl = ddk.material.GetTexture("_MainTex");
-                        if ((bool)ddl) {
-                            ddm = (UnityEngine.Texture)ddh.Load(ddl.name, typeof(UnityEngine.Texture));
-                            ddk.material.SetTexture("_MainTex", ddm);
+                tempAB = self.abm.GetAssetObj(path);
+                comps = self.gi.curStage.GetComponentsInChildren(typeof(UnityEngine.Renderer));
+                stageIndex = 0;
+                stageList = comps;
+                stageCount = stageList.Length;
+                while (stageIndex < stageCount) {
+                    r = (UnityEngine.Renderer)stageList[stageIndex];
+                    if (r.enabled) {
+                        mt = r.material.GetTexture("_MainTex");
+                        if ((bool)mt) {
+                            newT = (UnityEngine.Texture)tempAB.Load(mt.name, typeof(UnityEngine.Texture));
+                            r.material.SetTexture("_MainTex", newT);
                         }
                     }
-                    ddx++;
+                    stageIndex++;
                 }
                 // The skybox is cloned before it is assigned, so it survives the bundle unload
                 // with false below and can be changed without touching the bundle's asset.
-                dea.gi.curStageSky = (UnityEngine.Material)UnityEngine.Object.Instantiate((UnityEngine.Material)ddh.Load("skybox_" + dea.gi.defaultStageName, typeof(UnityEngine.Material)));
-                UnityEngine.RenderSettings.skybox = dea.gi.curStageSky;
-                dea.abm.UnloadAsset(ddh, false);
+                self.gi.curStageSky = (UnityEngine.Material)UnityEngine.Object.Instantiate((UnityEngine.Material)tempAB.Load("skybox_" + self.gi.defaultStageName, typeof(UnityEngine.Material)));
+                UnityEngine.RenderSettings.skybox = self.gi.curStageSky;
+                self.abm.UnloadAsset(tempAB, false);
             }
 
             private bool ReloadMiniView() {
                 // The mini view is only reloaded in VS modes. PIP and LIP are two separate
                 // displays, and only one is reloaded, chosen by isPIP.
-                if (dea.isWaitReload || !dea.gi.IsVS()) {
+                if (self.isWaitReload || !self.gi.IsVS()) {
                     return RestoreStory();
                 }
-                if (dea.gi.isPIP) {
-                    return Yield(6, dea.scPIP.StartCoroutine_Auto(dea.scPIP.ReloadPIPForPause()));
+                if (self.gi.isPIP) {
+                    return Yield(6, self.scPIP.StartCoroutine_Auto(self.scPIP.ReloadPIPForPause()));
                 }
-                return Yield(7, dea.scLIP.StartCoroutine_Auto(dea.scLIP.LoadRes()));
+                return Yield(7, self.scLIP.StartCoroutine_Auto(self.scLIP.LoadRes()));
             }
 
             private bool RestoreStory() {
                 // The loading dialog is hidden and input is restored before the story and game
                 // resources reload. ResumeGame restores input again later.
-                dea.gi.thisObj.SendMessage("HideDlgLoading");
-                dea.gi.isInputAvail = ddc;
-                UnityEngine.Debug.Log("isWaitReload ==============" + dea.isWaitReload + ", scStory = " + dea.scStory);
-                if (!dea.isWaitReload && (bool)dea.scStory) {
-                    return Yield(8, dea.scStory.StartCoroutine_Auto(dea.scStory.ReloadRes()));
+                self.gi.thisObj.SendMessage("HideDlgLoading");
+                self.gi.isInputAvail = isInputAvailBackup;
+                UnityEngine.Debug.Log("isWaitReload ==============" + self.isWaitReload + ", scStory = " + self.scStory);
+                if (!self.isWaitReload && (bool)self.scStory) {
+                    return Yield(8, self.scStory.StartCoroutine_Auto(self.scStory.ReloadRes()));
                 }
                 return ReloadGameResources();
             }
 
             private bool ReloadGameResources() {
-                if (!dea.isWaitReload) {
-                    return Yield(9, dea.StartCoroutine_Auto(dea.LoadResources()));
+                if (!self.isWaitReload) {
+                    return Yield(9, self.StartCoroutine_Auto(self.LoadResources()));
                 }
                 return ResumeGame();
             }
 
             private bool ResumeGame() {
-                dea.gi.isInputAvail = ddc;
-                UnityEngine.Time.timeScale = ddd;
-                dea.isReloading = false;
-                dea.gi.isDlgHold = false;
+                self.gi.isInputAvail = isInputAvailBackup;
+                UnityEngine.Time.timeScale = timeScaleBackup;
+                self.isReloading = false;
+                self.gi.isDlgHold = false;
                 // No resume prompt is shown for a queued pass, when not playing, or when input was
                 // unavailable before the pause. In those cases the saved state is restored
                 // silently.
-                if (dea.isWaitReload || !dea.isPlaying || !ddc) {
+                if (self.isWaitReload || !self.isPlaying || !isInputAvailBackup) {
                     return Finish();
                 }
                 // The prompt is shown in place of resuming play at once. Choice 0 exits to the
                 // upper level; any other choice just continues.
-                dea.gi.dlgResume.ShowDlgResumeYesNo("PAUSE", dea.gi.GetText(dea.gi.TXT_ASK_CONTINUE_PLAY));
+                self.gi.dlgResume.ShowDlgResumeYesNo("PAUSE", self.gi.GetText(self.gi.TXT_ASK_CONTINUE_PLAY));
                 return WaitForResumeChoice();
             }
 
             private bool WaitForResumeChoice() {
                 // Waits through state 10 until the dialog gives input back, which is taken as the
                 // sign that a choice was made.
-                if (!dea.gi.isInputAvail) {
+                if (!self.gi.isInputAvail) {
                     return YieldDefault(10);
                 }
-                if (dea.gi.dlgChoiceNum == 0) {
-                    dea.isClosing = true;
-                    dea.StartCoroutine_Auto(dea.OnExitUpperLevel());
+                if (self.gi.dlgChoiceNum == 0) {
+                    self.isClosing = true;
+                    self.StartCoroutine_Auto(self.OnExitUpperLevel());
                 }
                 return Finish();
             }
