@@ -750,18 +750,18 @@ public partial class game_controller : UnityEngine.MonoBehaviour {
 
     [System.Serializable]
     internal sealed partial class OnSwingMissGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
-        internal game_controller dfi;
+        internal game_controller owner;
         public OnSwingMissGenerator(game_controller self_) {
-            dfi = self_;
+            owner = self_;
         }
         public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() {
-            return new game_controller.OnSwingMissGenerator.OnSwingMissEnumerator(dfi);
+            return new game_controller.OnSwingMissGenerator.OnSwingMissEnumerator(owner);
         }
         [System.Serializable]
         internal sealed partial class OnSwingMissEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
-            internal game_controller dfj;
+            internal game_controller owner;
             public OnSwingMissEnumerator(game_controller self_) {
-                dfj = self_;
+                owner = self_;
             }
         }
     }

@@ -23,12 +23,12 @@ public partial class game_controller : MonoBehaviour
 					case 2:
 						// Jog and swing buttons are only cleared when web input is absent; noSwing
 						// is cleared either way.
-						if ((!(bool)dfj.scWebInput))
+						if ((!(bool)owner.scWebInput))
 						{
-							dfj.scJogABS.ClearJogHold();
-							dfj.ClearSwingButton();
+							owner.scJogABS.ClearJogHold();
+							owner.ClearSwingButton();
 						}
-						dfj.noSwing = false;
+						owner.noSwing = false;
 						YieldDefault(1);
 						return false;
 					default:
@@ -881,22 +881,22 @@ public partial class game_controller : MonoBehaviour
 	[Serializable]
 	internal sealed partial class OnResultGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
 	{
-		internal string dgs;
+		internal string r;
 		
-		internal game_controller dgt;
+		internal game_controller owner;
 		
 		/// <summary>
 		/// Keeps the string and the controller so each enumeration gets them.
 		/// </summary>
 		public OnResultGenerator(string r, game_controller self_)
 		{
-			dgs = r;
-			dgt = self_;
+			this.r = r;
+			owner = self_;
 		}
 		
 		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
 		{
-			return new game_controller.OnResultGenerator.OnResultEnumerator(dgs, dgt);
+			return new game_controller.OnResultGenerator.OnResultEnumerator(r, owner);
 		}
 		
 		[Serializable]
@@ -942,14 +942,14 @@ public partial class game_controller : MonoBehaviour
 			
 			internal int dhn;
 			
-			internal string dho;
+			internal string r;
 			
-			internal game_controller dhp;
+			internal game_controller owner;
 			
 			public OnResultEnumerator(string r, game_controller self_)
 			{
-				dho = r;
-				dhp = self_;
+				this.r = r;
+				owner = self_;
 			}
 		}
 	}
