@@ -22,7 +22,7 @@ public partial class story_ep_02 : MonoBehaviour
 
 		internal sealed partial class Scene_02_05_03Enumerator : Boo.Lang.GenericGeneratorEnumerator<YieldInstruction>, System.Collections.IEnumerator
 		{
-			internal int num;
+			internal int switchValue;
 
 			internal int ep;
 
@@ -173,12 +173,12 @@ public partial class story_ep_02 : MonoBehaviour
 					default:
 						owner.scTel.ShowStory();
 						owner.scTel.GetTrip().HideGoalTip();
-						num = winLevel;
+						switchValue = winLevel;
 						// A winLevel value of 0 runs the retry prompt (state 2). Values 1 to 4 run the
 						// clear cutscene. Any other value ends without showing anything.
-						if (num != 0)
+						if (switchValue != 0)
 						{
-							if (num != 1 && num != 2 && num != 3 && num != 4)
+							if (switchValue != 1 && switchValue != 2 && switchValue != 3 && switchValue != 4)
 							{
 								YieldDefault(1);
 								return false;

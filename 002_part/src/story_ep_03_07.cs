@@ -22,7 +22,7 @@ public partial class story_ep_03 : MonoBehaviour
 
 		internal sealed partial class Scene_03_07_08Enumerator : Boo.Lang.GenericGeneratorEnumerator<YieldInstruction>, System.Collections.IEnumerator
 		{
-			internal int num;
+			internal int switchValue;
 
 			internal string rewardMsg;
 
@@ -320,8 +320,8 @@ public partial class story_ep_03 : MonoBehaviour
 				default:
 					self.scTel.ShowStory();
 					self.scTel.GetTrip().HideGoalTip();
-					num = winLevel;
-					if ( num == 0 )
+					switchValue = winLevel;
+					if ( switchValue == 0 )
 					{
 						return Yield(2, self.scTel.StartCoroutine_Auto(self.scTel.FadeIn(story_teller.OMEGA, story_teller.EMOT_NORMAL, 6, (
 								(!self.gi.IsLangKr())
@@ -330,7 +330,7 @@ public partial class story_ep_03 : MonoBehaviour
 					}
 					// Only win values 1 to 4 play the win dialogue. Negative values or values
 					// above 4 skip the whole cutscene, and rewards and saving with it.
-					if ( num != 1 && num != 2 && num != 3 && num != 4 )
+					if ( switchValue != 1 && switchValue != 2 && switchValue != 3 && switchValue != 4 )
 					{
 						return EndStory();
 					}
