@@ -806,23 +806,23 @@ public partial class game_controller : UnityEngine.MonoBehaviour
     }
     
     [System.Serializable]
-    internal sealed partial class PreloadGenerator : Boo.Lang.GenericGenerator<UnityEngine.Coroutine>
+    internal sealed partial class ReloadForPauseGenerator : Boo.Lang.GenericGenerator<UnityEngine.Coroutine>
     {
         
         internal game_controller self;
         
-        public PreloadGenerator(game_controller self_)
+        public ReloadForPauseGenerator(game_controller self_)
         {
             this.self = self_;
         }
         
         public override System.Collections.Generic.IEnumerator<UnityEngine.Coroutine> GetEnumerator()
         {
-            return new PreloadEnumerator(this.self);
+            return new ReloadForPauseEnumerator(this.self);
         }
         
         [System.Serializable]
-        internal sealed partial class PreloadEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.Coroutine>, System.Collections.IEnumerator
+        internal sealed partial class ReloadForPauseEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.Coroutine>, System.Collections.IEnumerator
         {
             
             internal bool isInputAvailBackup;
@@ -875,7 +875,7 @@ public partial class game_controller : UnityEngine.MonoBehaviour
             
             internal game_controller self;
             
-            public PreloadEnumerator(game_controller self_)
+            public ReloadForPauseEnumerator(game_controller self_)
             {
                 this.self = self_;
             }

@@ -1,6 +1,6 @@
 public partial class game_controller : UnityEngine.MonoBehaviour {
-    internal sealed partial class PreloadGenerator {
-        internal sealed partial class PreloadEnumerator {
+    internal sealed partial class ReloadForPauseGenerator {
+        internal sealed partial class ReloadForPauseEnumerator {
             /// <summary>
             /// Resume-from-pause reload state machine. Each case is the point reached after a Yield
             /// with that number; state 1 means finished, and any other state ends the enumeration.
