@@ -134,23 +134,21 @@ public class dugout_skill : MonoBehaviour {
 		// two power raises give putPower 6, and 6/3 = 2.
 		yield return net.StartCoroutine(net.ChangeSkillValue(checked((byte)gi.selectedSlot),   putHealth/gi.curChar.spPerHealth,   putPower/gi.curChar.spPerPower , putContact/gi.curChar.spPerContact ));
 		
+		// Whatever the server answers, the local raises are undone and their points handed
+		// back; on success CopyCurCharDynamicAttr then runs. The put fields are cleared here so a later
+		// cancel or save does not apply them twice.
+		int add = checked(putPower+putContact+putHealth);
+		if( add>0)
 		{
-			// Whatever the server answers, the local raises are undone and their points handed
-			// back; on success CopyCurCharDynamicAttr then runs. The put fields are cleared here so a later
-			// cancel or save does not apply them twice.
-			int add = checked(putPower+putContact+putHealth);
-			if( add>0)
-			{
-				// The checked byte casts throw OverflowException if the points or a stat would
-				// leave 0..255, rather than wrapping.
-				gi.curChar.skillPts = checked((byte)(gi.curChar.skillPts+add));
-				gi.curChar.SetHP(checked((byte)(gi.curChar.GetRawHP()-putHealth/gi.curChar.spPerHealth))); // dirty rollback
-				gi.curChar.SetPower(checked((byte)(gi.curChar.GetRawPower()-putPower/gi.curChar.spPerPower)));
-				gi.curChar.SetContact(checked((byte)(gi.curChar.GetRawContact()-putContact/gi.curChar.spPerContact)));
-			}
-			putHealth = putContact = putPower = 0;
-			if(net.errCode==0) net.CopyCurCharDynamicAttr();
+			// The checked byte casts throw OverflowException if the points or a stat would
+			// leave 0..255, rather than wrapping.
+			gi.curChar.skillPts = checked((byte)(gi.curChar.skillPts+add));
+			gi.curChar.SetHP(checked((byte)(gi.curChar.GetRawHP()-putHealth/gi.curChar.spPerHealth))); // dirty rollback
+			gi.curChar.SetPower(checked((byte)(gi.curChar.GetRawPower()-putPower/gi.curChar.spPerPower)));
+			gi.curChar.SetContact(checked((byte)(gi.curChar.GetRawContact()-putContact/gi.curChar.spPerContact)));
 		}
+		putHealth = putContact = putPower = 0;
+		if(net.errCode==0) net.CopyCurCharDynamicAttr();
 	}
 
 	public virtual void Update() {

@@ -169,10 +169,10 @@ public class shop_side_specialpitch : MonoBehaviour {
 		// Icon size comes from the first row that has a texture; rows without one are not drawn.
 		Texture2D iconTex	= System.Array.Find(btSpecialPitch, t => t != null);
 		if (iconTex != null)
-		rcIcon				= new Rect(iconTex.width * scale * 0.15f
-										, iconTex.height * scale * 0.15f
-										, iconTex.width * scale
-										, iconTex.height * scale); // change size
+			rcIcon				= new Rect(iconTex.width * scale * 0.15f
+											, iconTex.height * scale * 0.15f
+											, iconTex.width * scale
+											, iconTex.height * scale); // change size
 
 	}
 
