@@ -64,6 +64,7 @@ public class scene_manager : MonoBehaviour
 		hit_sc_effect01 = (GameObject)UnityEngine.Object.Instantiate(hit_sc_effect01, new Vector3(0f, -50000f, 0f), Quaternion.identity);
 		hit_sc_effect02 = (GameObject)Resources.Load(text + "hit_sc_effect02", typeof(GameObject));
 		hit_sc_effect02 = (GameObject)UnityEngine.Object.Instantiate(hit_sc_effect02, new Vector3(0f, -50000f, 0f), Quaternion.identity);
+		Start_PreludeMagicBall();
 		// SetupDynamicCamera is a coroutine. Sending it by message lets Unity start it, which a
 		// plain call would not do.
 		SendMessage("SetupDynamicCamera");
@@ -625,7 +626,8 @@ public class scene_manager : MonoBehaviour
 		cm.camera.fov = 37f;
 		gi.curStage.SendMessage("SpectatorPlanMode", true);
 		// Camera placements are set per character. Any name not listed keeps the CloseUp camera's
-		// previous transform.
+		// previous transform, which is not mirrored again below.
+		bool listed = true;
 		switch (ci.charName)
 		{
 		case "Anderson":
@@ -648,8 +650,11 @@ public class scene_manager : MonoBehaviour
 			cm.transform.position = new Vector3(-98.0799f, 89.39728f, -123.3841f);
 			cm.transform.eulerAngles = new Vector3(361.2518f, 47.79519f, 359.9883f);
 			break;
+		default:
+			listed = false;
+			break;
 		}
-		if (hitterSC.isLeftHitter)
+		if (listed && hitterSC.isLeftHitter)
 		{
 			// Left-handed hitters get a mirrored shot. X is negated and the Y angle is negated,
 			// which reflects the right-hander's camera across the X=0 plane.
@@ -731,7 +736,7 @@ public class scene_manager : MonoBehaviour
 					cm.transform.eulerAngles = new Vector3(-15.14673f, 180.3642f, -0.002517f);
 					break;
 				}
-				if (hitterSC.isLeftHitter)
+				if (listed && hitterSC.isLeftHitter)
 				{
 					// The same mirroring as above is applied to the second shot, because it is set
 					// from right-hander values.
@@ -801,6 +806,9 @@ public class scene_manager : MonoBehaviour
 			}
 			yield return new WaitForSeconds(0.01f);
 		}
+		Vector3 tempPos3 = hit_sc_effect.transform.position;
+		tempPos3.y = -50000f;
+		hit_sc_effect.transform.position = tempPos3;
 		Rect tempRect2 = mainCameraObj.camera.rect;
 		tempRect2.width = 1f;
 		mainCameraObj.camera.rect = tempRect2;
