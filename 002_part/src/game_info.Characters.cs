@@ -421,34 +421,11 @@ public partial class game_info : MonoBehaviour
         for(int i =0;i < ci.magic.length;++i){
             ci.magicBalls[i] = new Pitching() ;
             InvenItemInfo iii = (InvenItemInfo)ci.magic[i];
-            // Each ball is named through ConvItemCodeToMagicBallName, so its settings come from
-            // whatever name that returns for the item code.
-            DUMMY_SetMagicBall(ci.magicBalls[i],ConvItemCodeToMagicBallName(iii.itemCode)) ;
+            // Item codes 401 to 408 are the balls DUMMY_SetMagicBall sets up, in originBalls' order;
+            // any other code gives an empty name, which sets up nothing but the name.
+            int ball = iii.itemCode - 401 ;
+            DUMMY_SetMagicBall(ci.magicBalls[i],(ball >= 0 && ball < 8) ? originBalls[ball] : string.Empty) ;
         }
-    }
-
-    private string ConvItemCodeToMagicBallName(ushort itemCode){
-        switch(itemCode){
-        case 401:
-            return "VV Fast" ;
-        case 402:
-            return "Hurricane" ;
-        case 403:
-            return "Snake" ;
-        case 404:
-            return "Ghost" ;
-        case 405:
-            return "Golden Hawk" ;
-        case 406:
-            return "Wild & Fast" ;
-        case 407:
-            return "Tornado" ;
-        case 408:
-            return "Skipping Stone" ;
-        default:
-            break ;
-        }
-        return string.Empty ;
     }
 
     /// <summary>

@@ -129,7 +129,7 @@ public class main_controller : MonoBehaviour
 
 		yield return StartCoroutine(LoadHitter());
 		LoadTextHelp();
-		yield return StartCoroutine(LoadTextHonorWWW());
+		yield return StartCoroutine(LoadTextHonor());
 		isLoaded = true;
 		charIdleTime = Time.time + UnityEngine.Random.Range(3.0f, 10.0f);
 		
@@ -425,12 +425,7 @@ public class main_controller : MonoBehaviour
 		scHelp.helpTextList(dstArray);
 	}
 
-	public virtual void LoadTextHonor ()
-	{
-		StartCoroutine(LoadTextHonorWWW());
-	}
-
-	private IEnumerator LoadTextHonorWWW ()
+	public virtual IEnumerator LoadTextHonor ()
 	{
 		WWW www = new WWW(gi.GetAssetBundlePath() + "honor_0.txt");
 		yield return www;

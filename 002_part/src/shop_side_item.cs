@@ -151,9 +151,7 @@ public class shop_side_item : MonoBehaviour
 
 			// The icon rect is sized from the first loaded icon. It keeps its previous value when
 			// no item has an icon or there are no items at all.
-			Texture2D iconRef = null;
-			for(var k = 0; k < btIcon.Length; k++)
-				if(btIcon[k] != null) { iconRef = btIcon[k]; break; }
+			Texture2D iconRef = System.Array.Find(btIcon, t => t != null);
 			if(iconRef != null)
 				rcIcon		 = new Rect(iconRef.width * scale*0.15f, iconRef.height * scale*0.15f, iconRef.width * scale, iconRef.height * scale); 
 			rcRock		= new Rect(rcBackSlot.width * 0.8f, (rcBackSlot.height - (btRock.height * scale)) / 2, btRock.width * scale, btRock.height * scale);
