@@ -1,8 +1,11 @@
 using System;
 using System.Collections;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.Json.Nodes;
+using BrateBex.Game.Drariria.CommGame2Drariria;
 using Servers;
 using UnityEngine;
 using Xunit;
@@ -176,6 +179,50 @@ public partial class HostTests
 		Assert.Equal(100, gi.curUser.GetGold());
 		Assert.Equal(100u, J2Account(gi.curUser.name, (game, a) => (uint)J2Field(a, "money")));
 
+		J2BackToMain(gi);
+	}
+
+	// Job 8: the server's goods with no stadium (under a new item hash): the shop loads without an error, its stadium list empty, its other tabs as ever.
+	[Fact]
+	public void ShopWithNoStadiumGoodsShowsAnEmptyStadiumList()
+	{
+		game_info gi = J2AtMain();
+		JsonObject json = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data.json"))).AsObject();
+		JsonArray items = json["items"].AsArray(), goods = json["goods"].AsArray();
+		foreach (JsonNode g in goods.Where(g => items.Any(i => (int)i["code"] == (int?)g["item"] && (int)i["type"] == game_info.ITEM_TYPE_STADIUM)).ToList())
+			goods.Remove(g);
+		json["itemHash"] = 1;
+		string file = Path.GetTempFileName();
+		File.WriteAllText(file, json.ToJsonString());
+		object game = J2Field(m_run.servers, "m_game"), data = J2Field(game, "data"), noStadiums = data.GetType().GetMethod("Load").Invoke(null, new object[] { file });
+		File.Delete(file);
+		// The client asks for the item hash once a run and then answers it from memory: forgotten, as on the app's next start, it fetches the list again.
+		Action<object> serve = d =>
+		{
+			game.GetType().GetField("data").SetValue(game, d);
+			typeof(ItemShop).GetField("m_hashFromServer", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(ItemShop.Instance, 0u);
+		};
+		// Debug.LogError, where a script's exception is told, writes to the error stream.
+		StringWriter errors = new StringWriter();
+		TextWriter stderr = Console.Error;
+		Console.SetError(errors);
+		serve(noStadiums);
+		try
+		{
+			J2EnterShop(gi);
+			J2Tap(Drawn("Shop_Btn_Stadium_no"));
+			J2Await(() => Drawn("Shop_Bg_Stadium") != null);
+			Assert.Null(Drawn("201"));
+			J2Back();
+			J2Tap(Drawn("Shop_Btn_Costume_no"));
+			J2Await(() => Drawn("1501") != null);
+		}
+		finally
+		{
+			Console.SetError(stderr);
+			serve(data);
+		}
+		Assert.Equal("", errors.ToString());
 		J2BackToMain(gi);
 	}
 

@@ -149,8 +149,8 @@ public class shop_side_stadium : MonoBehaviour
 		// after this point.
 		ScrollTotal_Length = stadiums.length;
 
-		// With no stadiums the arrays stay unset, yet the rects below read btStadium[0] and
-		// btStadiumExplain[0]. At least one stadium is needed.
+		// With no stadiums the arrays stay unset, and the rects below, which take their size
+		// from btStadium[0] and btStadiumExplain[0], get none: the list is drawn empty.
 		if (stadiums.length != 0)
 		{
 			btStadium = new Texture2D[stadiums.length];
@@ -217,8 +217,8 @@ public class shop_side_stadium : MonoBehaviour
 		rcBackSlot = new Rect(
 			rcBG.x + rcBG.width * 0.03f,
 			rcBG.y + rcBG.height * 0.07f,
-			btStadium[0].width * scale,
-			btStadium[0].height * scale
+			stadiums.length != 0 ? btStadium[0].width * scale : 0,
+			stadiums.length != 0 ? btStadium[0].height * scale : 0
 		);
 		rcSlotUp = new Rect (
 			rcBackSlot.x + (rcBackSlot.width/2 - btSlotUp[0].width/2*scale),
@@ -235,8 +235,8 @@ public class shop_side_stadium : MonoBehaviour
 		rcStadiumExplain = new Rect (
 			0,
 			0,
-			btStadiumExplain[0].width * scale,
-			btStadiumExplain[0].height * scale
+			stadiums.length != 0 ? btStadiumExplain[0].width * scale : 0,
+			stadiums.length != 0 ? btStadiumExplain[0].height * scale : 0
 		);
 
 		// 텍스트 스타일
