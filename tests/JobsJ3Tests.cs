@@ -10,7 +10,7 @@ using Xunit;
 public partial class HostTests
 {
 	// Job 9: the rank scene's world list from the ranking server ranks the players by their DP, each row showing it; an arcade
-	// result sent (as an arcade game's end sends it) puts the player on the arcade list.
+	// result sent (as an arcade game's end sends it) puts the player on the arcade list, with the stadium it was played in.
 	[Fact]
 	public void RankingListsThePlayersByDpAndByArcadeScore()
 	{
@@ -20,7 +20,11 @@ public partial class HostTests
 		GameState gs = new GameState();
 		gs.Reset();
 		gs.SetScore(99);
+		// played in stadium D: the stage the arcade sets when its slider's stadium 204 is picked
+		string stage = gi.defaultStageName;
+		gi.defaultStageName = gi.ItemCode2StageName(204);
 		J3Run(net, net.SendArcadeResult(gs));
+		gi.defaultStageName = stage;
 
 		J2FromMain("Main_Btn_Rank", "rank");
 		Await(() => rank_controller.rankState == rank_controller.RANK_STATE_WORLD && GUI.draws.Any(d => d.text == me));
@@ -32,6 +36,7 @@ public partial class HostTests
 		Click(Drawn("Rank_Menu_Arcade_no"));
 		Await(() => rank_controller.rankState == rank_controller.RANK_STATE_ARCADE && gi.listRanking.Any(r => r.name == me && r.dp >= 99)
 			&& GUI.draws.Any(d => d.text == me));
+		Assert.Equal(204, gi.listRanking.First(r => r.name == me).stadium);
 		Click(Drawn("Rank_Btn_Back_no"));
 		J2Until(() => Application.loadedLevelName == "main");
 		J2MainIdle(gi, true);

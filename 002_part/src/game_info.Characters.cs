@@ -527,7 +527,7 @@ public partial class game_info : MonoBehaviour
         case "stage_a":
             return 201 ;
         case "stage_d":
-            return 203 ;
+            return 204 ;
         default:
             break ;
         }
